@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Token: 0x020000D0 RID: 208
+public class QuestsController : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Token: 0x020000D1 RID: 209
+public class ResetRotationLateUpdate : MonoBehaviour
+{
+}

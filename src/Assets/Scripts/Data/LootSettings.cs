@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public struct LootSettings
+{
+    public float collectMinRadius;
+    public bool randomRotationOnDropToDropArea;
+    public bool isQuestLoot;
+}

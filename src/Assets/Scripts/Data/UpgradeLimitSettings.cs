@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public struct UpgradeLimitSettings
+{
+    public WeaponData.WeaponType weaponType;
+    public int maxLvl;
+}

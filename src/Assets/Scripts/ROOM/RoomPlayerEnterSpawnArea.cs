@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RoomPlayerEnterSpawnArea : MonoBehaviour
+{
+    public Room room;
+
+    private void Awake()
+    {
+        room = GetComponentInParent<Room>();
+    }
+}

@@ -1,0 +1,67 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using TMPro;
+
+public class DamageDropController : MonoBehaviour
+{
+    public static DamageDropController instance;
+
+    public GameObject damageDropObj;
+
+    [Header("TextSettings")]
+    [Space(15)]
+    public Color playerDamageColor;
+    public Color feverDamageColor;
+    public float feverScale;
+
+    public Color enemyDamageColor;
+
+    [Header("DropTriggers")]    
+    [Space(15)]
+    public bool showEnemiesDamage;
+    public bool showPlayerDamage;
+
+    [Header("DropSettings")]   
+    [Space(15)]
+    public float dropTime;
+    public float dropDistance;
+    public float dropHeight;
+
+    public AnimationCurve yDropCurve;
+    public AnimationCurve fadeCurve;
+    public Transform camTransform;
+
+    private Queue<DamageDrop> damageDropsQueue;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    void Start()
+    {
+        PreSpawnOnStart();
+    }
+
+    private void PreSpawnOnStart()
+    {
+        
+    }
+
+    public void DropNew(Vector3 startPos, int damageAmount, bool isEnemy, bool fevered)
+    {
+        
+    }
+
+    private DamageDrop GetNewDamageDrop()
+    {
+        return null;
+    }
+
+    public void Enqueue(DamageDrop damageDrop)
+    {
+
+    }
+
+}

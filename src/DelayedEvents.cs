@@ -1,0 +1,13 @@
+using UnityEngine;
+using UltEvents;
+
+public class DelayedEvents : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+    }
+}

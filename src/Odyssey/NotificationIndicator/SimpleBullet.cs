@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class SimpleBullet : Bullet
+{
+    [Header("CastData")]
+    public LayerMask castLayers;
+    public SphereCollider checkSphereCollider;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        UpdateFly();
+        UpdateCast();
+    }
+
+    void UpdateFly()
+    {
+        rigidbody.velocity = Vector3.Lerp(Vector3.zero, speed * transform.forward, 5f * Time.deltaTime);
+    }
+
+    void UpdateCast()
+    {
+        Collider[] colliders = new Collider[8];
+
+        int hitCount = Physics.OverlapSphereNonAlloc(checkSphereCollider.transform.position, checkSphereCollider.radius * checkSphereCollider.transform.localScale.y, colliders, castLayers);
+
+        if (colliders != null && hitCount > 0)
+        {
+            playerShooting.bulletIsFly = false;
+
+            foreach (var collider in colliders)
+            {
+                Enemy enemy = collider.GetComponent<Enemy>();
+
+                if (enemy != null && enemy.currentHealth >= 0)
+                {
+                    enemy.GetDamage(damage);
+                    break;
+                }
+                else
+                {
+                    break;
+                }
+            }
+
+            Destroy(gameObject);
+
+            return;
+        }
+    }
+}

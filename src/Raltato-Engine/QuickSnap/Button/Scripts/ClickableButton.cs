@@ -1,0 +1,79 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using UltEvents;
+
+public class ClickableButton : MonoBehaviour
+{
+    public UnityEvent OnClick;
+    public float delay;
+    public UnityEvent AfterDelay;
+    public UltEvent customAfterDelay;
+    public static bool pressed;
+
+    public bool sound;
+    public bool haptic;
+    public iOSHapticFeedback.iOSFeedbackType hapticType;
+
+    Button butt;
+
+    private void Awake()
+    {
+        butt = GetComponent<Button>();        
+    }
+
+    private void OnEnable()
+    {
+        butt.onClick.AddListener(OnClickFunc);
+    }
+
+    private void OnDisable()
+    {
+        butt.onClick.RemoveAllListeners();
+    }
+
+    void OnClickFunc()
+    {
+        if(pressed == true)
+        {
+            return;
+        }
+
+        OnClick.Invoke();
+
+        StartCoroutine(ClickCorroutine());
+
+        if (sound)
+        {
+            ManagersHolder.instance.audioManager.PlayOneShot(13, Vector3.zero, null, 0, 1);
+        }
+
+        if (haptic)
+        {
+            iOSHapticFeedback g = iOSHapticFeedback.Instance;
+            g.Trigger(hapticType);
+        }
+    }
+
+    IEnumerator SoundRoutine()
+    {
+        ManagersHolder.instance.audioManager.PlayOneShot(14, Vector3.zero, null, 0, 1);
+
+        float length = ManagersHolder.instance.audioManager.PlayOneShot(13, Vector3.zero, null, 0, 1).length;
+
+        yield return new WaitForSeconds(length);
+    }
+
+    IEnumerator ClickCorroutine()
+    {
+        pressed = true;
+
+        yield return new WaitForSeconds(delay);
+
+        pressed = false;
+
+        AfterDelay.Invoke();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Damagable : MonoBehaviour
+{
+    public void GetDamage(int value)
+    {
+
+    }
+}

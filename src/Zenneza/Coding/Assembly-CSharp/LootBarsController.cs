@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LootBarsController : MonoBehaviour
+{
+	[UnityEngine.Header("Bars")]
+	[UnityEngine.Space(15f)]
+	public Transform lootBarsTransform;
+
+	public List<LootBar> lootBars;
+
+	[UnityEngine.Space(15f)]
+	[UnityEngine.Header("LootContainer")]
+	public LootContainer targetLootConjtainer;
+
+	[UnityEngine.Space(15f)]
+	[UnityEngine.Header("Debug")]
+	public static LootBarsController instance;
+}
