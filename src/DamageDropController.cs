@@ -46,22 +46,33 @@ public class DamageDropController : MonoBehaviour
 
     private void PreSpawnOnStart()
     {
-        
+        damageDropsQueue = new Queue<DamageDrop>();
+        for (int i = 0; i < 10; i++)
+        {
+            DamageDrop damageDrop = GetNewDamageDrop();
+            damageDrop.SetActive(false);
+            Enqueue(damageDrop);
+        }
     }
 
     public void DropNew(Vector3 startPos, int damageAmount, bool isEnemy, bool fevered)
     {
-        
+        if (isEnemy ? !showEnemiesDamage : !showPlayerDamage) return;
+
+        DamageDrop damageDrop = damageDropsQueue.Count > 0 ? damageDropsQueue.Dequeue() : GetNewDamageDrop();
+        Color color = isEnemy ? enemyDamageColor : fevered ? feverDamageColor : playerDamageColor;
+        damageDrop.SetData(damageAmount, color, fevered ? feverScale : 1f);
+        damageDrop.SetDrop(startPos);
     }
 
     private DamageDrop GetNewDamageDrop()
     {
-        return null;
+        return Instantiate(damageDropObj, transform).GetComponent<DamageDrop>();
     }
 
     public void Enqueue(DamageDrop damageDrop)
     {
-
+        damageDropsQueue.Enqueue(damageDrop);
     }
 
 }

@@ -14,6 +14,7 @@ public class DelayDestroy : MonoBehaviour
 
     private IEnumerator DelayRoutine()
     {
-        return null;
+        yield return new WaitForSeconds(delay);
+        Destroy(gameObject);
     }
 }

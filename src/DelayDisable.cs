@@ -20,6 +20,7 @@ public class DelayDisable : MonoBehaviour
 
     private IEnumerator DelayRoutine()
     {
-        return null;
+        yield return new WaitForSeconds(delay);
+        gameObject.SetActive(false);
     }
 }

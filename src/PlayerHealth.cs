@@ -46,7 +46,8 @@ public class PlayerHealth : MonoBehaviour
     }
 
     public void SetNewHPBonus(int value) {
-        
+        PersistentStats.data.bonusValue = value;
+        this.totalHealth = this.startHealth + value;
     }
 
     private void TestDie() {
@@ -73,13 +74,15 @@ public class PlayerHealth : MonoBehaviour
     }
 
     public void Resque() {
-        
+        this.isDead = false;
+        ResetHP();
+        this.healthBar.SetNewHealth(this.currHealth / this.totalHealth);
     }
 
     public void GetDamage(float damage) {
         this.currHealth -= damage;
         Die();
-        this.healthBar.OnHealthChange(this.currHealth / this.totalHealth);
+        this.healthBar.SetNewHealth(this.currHealth / this.totalHealth);
         this.restoreHPTimer = 0f;
     }
 

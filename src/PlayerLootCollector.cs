@@ -20,15 +20,28 @@ public class PlayerLootCollector : MonoBehaviour
     }
 
     private void Start() {
+        waiter = new WaitForSeconds(0.1f);
+        StartCoroutine(CheckRoutine());
     }
 
     private IEnumerator CheckRoutine() {
-        return null;
+        while (true) {
+            yield return waiter;
+            LootCheck();
+        }
     }
 
     private void LootCheck() {
+        Collider[] colliders = new Collider[32];
+        int count = Physics.OverlapSphereNonAlloc(transform.position, collectRadius, colliders, lootLayerMask);
+        for (int i = 0; i < count; i++) {
+            Loot loot = colliders[i].GetComponentInParent<Loot>();
+            if (loot != null)
+                loot.PlayerCollect(collectTransform, (lootType, amount) => lootContainer.AddLoot(lootType, (ulong)amount));
+        }
     }
 
     private void OnDrawGizmos() {
+        Gizmos.DrawWireSphere(transform.position, collectRadius);
     }
 }

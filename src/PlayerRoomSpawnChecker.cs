@@ -14,25 +14,39 @@ public class PlayerRoomSpawnChecker : MonoBehaviour
     }
 
     private void Update() {
+        checkerTimer += Time.deltaTime;
+        if (checkerTimer > Time.fixedDeltaTime * 2)
+            rooms.Clear();
     }
 
     private void OnRoomEnter(Room room) {
+        checkerTimer = 0;
+        if (!rooms.Contains(room))
+            rooms.Add(room);
     }
 
     private void OnRoomExit(Room room) {
+        rooms.Remove(room);
     }
 
     public bool HasRoomNumber(int number) {
-        bool result = false;
+        bool result = rooms.Exists(room => room.roomNumber == number);
         return result;
     }
 
     private void OnTriggerEnter(Collider other) {
+        RoomPlayerEnterSpawnArea area = other.GetComponent<RoomPlayerEnterSpawnArea>();
+        if (area)
+            OnRoomEnter(area.room);
     }
 
     private void OnTriggerStay(Collider other) {
+        OnTriggerEnter(other);
     }
 
     private void OnTriggerExit(Collider other) {
+        RoomPlayerEnterSpawnArea area = other.GetComponent<RoomPlayerEnterSpawnArea>();
+        if (area)
+            OnRoomExit(area.room);
     }
 }

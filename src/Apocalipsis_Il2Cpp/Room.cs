@@ -124,7 +124,7 @@ public class Room : MonoBehaviour
 		this.onRoomSpawned.Invoke();
 		if (this.followCameraSettings != null)
 		{
-			Singleton<FollowCameraController>.instance.currSettings = this.followCameraSettings;
+			FollowCamera.instance.SetFollowCameraSettings(this.followCameraSettings);
 		}
 	}
 
@@ -146,6 +146,14 @@ public class Room : MonoBehaviour
 					}
 				}
 			}
+		}
+	}
+
+	public void UpdateAllSpawnOnStart()
+	{
+		if (this.enemieRoomSpawner != null)
+		{
+			this.enemieRoomSpawner.StartSpawn(this.enemieRoomSpawner.spawnAllOnStart);
 		}
 	}
 
@@ -291,6 +299,22 @@ public class Room : MonoBehaviour
 
 	// Token: 0x040004DA RID: 1242
 	public bool isOpen;
+
+	public bool isUnLocked
+	{
+		get
+		{
+			return this.isOpen;
+		}
+	}
+
+	public bool isCameraInRoom;
+
+	public EnemieRoomSpawner enemieRoomSpawner;
+
+	public DoorWayController doorWayController;
+
+	public World chestCreator;
 
 	// Token: 0x020000D8 RID: 216
 	[Serializable]

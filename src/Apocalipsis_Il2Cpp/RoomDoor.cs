@@ -14,9 +14,6 @@ public class RoomDoor : MonoBehaviour
 	private void SetRotationsOnStart()
 	{
 		this.closedRot = base.gameObject.transform.rotation;
-		this.openRotAngles.x = base.transform.rotation.eulerAngles.x;
-		this.openRotAngles.y = base.transform.rotation.eulerAngles.y;
-		this.openRotAngles.z = base.transform.rotation.eulerAngles.z;
 		this.openRot.eulerAngles = this.openRotAngles;
 	}
 

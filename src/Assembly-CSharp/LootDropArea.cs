@@ -57,70 +57,140 @@ public class LootDropArea : MonoBehaviour
 
 	private void Awake()
 	{
+		this.anims = base.GetComponent<Animator>();
+		this.reqLootVisual = base.GetComponentInChildren<ReqLootVisual>();
 	}
 
 	private void Start()
 	{
+		if (!this.customInit)
+		{
+			this.CustomInit();
+		}
 	}
 
 	public void CustomInit()
 	{
+		this.LoadData();
+		this.UpdateLootVisual();
 	}
 
 	private void LoadData()
 	{
+		foreach (LootDropArea.ReqLootData reqLootData in this.reqLootDatas)
+		{
+			reqLootData.currAmount = PlayerPrefs.GetInt(this.key + reqLootData.key);
+			reqLootData.currAmountForCheck = reqLootData.currAmount;
+			reqLootData.complete = reqLootData.currAmount >= reqLootData.reqAmount;
+		}
+		this.isComplete = Array.TrueForAll(this.reqLootDatas, (LootDropArea.ReqLootData reqLootData) => reqLootData.complete);
+		if (this.isComplete && this.hideOnComplete)
+		{
+			this.Hide();
+		}
 	}
 
-	public void SaveData(ReqLootData reqLootData)
+	public void SaveData(LootDropArea.ReqLootData reqLootData)
 	{
+		PlayerPrefs.SetInt(this.key + reqLootData.key, reqLootData.currAmount);
 	}
 
 	public void SetKey(string key)
 	{
+		this.key = key;
 	}
 
 	private void UpdateLootVisual()
 	{
+		this.reqLootVisual.SetData(this.reqLootDatas);
 	}
 
 	public void AddLoot(LootData.LootType lootType, int amount)
 	{
+		LootDropArea.ReqLootData reqLootData = Array.Find(this.reqLootDatas, (LootDropArea.ReqLootData data) => data.lootType == lootType);
+		reqLootData.currAmount += amount;
+		reqLootData.complete = reqLootData.currAmount >= reqLootData.reqAmount;
+		this.SaveData(reqLootData);
+		this.reqLootVisual.UpdateReqLootVisual(reqLootData);
+		this.PlayPulseAnim();
+		this.CheckForRoomOpen();
 	}
 
 	public void CheckForRoomOpen()
 	{
+		if (!this.isComplete && Array.TrueForAll(this.reqLootDatas, (LootDropArea.ReqLootData reqLootData) => reqLootData.complete))
+		{
+			this.Complete();
+		}
 	}
 
 	public void Complete()
 	{
+		this.isComplete = true;
+		this.onComplete.Invoke();
+		base.StartCoroutine(this.RoomOpenRoutine());
 	}
 
 	private IEnumerator RoomOpenRoutine()
 	{
-		return default(IEnumerator);
+		yield return null;
+		foreach (Room room in RoomsController.instance.rooms.roomsArray)
+		{
+			foreach (Room.OpenerData openerData in room.openerDatas)
+			{
+				if (openerData.lootDropArea == this)
+				{
+					PlayerPrefsManager.SetInt(openerData.openerObject.name, 1);
+					room.OpenRoom();
+					RoomDropController.instance.DropRoom(room.sortedObjectsToDrop, room);
+				}
+			}
+		}
+		if (this.hideOnComplete)
+		{
+			this.Hide();
+		}
+		else if (this.resetOnComplete)
+		{
+			this.ResetDatas();
+		}
 	}
 
 	public void Hide()
 	{
+		this.SetActive(false);
 	}
 
 	public void SetActive(bool value)
 	{
+		base.gameObject.SetActive(value);
 	}
 
 	public void ResetDatas()
 	{
+		foreach (LootDropArea.ReqLootData reqLootData in this.reqLootDatas)
+		{
+			reqLootData.currAmount = 0;
+			reqLootData.currAmountForCheck = 0;
+			reqLootData.complete = false;
+			this.SaveData(reqLootData);
+		}
+		this.isComplete = false;
+		this.UpdateLootVisual();
 	}
 
 	public void PlayPulseAnim()
 	{
+		this.anims.Play("Pulse");
 	}
 
 	public void OnEnter()
 	{
+		this.anims.SetBool("Entered", true);
 	}
 
 	public void OnExit()
 	{
+		this.anims.SetBool("Entered", false);
 	}
 }

@@ -49,11 +49,11 @@ public class LootDropController : MonoBehaviour
 
 	[Header("AreaDropDatas")]
 	[Space(15f)]
-	public List<LootAreaRegisterDropData> lootAreaDropDatas;
+	public List<LootAreaRegisterDropData> lootAreaDropDatas = new List<LootAreaRegisterDropData>();
 
 	[Header("Debug")]
 	[Space(15f)]
-	public List<LootDropObjectsPool> lootDropObjectsPools;
+	public List<LootDropObjectsPool> lootDropObjectsPools = new List<LootDropObjectsPool>();
 
 	public LootDropObjectsPool lastLootDropObjectsPool;
 
@@ -61,35 +61,91 @@ public class LootDropController : MonoBehaviour
 
 	private void Awake()
 	{
+		LootDropController.instance = this;
 	}
 
 	private void Update()
 	{
+		this.UpdateLootAreaDropDatas();
 	}
 
 	private void UpdateLootAreaDropDatas()
 	{
+		for (int i = this.lootAreaDropDatas.Count - 1; i >= 0; i--)
+		{
+			LootDropController.LootAreaRegisterDropData data = this.lootAreaDropDatas[i];
+			data.dropDelayTimer -= Time.deltaTime;
+			if (data.dropDelayTimer > 0f)
+			{
+				continue;
+			}
+			data.dropDelayTimer = this.dropToAreaDelay;
+			int amount = (int)Math.Min((ulong)Mathf.Min(data.preferDropAmount, data.currNeededAmount), data.lootContainerData.amount);
+			if (amount <= 0)
+			{
+				this.lootAreaDropDatas.RemoveAt(i);
+				continue;
+			}
+			data.lootContainer.WithdrawLoot(data.lootType, (ulong)amount);
+			data.currNeededAmount -= amount;
+			data.onDropStart?.Invoke(amount);
+			Loot loot = this.SpawnLoot(data.lootType);
+			loot.SetAmount(amount);
+			loot.SetDropToDropAreaData(this.dropToAreaTime, data.spawnTransform.position, data.destTransform.position, data.onDropEnd + delegate(int _)
+			{
+				this.EnqueueLoot(loot);
+			});
+			loot.StartDropToDropArea();
+		}
 	}
 
 	public Loot SpawnLoot(LootData.LootType lootType)
 	{
-		return null;
+		this.lastLootDropObjectsPool = this.lootDropObjectsPools.Find((LootDropObjectsPool pool) => pool.lootType == lootType);
+		if (this.lastLootDropObjectsPool != null && this.lastLootDropObjectsPool.lootsQueue.Count > 0)
+		{
+			return this.lastLootDropObjectsPool.lootsQueue.Dequeue();
+		}
+		return this.SpawnNewLoot(lootType);
 	}
 
 	private Loot SpawnNewLoot(LootData.LootType lootType)
 	{
-		return null;
+		Loot loot = UnityEngine.Object.Instantiate<Loot>(LootController.instance.GetLootData(lootType).loot);
+		loot.colliderObj.SetActive(false);
+		return loot;
 	}
 
 	public void EnqueueLoot(Loot loot)
 	{
+		LootDropObjectsPool lootDropObjectsPool = this.lootDropObjectsPools.Find((LootDropObjectsPool pool) => pool.lootType == loot.lootType);
+		if (lootDropObjectsPool == null)
+		{
+			lootDropObjectsPool = new LootDropObjectsPool { lootType = loot.lootType, lootsQueue = new Queue<Loot>() };
+			this.lootDropObjectsPools.Add(lootDropObjectsPool);
+		}
+		lootDropObjectsPool.lootsQueue.Enqueue(loot);
 	}
 
 	public void RegisterNewDrop(LootData.LootType lootType, LootContainer lootContainer, LootContainerData lootContainerData, int currNeededAmount, int preferDropAmount, Transform spawnTransform, Transform destTransform, string key, Action<int> onDropStart, Action<int> onDropEnd)
 	{
+		this.lootAreaDropDatas.Add(new LootDropController.LootAreaRegisterDropData
+		{
+			lootType = lootType,
+			lootContainer = lootContainer,
+			lootContainerData = lootContainerData,
+			currNeededAmount = currNeededAmount,
+			spawnTransform = spawnTransform,
+			destTransform = destTransform,
+			preferDropAmount = preferDropAmount,
+			key = key,
+			onDropStart = onDropStart,
+			onDropEnd = onDropEnd
+		});
 	}
 
 	public void DeleteByKey(string key)
 	{
+		this.lootAreaDropDatas.RemoveAll((LootDropController.LootAreaRegisterDropData data) => data.key == key);
 	}
 }

@@ -29,22 +29,54 @@ public class MaterialPropertyChangeWithTime : MonoBehaviour
 
 	public void BeginPropertiesChange()
 	{
+		this.StopAll();
+		this.UpdateMaterial();
+		base.StartCoroutine(this.FloatPropertyChangeRoutine(this.materialPropertyFloatDatas));
 	}
 
 	private void UpdateMaterial()
 	{
+		if (!this.updatedMaterial)
+		{
+			Renderer renderer = base.GetComponent<Renderer>();
+			renderer.sharedMaterial = new Material(renderer.sharedMaterial);
+			this.updatedMaterial = true;
+		}
 	}
 
 	public void BeginWithCustomSettings(MaterialPropertyFloatData materialPropertyFloatData)
 	{
+		this.StopAll();
+		this.UpdateMaterial();
+		base.StartCoroutine(this.FloatPropertyChangeRoutine(new MaterialPropertyFloatData[] { materialPropertyFloatData }));
 	}
 
 	public void StopAll()
 	{
+		base.StopAllCoroutines();
 	}
 
 	private IEnumerator FloatPropertyChangeRoutine(MaterialPropertyFloatData[] materialPropertyFloatDatas)
 	{
-		return default(IEnumerator);
+		Material material = base.GetComponent<Renderer>().sharedMaterial;
+		float maxTime = 0f;
+		foreach (MaterialPropertyFloatData data in materialPropertyFloatDatas)
+		{
+			maxTime = Mathf.Max(maxTime, data.time);
+		}
+		for (float t = 0f; ; t += Time.deltaTime)
+		{
+			foreach (MaterialPropertyFloatData data in materialPropertyFloatDatas)
+			{
+				float progress = (data.time > 0f) ? Mathf.Clamp01(t / data.time) : 1f;
+				material.SetFloat(data.name, Mathf.LerpUnclamped(data.startValue, data.endValue, data.curve.Evaluate(progress)));
+			}
+			if (t >= maxTime)
+			{
+				break;
+			}
+			yield return null;
+		}
+		this.onComplete.Invoke();
 	}
 }

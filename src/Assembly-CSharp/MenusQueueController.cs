@@ -12,18 +12,30 @@ public class MenusQueueController : MonoBehaviour
 
 	private void Awake()
 	{
+		MenusQueueController.instance = this;
+		this.queue = new Queue<GameObject>();
 	}
 
 	private void Start()
 	{
+		base.StartCoroutine(this.QueueRoutine());
 	}
 
 	private IEnumerator QueueRoutine()
 	{
-		return default(IEnumerator);
+		for (;;)
+		{
+			if ((this.lastMenu == null || !this.lastMenu.activeSelf) && this.queue.Count > 0)
+			{
+				this.lastMenu = this.queue.Dequeue();
+				this.lastMenu.SetActive(true);
+			}
+			yield return null;
+		}
 	}
 
 	public void AddMenu(GameObject obj)
 	{
+		this.queue.Enqueue(obj);
 	}
 }

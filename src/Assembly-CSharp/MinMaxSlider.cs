@@ -8,13 +8,17 @@ public class MinMaxSlider
 
 	public float maxVal;
 
+	public float Min => this.minVal;
+
+	public float Max => this.maxVal;
+
 	public float getRandomValueFromCurve(AnimationCurve curve)
 	{
-		return 0f;
+		return Mathf.Lerp(this.minVal, this.maxVal, curve.Evaluate(UnityEngine.Random.value));
 	}
 
 	public float getRandomValue()
 	{
-		return 0f;
+		return UnityEngine.Random.Range(this.minVal, this.maxVal);
 	}
 }

@@ -10,6 +10,6 @@ public class MinMaxSliderInt
 
 	public int getRandomValue()
 	{
-		return default(int);
+		return UnityEngine.Random.Range(this.minVal, this.maxVal + 1);
 	}
 }

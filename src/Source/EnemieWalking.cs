@@ -44,6 +44,7 @@ public class EnemieWalking : MonoBehaviour
 
         float rays = 6f;
         float rayRadius = 8f;
+        nextDestination = transform.position;
         for (int i = 0; i < rays; i++)
         {
             Vector3 randomDir = Quaternion.Euler(0f, Random.Range(0f, 360f), 0f) * (Vector3.forward * rayRadius);
@@ -53,7 +54,7 @@ public class EnemieWalking : MonoBehaviour
 
             if (navMeshPath.status == NavMeshPathStatus.PathComplete)
             {
-                if ((destination - transform.position).magnitude < (nextDestination - transform.position).magnitude)
+                if ((destination - transform.position).magnitude > (nextDestination - transform.position).magnitude)
                 {
                     nextDestination = destination;
                 }

@@ -39,6 +39,8 @@ public class EnemySpawn : MonoBehaviour
 
 
         enemie=EnemiesController.instance.GetEnemieByType(spawnSettings.enemieType);
+        isSpawning = true;
+        enemie.enemieController.isSpawning = true;
 
         SetRotation(spawnSettings.bezierCurve);
 
@@ -71,8 +73,10 @@ public class EnemySpawn : MonoBehaviour
         enemie.enemieController.enabled = true;
 
         isSpawning = false;
+        enemie.enemieController.isSpawning = false;
         enemie.enemieHealth.onDie += enemieRoomSpawner.RemoveEnemie;
         enemie.EnableEnemie();
+        enemieSpawner.OnEndSpawn();
 
         enemie.enemieAnims.PlayAnimOnce("Spawn", 1f, 0f, 0f);
 

@@ -7,6 +7,15 @@ public class EnemieSpawner : MonoBehaviour
 {
     public bool isOnSpawn;
 
+    [Space(15), Header("Spawn")]
+    public EnemySpawn enemySpawnPrefab;
+    public SpawnSettings spawnSettings;
+    public EnemieRoomSpawner enemieRoomSpawner;
+    public Room room;
+    public float baseSpawnWaitTime;
+    public float spawnWaitTime;
+    public EnemySpawn enemySpawn;
+
     [Space(15), Header("CustomEvents")]
     public float customStartDelay;
     public UnityEvent onCustomStart;
@@ -45,6 +54,18 @@ public class EnemieSpawner : MonoBehaviour
     {
         yield return new WaitForSecondsRealtime(delay);
         unityEvent?.Invoke();
+    }
+
+    public void ChangeSpawnWaitTime(float value)
+    {
+        spawnWaitTime = value;
+    }
+
+    public void TrySpawn()
+    {
+        OnStartSpawn();
+        enemySpawn = Instantiate(enemySpawnPrefab, transform.position, transform.rotation);
+        enemySpawn.StartSpawn(spawnSettings, this, enemieRoomSpawner, room);
     }
 
     public void SetActiveSpawner(bool value)

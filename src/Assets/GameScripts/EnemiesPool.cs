@@ -51,7 +51,7 @@ public class EnemiesPool : MonoBehaviour
     {
         for (var i = 0; i < enemiePoolDatas.Count; i++)
         {
-            if (enemiePoolDatas[i].enemieType != enemie.enemieType) continue;
+            if (enemiePoolDatas[i].enemieType != enemie.enemieData.enemieType) continue;
             
             enemiePoolDatas[i].Pool.Enqueue(enemie);
             break;

@@ -66,6 +66,8 @@ public class Exchanger : MonoBehaviour
     
     private float timer;
 
+    private LootContainer Inventory => PlayerLootCollector.instance.lootContainer;
+
     private void Start()
     {
         SetUI();
@@ -75,10 +77,10 @@ public class Exchanger : MonoBehaviour
 
     private void SetUI()
     {
-        sourceImage.sprite = LootData.instance.GetSpriteByType(sourceLootType);
+        sourceImage.sprite = LootController.instance.GetLootData(sourceLootType).lootSprite;
         sourceText.text = souceValuel.ToString();
         
-        resultImage.sprite = LootData.instance.GetSpriteByType(resultLootType);
+        resultImage.sprite = LootController.instance.GetLootData(resultLootType).lootSprite;
         resultText.text = resultValuel.ToString();
     }
 
@@ -152,8 +154,9 @@ public class Exchanger : MonoBehaviour
             isDroping = true;
 
             var remainingAmount = neededAmount - dropedAmount;
-            var playerOnLootAmount = DALVEREX_LootManager.GetTypeInventory(sourceLootType).amount;
+            var playerOnLootAmount = (int)Inventory.GetLootAmount(sourceLootType);
             var amount = Mathf.Min(playerOnLootAmount, remainingAmount);
+            if (amount == 0) dropedAmount = neededAmount;
             DropLoot(amount);
             
             collectedAmount = 0;
@@ -164,18 +167,14 @@ public class Exchanger : MonoBehaviour
                 {
                     if (timer > dropDelay * amount)
                     {
-                        var itemNeedsForRemove = true;
-
-                        foreach (var item in DALVEREX_LootManager.Inventory)
-                        {
-                            if(item.type == sourceLootType) itemNeedsForRemove = false;
-                        }
+                        var itemNeedsForRemove = Inventory.GetLootAmount(sourceLootType) == 0;
 
                         if (itemNeedsForRemove)
                         {
                             dropedAmount = neededAmount;
                             DropLoot(0);
                         }
+                        else yield return null;
                     }
                     else
                     {
@@ -233,19 +232,17 @@ public class Exchanger : MonoBehaviour
         {
             collectedAmount = neededAmount;
 
-            var converted = DALVEREX_LootManager.GetTypeInventory(sourceLootType);
-            
-            DALVEREX_LootManager.RemoveLoot(converted.type, converted.amount);
-            DALVEREX_LootManager.AddLoot(resultLootType, resultValuel);
+            Inventory.WithdrawLoot(sourceLootType, Inventory.GetLootAmount(sourceLootType));
+            Inventory.AddLoot(resultLootType, (ulong)resultValuel);
             AddToLimit(resultValuel);
         }
         else
         {
-            DALVEREX_LootManager.RemoveLoot(sourceLootType, count);
+            Inventory.WithdrawLoot(sourceLootType, (ulong)count);
 
             for (var i = 0; i < count; i++)
             {
-                var loot = LootPoolManager.LootPool.Spawn(LootPoolManager.LootDataLink, transform.position, Quaternion.identity);
+                var loot = LootPoolManager.LootPool.Spawn(sourceLootType, transform.position, Quaternion.identity);
 
                 loot.transform.FakeObjectSetRadius(0.25f);
                 
@@ -267,7 +264,8 @@ public class Exchanger : MonoBehaviour
                 {
                     --collectedAmount;
                     
-                    var lootForResult = LootPoolManager.LootPool.Spawn(LootPoolManager.LootDataLink, targetPos, Quaternion.identity);
+                    var lootForResult = LootPoolManager.LootPool.Spawn(resultLootType, targetPos, Quaternion.identity);
+                    lootForResult.SetAmount(resultValuel);
 
                     if (loot.isQuestLoot || collectAsQuestLoot)
                     {
@@ -299,11 +297,11 @@ public class Exchanger : MonoBehaviour
                         {
                             HelpHandler.VibrationPlayer(clip);
                             
-                            lootForResult.transform.FakeObjectFlyBezier(resultCurve, resultTime, PlayerRig2.instance.HeadTransform, () => { }, CollectCallBack);
+                            lootForResult.transform.FakeObjectFlyBezier(resultCurve, resultTime, PlayerLootCollector.instance.collectTransform, () => { }, CollectCallBack);
                         }
                         else
                         {
-                            lootForResult.transform.FakeObjectFlyBezier(resultCurve, resultTime, PlayerRig2.instance.HeadTransform, () =>
+                            lootForResult.transform.FakeObjectFlyBezier(resultCurve, resultTime, PlayerLootCollector.instance.collectTransform, () =>
                             {
                                 SoundController.instance.GetByName("Gold").play();
                                 

@@ -82,6 +82,8 @@ public class LineExchanger : MonoBehaviour
     private void UpdateFinished()
     {
         isFinished = processStep >= lineExchangeStedDatas.Length;
+
+        if (isFinished) onFinished?.Invoke();
     }
 
     private void UpdateTubeObj()
@@ -105,7 +107,7 @@ public class LineExchanger : MonoBehaviour
 
     private void UpdateLimited()
     {
-        if (limitedAmount >= limitAmount)
+        if (!isOnLimit && limitedAmount >= limitAmount)
         {
             isOnLimit = true;
 
@@ -142,6 +144,7 @@ public class LineExchanger : MonoBehaviour
     public void CompleteStep(int step)
     {
         processStep = step;
+        currStep = Mathf.Min(step, lineExchangeStedDatas.Length - 1);
         SaveStep();
         ResetLine();
 

@@ -49,41 +49,90 @@ public class PlayerShooter : MonoBehaviour
 
 	private void Awake()
 	{
+		PlayerShooter.instance = this;
 	}
 
 	private void Start()
 	{
+		this.playerAnimsController = base.GetComponent<PlayerAnimsController>();
+		this.playerEnemiesRadar.onDetect += delegate
+		{
+			this.FindClosestTarget();
+		};
+		this.playerEnemiesRadar.SetActiveRadar(true);
 	}
 
 	private void Update()
 	{
+		this.UpdateTarget();
+		this.UpdateAiming();
+		this.UpdateAimingAnim();
+		this.UpdateCanShoot();
+		this.UpdateShoot();
 	}
 
 	private void UpdateTarget()
 	{
+		this.hasTarget = this.detectedTransform != null;
 	}
 
 	private void UpdateAiming()
 	{
+		this.aimingT = Mathf.MoveTowards(this.aimingT, this.hasTarget ? 1f : 0f, Time.deltaTime / this.aimingTime);
+		this.isAimed = this.hasTarget && this.aimingT >= 1f;
 	}
 
 	private void UpdateAimingAnim()
 	{
+		if (!this.hasTarget)
+		{
+			return;
+		}
+		Quaternion aim = Quaternion.LookRotation(this.shootTarget.position - this.handAimingTransform.position);
+		this.handAimingTransform.rotation = Quaternion.Slerp(this.handAimingTransform.rotation, aim, this.handAimingSpeed * Time.deltaTime);
 	}
 
 	private void UpdateCanShoot()
 	{
+		this.shootD += Time.deltaTime;
+		this.canShoot = this.isAimed && this.shootD >= this.weaponData.weaponLevelDatas[this.weaponData.weaponLevel].shootDelay;
 	}
 
 	private void UpdateShoot()
 	{
+		if (this.canShoot)
+		{
+			this.Shoot();
+		}
 	}
 
 	private void Shoot()
 	{
+		this.shootD = 0f;
+		this.canShoot = false;
+		this.enemyHitable.GetHit(this.weaponData.weaponLevelDatas[this.weaponData.weaponLevel].damage);
 	}
 
 	private void FindClosestTarget()
 	{
+		Transform closest = null;
+		float closestDist = float.MaxValue;
+		foreach (Transform target in this.playerEnemiesRadar.visibleTargets)
+		{
+			float dist = Vector3.Distance(base.transform.position, target.position);
+			if (dist < closestDist)
+			{
+				closest = target;
+				closestDist = dist;
+			}
+		}
+		if (closest == this.detectedTransform)
+		{
+			return;
+		}
+		this.detectedTransform = closest;
+		this.aimingT = 0f;
+		this.enemyHitable = closest != null ? closest.GetComponentInParent<EnemyHitable>() : null;
+		this.shootTarget = this.enemyHitable != null ? this.enemyHitable.hitTransform : null;
 	}
 }

@@ -9,7 +9,7 @@ public class SimpleBullet : Bullet
     // Start is called before the first frame update
     void Start()
     {
-
+        rigidbody = GetComponent<Rigidbody>();
     }
 
     // Update is called once per frame
@@ -32,13 +32,11 @@ public class SimpleBullet : Bullet
 
         if (colliders != null && hitCount > 0)
         {
-            playerShooting.bulletIsFly = false;
-
             foreach (var collider in colliders)
             {
-                Enemy enemy = collider.GetComponent<Enemy>();
+                EnemieHealth enemy = collider.GetComponent<EnemieHealth>();
 
-                if (enemy != null && enemy.currentHealth >= 0)
+                if (enemy != null && enemy.currHealth >= 0)
                 {
                     enemy.GetDamage(damage);
                     break;

@@ -4,6 +4,6 @@ public class Damagable : MonoBehaviour
 {
     public void GetDamage(int value)
     {
-
+        DamageDropController.instance.DropNew(transform.position, value, false, false);
     }
 }

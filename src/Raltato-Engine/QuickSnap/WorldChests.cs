@@ -154,10 +154,7 @@ public class WorldChests : MonoBehaviour
     {
         var SavedMinutes = ES3.Load<double>(ManagersHolder.instance.chestManager.worldChestsId.ToString() + ManagersHolder.instance.chestManager.separator + "SavedTimer");
 
-        var totalTime = Decimal.Divide((decimal)respawnTime, 60);
-        totalTime = decimal.Round(totalTime, 0);
-
-        timer = Math.Floor((double)Decimal.Subtract(totalTime, (decimal)SavedMinutes));
+        timer = SavedMinutes;
     }
 
     void SaveTimer()
@@ -176,7 +173,7 @@ public class WorldChests : MonoBehaviour
 
     void SetTimerOnStart()
     {
-        if (!ES3.KeyExists(ManagersHolder.instance.chestManager.worldChestsId.ToString() + ManagersHolder.instance.chestManager.separator + "SavedTimer", ES3.defaultSettings))
+        if (!ES3.KeyExists(ManagersHolder.instance.chestManager.worldChestsId.ToString() + ManagersHolder.instance.chestManager.separator + "SavedTimer", ES3Settings.defaultSettings))
         {
             timer = respawnTime;
             SaveTimer();

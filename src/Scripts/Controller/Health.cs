@@ -72,6 +72,7 @@ public class Health : MonoBehaviour
         healthBar.SetNewHealth(currHealth / totalHealth);
 
         restoreHPTimer = restoreHPDelay;
+        isFullHP = false;
 
         if (currHealth <= 0)
         {

@@ -35,7 +35,7 @@ public class HealthBar : MonoBehaviour
 
     private void UpdateLastFill()
     {
-        lastFill = Mathf.MoveTowards(lastFill, currFill, lastFillDiff * (Time.deltaTime / lastFillNormalizeTime));
+        lastFill = Mathf.MoveTowards(lastFill, currFill, Mathf.Abs(lastFillDiff) * (Time.deltaTime / lastFillNormalizeTime));
         lastFillDiff = currFill - lastFill;
 
         SetFillAmount(lastFillMeshRend, lastFill);
@@ -51,6 +51,7 @@ public class HealthBar : MonoBehaviour
     {
         currFill = hpNormilized;
         SetFillAmount(currFillMeshRend, currFill);
+        lastFillDiff = currFill - lastFill;
 
         lastFillUpdateTimer = lastFillNormilizeWaitTime;
     }

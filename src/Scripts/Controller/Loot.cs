@@ -22,6 +22,7 @@ public class Loot : MonoBehaviour
     [Space(15), Header("Debug")]
     public DropToDropAreaData dropToDropAreaData;
     public bool isFromSaved;
+    public bool isQuestLoot;
 
     [System.Serializable]
     public struct DropToDropAreaData
@@ -42,6 +43,14 @@ public class Loot : MonoBehaviour
     private void SetActiveCollider(bool value)
     {
         colliderObj.SetActive(value);
+    }
+
+    public void SetIsInteractable(bool value) => SetActiveCollider(value);
+
+    public void SetHasOnFloorAnimation(bool value)
+    {
+        rotatorDropArea.enabled = value;
+        rotatorEnemyDrop.enabled = value;
     }
 
     private void SetRandomRotation()
@@ -110,7 +119,6 @@ public class Loot : MonoBehaviour
         transform.position = position;
 
         gameObject.SetActive(true);
-        EnableDeactivateTimer();
 
         this.onCollected = new UnityEvent();
         this.onCollected.AddListener(onCollected.Invoke);
@@ -127,6 +135,7 @@ public class Loot : MonoBehaviour
             rotatorDropArea.enabled = false;
 
             timer += Time.deltaTime;
+            transform.position = Vector3.Lerp(dropToDropAreaData.spawnPos, dropToDropAreaData.destPos, timer / dropToDropAreaData.dropTime);
         }
 
         dropToDropAreaData.onDropEnd?.Invoke(amount);

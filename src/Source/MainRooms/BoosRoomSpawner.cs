@@ -19,6 +19,7 @@ public class BoosRoomSpawner : MonoBehaviour
     public Room room;
     private void Awake()
     {
+        LoadIsKilled();
     }
 
     void LoadIsKilled()
@@ -114,6 +115,7 @@ public class BoosRoomSpawner : MonoBehaviour
     private void Enemie_onDie()
     {
         isKilled = true;
+        PlayerPrefs.SetString(key + "_isKilled", "true");
         room.doorWayController.OpenDoorWays();
 
         Debug.LogError("Enemie_onDie");

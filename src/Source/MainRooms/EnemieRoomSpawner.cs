@@ -73,8 +73,7 @@ public class EnemieRoomSpawner : MonoBehaviour
     }
     void SpawnNewEnemie(EnemieData.EnemieType enemieType, EnemieSpawner enemieSpawner, bool imidiateSpawn)
     {
-        enemiesToRespawnCount++;
-        currEnemiesCount++;
+        enemiesToRespawnCount--;
         AddEnemie();
         enemieSpawner.ChangeSpawnWaitTime(imidiateSpawn ? 1f : enemieSpawner.baseSpawnWaitTime + Random.Range(-0.3f, 0.3f));
         enemieSpawner.TrySpawn();
@@ -120,7 +119,7 @@ public class EnemieRoomSpawner : MonoBehaviour
     {
         currEnemiesCount++;
     }
-    public void RemoveEnemie(Enemie enemie)
+    public void RemoveEnemie()
     {
         currEnemiesCount--;
     }
@@ -156,12 +155,12 @@ public class EnemieRoomSpawner : MonoBehaviour
     {
         while (enemySpawnData.spawnSettings.startSpawnBeginDelay > 0f)
         {
-            while (!PlayerController.instance.playerRoomChecker.currRoom)
+            while (!PlayerController.instance.playerRoomChecker.currentRoom)
             {
                 yield return null;
             }
 
-            foreach (Room room in PlayerController.instance.playerRoomChecker.currRoom.totalRooms)
+            Room room = PlayerController.instance.playerRoomChecker.currentRoom;
             {
                 if (room.isCameraInRoom)
                 {
@@ -189,6 +188,7 @@ public class EnemieRoomSpawner : MonoBehaviour
             }
 
             EnemieSpawner spawner = enemySpawnData.enemieSpawnerEditor.enemieSpawners[(a % enemySpawnData.enemieSpawnerEditor.enemieSpawners.Count)];
+            AddEnemie();
             spawner.ChangeSpawnWaitTime(enemySpawnData.spawnSettings.startSpawnBeginDelay + enemySpawnData.spawnSettings.startSpawnDelayBetweenTypes * a);
             spawner.TrySpawn();
         }
@@ -207,5 +207,5 @@ public class EnemySpawnData
 public class EnemiesSpawns
 {
     public SpawnTypes[] spawnType;
-    public EnemieElemType[] enemieTypes;
+    public EnemieTypes[] enemieTypes;
 }

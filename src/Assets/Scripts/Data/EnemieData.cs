@@ -46,6 +46,9 @@ public struct EnemieData
     [Space(5)]
     public DropLootData[] dropLootDatas;
 
+    public Transform hitTransform;
+    public bool canSpawnTurret;
+
     public enum EnemieType
     {
         Enemie_L1_Orange_Small,
@@ -116,5 +119,6 @@ public struct EnemieData
         Enemie_L5_T3_Tube2_Large,
         Enemie_L5_T3_Brick2_Large,
         Enemie_L5_Key_Boss,
+        Cyber,
     };
 }

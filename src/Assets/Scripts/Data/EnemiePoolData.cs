@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [System.Serializable]
-public struct EnemiePoolData
+public class EnemiePoolData
 {
     public EnemieData.EnemieType enemieType;
-    public Queue<Enemie> enemiesQueue;
+    public Queue<Enemie> Pool = new Queue<Enemie>();
+    public GameObject sourceObj;
 }

@@ -1,8 +1,15 @@
 using UnityEngine;
 
 [System.Serializable]
-public class FollowCameraSettings
+public class FollowCameraSettings : ScriptableObject
 {
+    public Vector3 followOffset;
+    public float cameraFov = 60f;
+    public Vector3 cameraOffset;
+    public Transform followTransform;
+    public Vector3 rotation;
+    public float lerpSpeed = 1f;
+
     public Vector3 angle = new Vector3(90,0,0);
     public float distance = 5f;
     public Vector3 targetTrackedObjectOffset = new Vector3(0, 0.15f, 0);

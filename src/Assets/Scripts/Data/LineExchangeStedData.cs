@@ -9,4 +9,13 @@ public struct LineExchangeStedData
     public Transform linePointTransform;
     [Space(5)]
     public UnityEvent onEndLine;
+
+    public int dropAmount => lootDropArea.reqLootDatas[0].reqAmount;
+    public int dropCurrent { set => lootDropArea.reqLootDatas[0].currAmount = value; }
+
+    public void Init() => lootDropArea.CustomInit();
+
+    public void EnableBonusHolder() => lootDropArea.gameObject.SetActive(true);
+
+    public void DisableBonusHolder() => lootDropArea.gameObject.SetActive(false);
 }

@@ -10,4 +10,9 @@ public class SpawnSettings : MonoBehaviour
     [Header("SpawnSettings")]
     public float spawnTime = 3f;
     public string animKey;
+    public EnemieData.EnemieType enemieType;
+    public int spawnAmount;
+    public float startSpawnBeginDelay;
+    public float startSpawnDelay;
+    public float startSpawnDelayBetweenTypes;
 }

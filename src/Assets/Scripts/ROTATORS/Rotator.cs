@@ -5,6 +5,7 @@ public class Rotator : MonoBehaviour
     public Vector3 dir;
     public Space space;
     public float mul;
+    public float rotationSpeed { set => mul = value; }
 
     private Quaternion startRot;
 

@@ -35,16 +35,14 @@ public class SettingsController : MonoBehaviour
         {
             Save.onDataLoad += LoadSettings;
         }
-
-        SwitchVibroSettings();
-        SwitchSoundSettings();
     }
 
     private void LoadSettings()
     {
-        isVibroEnabled = Save.data.isVibroOn;
-        isSoundEnabled = Save.data.isSoundOn;
-        UpdateUIs();
+        isVibroEnabled = !Save.data.isVibroOn;
+        isSoundEnabled = !Save.data.isSoundOn;
+        SwitchVibroSettings();
+        SwitchSoundSettings();
     }
 
     public void SwitchSoundSettings()

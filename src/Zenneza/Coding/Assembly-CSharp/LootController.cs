@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 public class LootController : MonoBehaviour
@@ -5,4 +6,14 @@ public class LootController : MonoBehaviour
 	public static LootController instance;
 
 	public LootData[] lootDatas;
+
+	private void Awake()
+	{
+		LootController.instance = this;
+	}
+
+	public LootData GetLootData(LootData.LootType lootType)
+	{
+		return Array.Find(this.lootDatas, (LootData x) => x.lootType == lootType);
+	}
 }

@@ -9,6 +9,7 @@ public class Turret : MonoBehaviour
     public TurretSettings turretSettings;
     public Transform colliderTransform;
     public Transform lootDropTransform;
+    public Transform hitTransform;
     [Header("States")]
     [Space(15)]
     public RageState rageState;
@@ -36,11 +37,11 @@ public class Turret : MonoBehaviour
     }
     public void OnBecomeRaged()
     {
-
+        rageState = RageState.Raged;
     }
     public void OnStopRaged()
     {
-
+        rageState = RageState.Normal;
     }
     public void OnKill()
     {
@@ -48,7 +49,7 @@ public class Turret : MonoBehaviour
     }
     private void OnDrawGizmos()
     {
-        
+        Gizmos.DrawWireSphere(transform.position, turretSettings.rageRadius);
     }
 
     public enum RageState

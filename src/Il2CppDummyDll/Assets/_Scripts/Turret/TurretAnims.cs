@@ -7,14 +7,15 @@ public class TurretAnims : MonoBehaviour
 
     private void Start()
     {
-        
+        anims = GetComponentInChildren<Animator>();
+        turret = GetComponent<Turret>();
     }
     public void OnBeginAtack()
     {
-
+        CrossFadeAnimation("Attack", 0.1f, 0, 0f);
     }
     public void CrossFadeAnimation(string name, float transitionDuration, int layer, float timeOffset)
     {
-
+        anims.CrossFade(name, transitionDuration, layer, timeOffset);
     }
 }

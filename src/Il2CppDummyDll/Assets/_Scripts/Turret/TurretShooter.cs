@@ -18,7 +18,8 @@ public class TurretShooter : MonoBehaviour
 
     private void Start()
     {
-        
+        turret = GetComponent<Turret>();
+        turretRotator = GetComponent<TurretRotator>();
     }
     private void Update()
     {
@@ -31,18 +32,28 @@ public class TurretShooter : MonoBehaviour
     }
     private void UpdateCanShoot()
     {
-        
+        shootD += Time.deltaTime;
+        Vector3 toPlayer = PlayerHealth.instance.transform.position - turretRotator.rotateTransform.position;
+        toPlayer.y = 0f;
+        isAimed = turret.rageState == Turret.RageState.Raged
+            && Vector3.Angle(turretRotator.rotateTransform.forward, toPlayer) <= turret.turretSettings.hitAngle;
+        canShoot = isAimed && shootD >= turret.turretSettings.attackDelay;
     }
     private void UpdateShoot()
     {
-        
+        if (canShoot) Shoot();
     }
     private void Shoot()
     {
-
+        shootD = 0f;
+        canShoot = false;
+        onShoot.Invoke();
+        ThrowBullet();
     }
     private void ThrowBullet()
     {
-        
+        int damage = turret.turretSettings.damageValue;
+        PlayerHealth.instance.GetDamage(damage);
+        DamageDropController.instance.DropNew(PlayerHealth.instance.hitTransform.position, damage, true, false);
     }
 }

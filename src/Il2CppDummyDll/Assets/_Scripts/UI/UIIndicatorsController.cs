@@ -30,18 +30,31 @@ public class UIIndicatorsController : MonoBehaviour
     }
     private void Start()
     {
-        
+        if (cam == null) cam = Camera.main;
+        canvasHalfSize = canvasRect.sizeDelta * 0.5f;
+        xDist = canvasHalfSize.x - indicatorDistFromCenter;
+        yDist = canvasHalfSize.y - indicatorDistFromCenter;
+        WriteIndicators();
     }
     private UIIndicator GetIndicatorByType(IndicatorType indicatorType)
     {
-        return default;
+        return System.Array.Find(indicators, indicator => indicator.indicatorType == indicatorType);
     }
     public UIIndicator CreateNewIndicator(IndicatorType indicatorType, Transform targetTransform)
     {
-        return default;
+        UIIndicator source = GetIndicatorByType(indicatorType);
+        UIIndicator indicator = Instantiate(source, source.transform.parent);
+        indicator.targetTransform = targetTransform;
+        indicator.SetActive(true);
+        return indicator;
+    }
+    public GameObject InstantiateEnemySpIndicator(Transform targetTransform)
+    {
+        return CreateNewIndicator(IndicatorType.Chest, targetTransform).gameObject;
     }
     private void WriteIndicators()
     {
-        
+        if (indicators == null || indicators.Length == 0) indicators = GetComponentsInChildren<UIIndicator>(true);
+        foreach (UIIndicator indicator in indicators) indicator.SetActive(false);
     }
 }

@@ -14,18 +14,24 @@ public class UIMenu : MonoBehaviour
 
     private void Start()
     {
-        
+        if (state == State.Closed) gameObject.SetActive(false);
     }
     public void Open()
     {
-
+        state = State.Open;
+        gameObject.SetActive(true);
+        anims.Play("Open");
     }
     public void Close()
     {
-        
+        if (state == State.Closed) return;
+        state = State.Closed;
+        StartCoroutine(CloseRoutine());
     }
     private IEnumerator CloseRoutine()
     {
-        return default;
+        anims.Play("Close");
+        yield return null;
+        gameObject.SetActive(false);
     }
 }

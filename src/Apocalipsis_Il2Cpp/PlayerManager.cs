@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayerManager : MonoBehaviour
+{
+	private void Awake()
+	{
+		PlayerManager.instance = this;
+	}
+
+	public static PlayerManager instance;
+}

@@ -1,0 +1,7 @@
+public class BulletData
+{
+    public enum BulletType
+    {
+        Simple,
+    }
+}

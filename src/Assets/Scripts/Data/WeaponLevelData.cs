@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class WeaponLevelData
+{
+    public int damage;
+    public float shootDelay;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class World : MonoBehaviour
+{
+    public WorldChests worldChests;
+    public UpgradeLimitSettings[] upgradeLimitSettings;
+
+    public void Init()
+    {
+        worldChests.Init();
+    }
+}

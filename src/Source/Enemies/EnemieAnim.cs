@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class EnemieAnim
+{
+    public string animName;
+    public float animationLenth;
+    public float currTime;
+}
