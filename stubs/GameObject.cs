@@ -45,9 +45,27 @@ namespace UnityEngine
                 return nt;
             }
             var c = (Component)Activator.CreateInstance(type, true);
+            if (c is MonoBehaviour) FillSerialized(c, 0);
             c.go = this; comps.Add(c); Host.comps.Add(c);
             if (activeInHierarchy && c is MonoBehaviour mb) Host.Wake(mb);
             return c;
+        }
+
+        // As Unity's serializer: null serialized strings, arrays, lists and [Serializable] classes of a new script start filled.
+        static void FillSerialized(object o, int depth)
+        {
+            for (var t = o.GetType(); depth < 7 && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    var ft = f.FieldType;
+                    if (f.GetValue(o) != null || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+                    object v = ft == typeof(string) ? "" : ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0)
+                        : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? Activator.CreateInstance(ft)
+                        : ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(ft) : null;
+                    if (v == null) continue;
+                    f.SetValue(o, v);
+                    if (!(v is string) && !(v is System.Collections.IList)) FillSerialized(v, depth + 1);
+                }
         }
 
         public T GetComponent<T>() { foreach (var c in comps) if (c is T t) return t; return default; }

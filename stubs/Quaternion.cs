@@ -1,119 +1,86 @@
 // Stand-in for UnityEngine.Quaternion: real rotation math (Unity's ZXY Euler order, degrees).
 using System;
-namespace UnityEngine
+namespace UnityEngine;
+
+[Serializable]
+public struct Quaternion : IEquatable<Quaternion>
 {
-    [Serializable]
-    public struct Quaternion : IEquatable<Quaternion>
+    public float x, y, z, w;
+    public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+    public static Quaternion identity => new(0, 0, 0, 1);
+    public Quaternion normalized { get { float m = MathF.Sqrt(Dot(this, this)); return m < 1e-30f ? identity : new(x / m, y / m, z / m, w / m); } }
+    public Vector3 eulerAngles
     {
-        public float x, y, z, w;
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
-        public Quaternion normalized { get { float m = (float)Math.Sqrt(Dot(this, this)); return m < Mathf.Epsilon ? identity : new Quaternion(x / m, y / m, z / m, w / m); } }
-        public void Normalize() => this = normalized;
-        public void Set(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-
-        public Vector3 eulerAngles
+        get
         {
-            get
-            {
-                float sx = Mathf.Clamp(2 * (w * x - y * z), -1, 1), ex, ey, ez;
-                ex = (float)Math.Asin(sx);
-                if (Math.Abs(sx) < 0.99999f)
-                {
-                    ey = (float)Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-                    ez = (float)Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
-                }
-                else { ey = (float)Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z)); ez = 0; }
-                return new Vector3(Wrap(ex * Mathf.Rad2Deg), Wrap(ey * Mathf.Rad2Deg), Wrap(ez * Mathf.Rad2Deg));
-            }
-            set => this = Euler(value);
+            float sx = Mathf.Clamp(2 * (w * x - y * z), -1, 1), ey, ez;
+            if (MathF.Abs(sx) < 0.99999f) { ey = MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)); ez = MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z)); }
+            else { ey = MathF.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z)); ez = 0; }
+            return new Vector3(Wrap(MathF.Asin(sx)), Wrap(ey), Wrap(ez));
         }
-        static float Wrap(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 360f ? 0 : a; }
-
-        public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
-        public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
-        {
-            axis = axis.normalized; if (axis.sqrMagnitude == 0) return identity;
-            double h = angle * Mathf.Deg2Rad * 0.5; float s = (float)Math.Sin(h);
-            return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
-        }
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            var q = normalized; angle = 2f * (float)Math.Acos(Mathf.Clamp(q.w, -1, 1)) * Mathf.Rad2Deg;
-            float s = (float)Math.Sqrt(Math.Max(0, 1 - q.w * q.w));
-            axis = s < 1e-6f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
-        }
-        public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return d > 0.999999f ? 0f : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-        }
-        public static Quaternion Inverse(Quaternion q) { float n = Dot(q, q); return n == 0 ? q : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n); }
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-            return new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t).normalized;
-        }
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
-        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            float d = Dot(a, b);
-            if (d < 0) { d = -d; b = new Quaternion(-b.x, -b.y, -b.z, -b.w); }
-            if (d > 0.9995f) return LerpUnclamped(a, b, t);
-            double th = Math.Acos(d), s = Math.Sin(th);
-            float wa = (float)(Math.Sin((1 - t) * th) / s), wb = (float)(Math.Sin(t * th) / s);
-            return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb).normalized;
-        }
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float a = Angle(from, to);
-            return a == 0 ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / a));
-        }
-        public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-        {
-            Vector3 a = from.normalized, b = to.normalized; float d = Vector3.Dot(a, b);
-            if (d > 0.999999f) return identity;
-            if (d < -0.999999f)
-            {
-                Vector3 ax = Vector3.Cross(Vector3.right, a); if (ax.sqrMagnitude < 1e-6f) ax = Vector3.Cross(Vector3.up, a);
-                return AngleAxis(180, ax);
-            }
-            return AngleAxis(Vector3.Angle(a, b), Vector3.Cross(a, b));
-        }
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-        public static Quaternion LookRotation(Vector3 forward, Vector3 up)
-        {
-            Vector3 f = forward.normalized; if (f.sqrMagnitude == 0) return identity;
-            Vector3 r = Vector3.Cross(up, f);
-            if (r.sqrMagnitude < 1e-10f) return FromToRotation(Vector3.forward, f);
-            r = r.normalized; Vector3 u = Vector3.Cross(f, r);
-            float m00 = r.x, m01 = u.x, m02 = f.x, m10 = r.y, m11 = u.y, m12 = f.y, m20 = r.z, m21 = u.z, m22 = f.z, tr = m00 + m11 + m22;
-            Quaternion q;
-            if (tr > 0) { float s = (float)Math.Sqrt(tr + 1) * 2; q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s); }
-            else if (m00 > m11 && m00 > m22) { float s = (float)Math.Sqrt(1 + m00 - m11 - m22) * 2; q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s); }
-            else if (m11 > m22) { float s = (float)Math.Sqrt(1 + m11 - m00 - m22) * 2; q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s); }
-            else { float s = (float)Math.Sqrt(1 + m22 - m00 - m11) * 2; q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s); }
-            return q.normalized;
-        }
-        public void SetLookRotation(Vector3 view, Vector3 up) => this = LookRotation(view, up);
-        public void SetFromToRotation(Vector3 a, Vector3 b) => this = FromToRotation(a, b);
-
-        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
-            a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-            a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-        public static Vector3 operator *(Quaternion q, Vector3 v)
-        {
-            Vector3 u = new Vector3(q.x, q.y, q.z), t = 2f * Vector3.Cross(u, v);
-            return v + q.w * t + Vector3.Cross(u, t);
-        }
-        public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-        public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-        public bool Equals(Quaternion o) => x == o.x && y == o.y && z == o.z && w == o.w;
-        public override bool Equals(object o) => o is Quaternion q && Equals(q);
-        public override int GetHashCode() => HashCode.Combine(x, y, z, w);
-        public override string ToString() => $"({x:F5}, {y:F5}, {z:F5}, {w:F5})";
+        set => this = Euler(value);
     }
+    static float Wrap(float rad) { float a = rad * Mathf.Rad2Deg % 360f; if (a < 0) a += 360f; return a >= 360f ? 0 : a; }
+    public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
+    public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
+    public static Quaternion AngleAxis(float angle, Vector3 axis)
+    {
+        axis = axis.normalized; float h = angle * Mathf.Deg2Rad * 0.5f, s = MathF.Sin(h);
+        return axis.sqrMagnitude == 0 ? identity : new(axis.x * s, axis.y * s, axis.z * s, MathF.Cos(h));
+    }
+    static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+    public static float Angle(Quaternion a, Quaternion b) { float d = MathF.Min(MathF.Abs(Dot(a, b)), 1f); return d > 0.999999f ? 0f : MathF.Acos(d) * 2f * Mathf.Rad2Deg; }
+    public static Quaternion Inverse(Quaternion q) { float n = Dot(q, q); return n == 0 ? q : new(-q.x / n, -q.y / n, -q.z / n, q.w / n); }
+    public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
+    {
+        t = Mathf.Clamp01(t); if (Dot(a, b) < 0) b = new(-b.x, -b.y, -b.z, -b.w);
+        return new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t).normalized;
+    }
+    public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
+    static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+    {
+        float d = Dot(a, b);
+        if (d < 0) { d = -d; b = new(-b.x, -b.y, -b.z, -b.w); }
+        if (d > 0.9995f) return Lerp(a, b, t);
+        float th = MathF.Acos(d), s = MathF.Sin(th), wa = MathF.Sin((1 - t) * th) / s, wb = MathF.Sin(t * th) / s;
+        return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb).normalized;
+    }
+    public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
+    {
+        float a = Angle(from, to);
+        return a == 0 ? to : SlerpUnclamped(from, to, MathF.Min(1f, maxDegreesDelta / a));
+    }
+    public static Quaternion FromToRotation(Vector3 from, Vector3 to)
+    {
+        Vector3 a = from.normalized, b = to.normalized, ax = Vector3.Cross(a, b); float d = Vector3.Dot(a, b);
+        if (d < -0.999999f) { ax = Vector3.Cross(Vector3.right, a); if (ax.sqrMagnitude < 1e-6f) ax = Vector3.Cross(Vector3.up, a); return AngleAxis(180, ax); }
+        return d > 0.999999f ? identity : AngleAxis(Vector3.Angle(a, b), ax);
+    }
+    public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
+    public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+    {
+        Vector3 f = forward.normalized, r = Vector3.Cross(up, f);
+        if (f.sqrMagnitude == 0) return identity;
+        if (r.sqrMagnitude < 1e-10f) return FromToRotation(Vector3.forward, f);
+        r = r.normalized; Vector3 u = Vector3.Cross(f, r);
+        float tr = r.x + u.y + f.z, s;
+        if (tr > 0) { s = MathF.Sqrt(tr + 1) * 2; return new Quaternion((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, 0.25f * s).normalized; }
+        if (r.x > u.y && r.x > f.z) { s = MathF.Sqrt(1 + r.x - u.y - f.z) * 2; return new Quaternion(0.25f * s, (u.x + r.y) / s, (f.x + r.z) / s, (u.z - f.y) / s).normalized; }
+        if (u.y > f.z) { s = MathF.Sqrt(1 + u.y - r.x - f.z) * 2; return new Quaternion((u.x + r.y) / s, 0.25f * s, (f.y + u.z) / s, (f.x - r.z) / s).normalized; }
+        s = MathF.Sqrt(1 + f.z - r.x - u.y) * 2; return new Quaternion((f.x + r.z) / s, (f.y + u.z) / s, 0.25f * s, (r.y - u.x) / s).normalized;
+    }
+    public static Quaternion operator *(Quaternion a, Quaternion b) => new(
+        a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+        a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x, a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+    public static Vector3 operator *(Quaternion q, Vector3 v)
+    {
+        Vector3 u = new(q.x, q.y, q.z), t = 2f * Vector3.Cross(u, v);
+        return v + q.w * t + Vector3.Cross(u, t);
+    }
+    public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
+    public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
+    public bool Equals(Quaternion o) => x == o.x && y == o.y && z == o.z && w == o.w;
+    public override bool Equals(object o) => o is Quaternion q && Equals(q);
+    public override int GetHashCode() => HashCode.Combine(x, y, z, w);
+    public override string ToString() => $"({x:F5}, {y:F5}, {z:F5}, {w:F5})";
 }

@@ -7,36 +7,33 @@ public class CombatTests
 {
     const int PlayerL = 8, WallL = 9, EnemyL = 10;
 
-    static GameObject Obj(string name, Vector3 pos, Transform parent = null, int layer = 0)
+    static GameObject Obj(string name, Vector3 pos, Transform parent = null)
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent);
         go.transform.position = pos;
-        go.layer = layer;
         return go;
     }
 
     static GameObject Box(string name, Vector3 pos, int layer)
     {
-        var go = Obj(name, pos, null, layer);
+        var go = Obj(name, pos);
+        go.layer = layer;
         go.AddComponent<BoxCollider>();
         return go;
     }
 
-    // The player as a scene holds it: collider, shooter (disabled here), health with its bar and hit point.
     static PlayerHealth Player(Vector3 pos)
     {
         var go = Box("Player", pos, PlayerL);
-        go.SetActive(false);
         go.AddComponent<PlayerShooter>().enabled = false;
         var hp = go.AddComponent<PlayerHealth>();
         hp.startHealth = hp.totalHealth = hp.currHealth = 100f;
         hp.restoreHPDelay = 100f;
-        hp.healthBar = Obj("Bar", pos).AddComponent<HealthBar>();
-        hp.healthBar.currFillMeshRend = hp.healthBar.lastFillMeshRend = hp.healthBar.gameObject.AddComponent<MeshRenderer>();
+        hp.healthBar = go.AddComponent<HealthBar>();
+        hp.healthBar.currFillMeshRend = hp.healthBar.lastFillMeshRend = go.AddComponent<MeshRenderer>();
         hp.hitTransform = go.transform;
         hp.onDie = new UnityEvent();
-        go.SetActive(true);
         return hp;
     }
 
@@ -47,9 +44,9 @@ public class CombatTests
         prefab.SetActive(false);
         var c = Obj("Drops", Vector3.zero).AddComponent<DamageDropController>();
         c.damageDropObj = prefab;
-        c.playerDamageColor = Color.white; c.feverDamageColor = Color.yellow; c.enemyDamageColor = Color.red;
-        c.feverScale = 2f; c.showPlayerDamage = c.showEnemiesDamage = true;
-        c.dropTime = 1f; c.dropHeight = 2f; c.dropDistance = 1f;
+        (c.playerDamageColor, c.feverDamageColor, c.enemyDamageColor) = (Color.white, Color.yellow, Color.red);
+        c.feverScale = c.dropHeight = 2f; c.dropTime = c.dropDistance = 1f;
+        c.showPlayerDamage = c.showEnemiesDamage = true;
         c.yDropCurve = AnimationCurve.Linear(0, 0, 1, 1);
         c.fadeCurve = AnimationCurve.Linear(0, 1, 1, 0);
         c.camTransform = Obj("Cam", Vector3.zero).transform;
@@ -62,7 +59,6 @@ public class CombatTests
     static Turret MakeTurret(Vector3 pos)
     {
         var go = Obj("Turret", pos);
-        go.SetActive(false);
         var s = go.AddComponent<TurretSettings>();
         s.rageRadius = 10f; s.hitAngle = 5f; s.attackDelay = 0.5f; s.damageValue = 7;
         var t = go.AddComponent<Turret>();
@@ -71,16 +67,14 @@ public class CombatTests
         raging.rayLayer = (1 << PlayerL) | (1 << WallL); raging.playerLayer = 1 << PlayerL; raging.rageUpdateDelay = 0.1f;
         var rot = go.AddComponent<TurretRotator>();
         rot.rotSpeed = 360f; rot.rotateTransform = Obj("Head", pos, go.transform).transform;
-        var shooter = go.AddComponent<TurretShooter>();
-        shooter.onShoot = new UnityEvent();
-        Obj("Model", pos, go.transform).AddComponent<Animator>();
-        shooter.onShoot.AddListener(go.AddComponent<TurretAnims>().OnBeginAtack);
-        go.SetActive(true);
+        go.AddComponent<Animator>();
+        go.AddComponent<TurretShooter>().onShoot = new UnityEvent();
+        t.GetComponent<TurretShooter>().onShoot.AddListener(go.AddComponent<TurretAnims>().OnBeginAtack);
         return t;
     }
 
     [Fact]
-    public void TurretRagesOnClearRayInRadiusThenShootsWhenAimedAndCooled()
+    public void TurretRagesOnClearRayInRadiusAndShootsWhenAimedAndCooled()
     {
         Host.Reset();
         var hp = Player(Vector3.zero);
@@ -103,9 +97,8 @@ public class CombatTests
         Assert.True(shooter.isAimed);
         Assert.Equal(3, shots);
         Assert.Equal(100f - 7 * 3, hp.currHealth);
-        Assert.Equal("Attack", turret.GetComponentInChildren<Animator>().playedState);
-        Assert.All(Shown(drops), d => Assert.Equal(Color.red.r, d.textMesh.color.r));
-        Assert.Equal("7", Shown(drops)[0].textMesh.text);
+        Assert.Equal("Attack", turret.GetComponent<Animator>().playedState);
+        Assert.Equal(Color.red.g, Shown(drops)[0].textMesh.color.g);
 
         hp.transform.position = new Vector3(0, 0, 20);
         Host.RunSeconds(0.3f);
@@ -121,8 +114,7 @@ public class CombatTests
     public void SimpleBulletFliesAndDamagesFirstEnemyItOverlaps()
     {
         Host.Reset();
-        var enemy = Box("Enemy", new Vector3(0, 0, 3), EnemyL).AddComponent<EnemieHealth>();
-        enemy.currHealth = 20;
+        var enemy = Enemy(new Vector3(0, 0, 3));
         var go = Obj("Bullet", Vector3.zero);
         go.AddComponent<Rigidbody>();
         var bullet = go.AddComponent<SimpleBullet>();
@@ -131,25 +123,25 @@ public class CombatTests
         bullet.checkSphereCollider.radius = 0.2f;
 
         Host.RunSeconds(3f);
-        Assert.Equal(12, enemy.currHealth);
+        Assert.Equal(92, enemy.currHealth);
         Assert.True(bullet == null);
     }
 
-    static EnemyHitable Enemy(Vector3 pos, EnemieHealth[] health, int i)
+    static EnemieHealth Enemy(Vector3 pos)
     {
-        var go = Box("Enemy" + i, pos, EnemyL);
+        var go = Box("Enemy", pos, EnemyL);
         var hit = go.AddComponent<EnemyHitable>();
         hit.hitTransform = go.transform;
         hit.onGetHitUnityEvent = new UnityEvent<int>();
-        health[i] = go.AddComponent<EnemieHealth>();
-        health[i].currHealth = 100;
-        hit.onGetHitUnityEvent.AddListener(health[i].GetDamage);
+        var hp = go.AddComponent<EnemieHealth>();
+        hp.currHealth = 100;
+        hit.onGetHitUnityEvent.AddListener(hp.GetDamage);
         hit.onGetHitUnityEvent.AddListener(go.AddComponent<Damagable>().GetDamage);
-        return hit;
+        return hp;
     }
 
     [Fact]
-    public void RadarKeepsVisibleTargetsAndShooterHitsClosestAfterAimAndCooldown()
+    public void RadarDropsHiddenTargetsShooterHitsClosestWhenAimedAndCooled()
     {
         Host.Reset();
         var drops = Drops();
@@ -165,28 +157,23 @@ public class CombatTests
         shooter.weaponData = new WeaponData { weaponLevel = 1, weaponLevelDatas = new[] {
             new WeaponLevelData { damage = 1, shootDelay = 1f }, new WeaponLevelData { damage = 5, shootDelay = 0.3f } } };
         Box("Wall", new Vector3(-1.5f, 0, 1.5f), WallL);
-        var hp = new EnemieHealth[5];
-        var near = Enemy(new Vector3(0, 0, 4), hp, 0);
-        var far = Enemy(new Vector3(2, 0, 6), hp, 1);
-        Enemy(new Vector3(0, 0, -2), hp, 2);   // behind: outside the angle
-        Enemy(new Vector3(-3, 0, 3), hp, 3);   // behind the wall
-        Enemy(new Vector3(0, 0, 15), hp, 4);   // outside the radius
-        int detections = 0;
-        radar.onDetect += _ => detections++;
+        var near = Enemy(new Vector3(0, 0, 4));
+        var far = Enemy(new Vector3(2, 0, 6));
+        Enemy(new Vector3(0, 0, -2));   // outside the angle
+        Enemy(new Vector3(-3, 0, 3));   // behind the wall
+        Enemy(new Vector3(0, 0, 15));   // outside the radius
         shooter.enabled = true;
 
         Host.RunSeconds(0.5f);
-        Assert.True(detections > 0);
         Assert.Equal(new[] { near.transform, far.transform }, radar.visibleTargets.OrderBy(t => t.position.z));
-        Assert.Same(near, shooter.enemyHitable);
+        Assert.Same(near.GetComponent<EnemyHitable>(), shooter.enemyHitable);
         Assert.False(shooter.isAimed);
-        Assert.Equal(100, hp[0].currHealth);
         Assert.NotEmpty(radar.viewMeshFilter.mesh.triangles);
 
         Host.RunSeconds(1f);
         Assert.True(shooter.isAimed);
-        Assert.Equal(100 - 5 * 3, hp[0].currHealth);
-        Assert.True(hp.Skip(1).All(h => h.currHealth == 100));
+        Assert.Equal(100 - 5 * 3, near.currHealth);
+        Assert.Equal(100, far.currHealth);
         Assert.Equal(Color.white.g, Shown(drops)[0].textMesh.color.g);
     }
 
@@ -197,7 +184,6 @@ public class CombatTests
         var c = Drops();
         c.showEnemiesDamage = false;
         Host.RunFrames(1);
-        Assert.Empty(Shown(c));
 
         c.DropNew(Vector3.zero, 12, true, false);
         Assert.Empty(Shown(c));

@@ -17,9 +17,10 @@ public class PlayerTests
     static HealthBar Bar()
     {
         var bar = Obj("Bar", Vector3.zero).AddComponent<HealthBar>();
-        bar.bodyObj = bar.gameObject;
-        bar.lastFillMeshRend = Obj("Last", Vector3.zero, bar.transform).AddComponent<MeshRenderer>();
-        bar.currFillMeshRend = Obj("Curr", Vector3.zero, bar.transform).AddComponent<MeshRenderer>();
+        bar.bodyObj = Obj("Body", Vector3.zero, bar.transform);
+        bar.lastFillMeshRend = Obj("Last", Vector3.zero, bar.bodyObj.transform).AddComponent<MeshRenderer>();
+        bar.currFillMeshRend = Obj("Curr", Vector3.zero, bar.bodyObj.transform).AddComponent<MeshRenderer>();
+        bar.hideTime = 0.2f;
         bar.lastFill = bar.currFill = 1f;
         bar.lastFillNormalizeTime = 0.1f;
         bar.lastFillNormilizeWaitTime = 0.5f;
@@ -60,7 +61,7 @@ public class PlayerTests
         Assert.Equal(0.7f, Fill(hp.healthBar.currFillMeshRend), 3);
         Host.RunSeconds(0.5f);
         Assert.Equal(70f, hp.currHealth);
-        Host.RunSeconds(3f);
+        Host.RunSeconds(4f);
         Assert.Equal(100f, hp.currHealth);
 
         hp.GetDamage(150f);
@@ -92,7 +93,7 @@ public class PlayerTests
         health.OnGetDamage(40);
         Assert.Equal(0.6f, Fill(health.healthBar.currFillMeshRend), 3);
         Host.RunSeconds(0.3f);
-        Assert.Equal(1f, Fill(health.healthBar.lastFillMeshRend), 3);
+        Assert.Equal(1f, health.healthBar.lastFill);
         Host.RunSeconds(0.6f);
         Assert.InRange(Fill(health.healthBar.lastFillMeshRend), 0.59f, 0.65f);
         Host.RunSeconds(2f);

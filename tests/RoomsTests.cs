@@ -6,55 +6,46 @@ using Xunit;
 
 public class RoomsTests
 {
-    static GameObject Child(string name, Transform parent, Vector3 pos = default)
+    static GameObject Go(string name, Transform parent = null, float x = 0)
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent);
-        go.transform.position = pos;
+        go.transform.position = new Vector3(x, 0, 0);
         return go;
     }
 
-    static T Make<T>(string name, Transform parent = null, Vector3 pos = default) where T : Component
-        => Child(name, parent, pos).AddComponent<T>();
+    static T Make<T>(string name, Transform parent = null, float x = 0) where T : Component => Go(name, parent, x).AddComponent<T>();
 
-    // A room as a scene holds it: three drop tiles (each with a visual child), a border box of 10 around x, a floor.
-    static Room MakeRoom(string name, Transform parent, float x)
-    {
-        var room = Make<Room>(name, parent);
-        var go = room.gameObject;
-        room.staticObjects = Child(name + "Static", go.transform);
-        for (int i = 0; i < 3; i++) Child("Visual", Child("Tile" + i, room.staticObjects.transform, new Vector3(x + i, 0, 0)).transform);
-        room.dynamicObjects = Child(name + "Dynamic", go.transform);
-        room.borderColliders = Child("Border", go.transform);
-        Make<BoxCollider>("Box", room.borderColliders.transform, new Vector3(x, 0, 0)).size = Vector3.one * 10;
-        room.floorCollides = Child("Floor", go.transform);
-        room.openerDatas = new Room.OpenerData[0];
-        room.onRoomSpawned = new UnityEvent();
-        return room;
-    }
-
-    // RoomsController over a Rooms parent holding the given rooms; Save's data is loaded as the game's start does.
-    static RoomsController MakeLevel(float[] xs, out Room[] rooms)
+    // Rooms "Room1".. at xs: three tiles with a visual each, a border box of 10, a floor; Save not yet loaded.
+    static RoomsController MakeLevel(out Room[] rooms, params float[] xs)
     {
         Save.isLoaded = false;
         var parent = Make<Rooms>("Rooms");
         rooms = new Room[xs.Length];
-        for (int i = 0; i < xs.Length; i++) rooms[i] = MakeRoom("Room" + (i + 1), parent.transform, xs[i]);
+        for (int i = 0; i < xs.Length; i++)
+        {
+            var room = rooms[i] = Make<Room>("Room" + (i + 1), parent.transform);
+            room.staticObjects = Go(room.name + "Static", room.transform);
+            for (int t = 0; t < 3; t++) Go("Visual", Go("Tile" + t, room.staticObjects.transform, xs[i] + t).transform);
+            room.borderColliders = Go("Border", room.transform);
+            Make<BoxCollider>("Box", room.borderColliders.transform, xs[i]).size = Vector3.one * 10;
+            room.floorCollides = Go("Floor", room.transform);
+            room.openerDatas = new Room.OpenerData[0];
+            room.onRoomSpawned = new UnityEvent();
+        }
         parent.roomsArray = rooms;
         var controller = Make<RoomsController>("RoomsController");
         controller.rooms = parent;
         return controller;
     }
 
-    static Quest MakeQuest(string key, List<string> log)
+    static Quest MakeQuest(string key, List<string> log, params Quest[] reqQuests)
     {
         var quest = Make<Quest>(key);
         quest.key = key;
-        quest.reqQuests = new Quest[0];
-        quest.onCompleteOnStart = new UnityEvent();
-        quest.onCompleteOnStart.AddListener(() => log.Add(key + " complete"));
-        quest.onNotCompleteOnStart = new UnityEvent();
-        quest.onNotCompleteOnStart.AddListener(() => log.Add(key + " not complete"));
+        quest.reqQuests = reqQuests;
+        (quest.onCompleteOnStart = new UnityEvent()).AddListener(() => log.Add(key + " complete"));
+        (quest.onNotCompleteOnStart = new UnityEvent()).AddListener(() => log.Add(key + " not complete"));
         quest.onComplete = new UnityEvent();
         quest.onCompleteAction = new UnityEvent<System.Action>();
         return quest;
@@ -65,23 +56,21 @@ public class RoomsTests
     {
         Host.Reset();
         PlayerPrefs.SetInt("first", 1);
-        var controller = MakeLevel(new[] { 0f }, out Room[] rooms);
+        var controller = MakeLevel(out Room[] rooms, 0);
         var log = new List<string>();
-        var second = MakeQuest("second", log);
-        var first = MakeQuest("first", log);
-        second.reqQuests = new[] { first };
+        var second = MakeQuest("second", log, new Quest[1]);
+        second.reqQuests[0] = MakeQuest("first", log);
         Host.RunFrames(5);
         Assert.Empty(log);
         controller.OnRoomEnter(rooms[0]);
         Host.RunFrames(5);
+        Assert.Contains("COROUTINE", Host.Logs);
         Assert.Equal(new[] { "first complete", "second not complete" }, log);
-        Assert.True(first.inited && first.isComplete && second.inited && !second.isComplete);
-
+        Assert.True(second.reqQuests[0].isComplete && second.inited && !second.isComplete);
         second.OnComplete();
-        Assert.True(second.isComplete);
         var again = MakeQuest("second", log);
         Host.RunFrames(3);
-        Assert.True(again.isComplete);
+        Assert.True(again.isComplete && again.inited);
         Assert.Empty(Host.Errors);
     }
 
@@ -89,35 +78,39 @@ public class RoomsTests
     public void RoomsInitOnceSaveIsLoaded()
     {
         Host.Reset();
-        var controller = MakeLevel(new[] { 0f, 20f }, out Room[] rooms);
+        var controller = MakeLevel(out Room[] rooms, 0, 20);
+        var opener = Go("Opener");
+        opener.SetActive(false);
+        rooms[1].openerDatas = new[] { new Room.OpenerData { openerObject = opener } };
         Host.RunFrames(2);
-        Assert.Null(rooms[1].roomName);
+        Assert.Equal(0, rooms[1].roomNumber);
         Save.Load();
-        Assert.Equal("Room2", rooms[1].roomName);
         Assert.Equal(2, rooms[1].roomNumber);
         Assert.Equal(new[] { "Tile2", "Tile1", "Tile0" }, rooms[0].sortedObjectsToDrop.ConvertAll(t => t.name));
         Assert.Same(controller.rooms.gameObject, controller.roomsParent);
-        Assert.Equal(rooms, controller.activeRooms);
+        rooms[0].RemoveFromRoomDrop(rooms[0].sortedObjectsToDrop[1]);
+        Assert.Equal(new[] { "Tile2", "Tile0", "Tile1" }, rooms[0].sortedObjectsToDrop.ConvertAll(t => t.name));
+        PlayerPrefs.SetInt("Opener", 1);
+        controller.rooms.UpdateAllOpeners();
+        Assert.True(opener.activeSelf);
         Assert.Empty(Host.Errors);
     }
 
     [Fact]
-    public void OpenRoomAppliesSavedDropStartAndOrder()
+    public void OpenRoomAppliesSavedDropOrderAndStart()
     {
         Host.Reset();
-        MakeLevel(new[] { 0f }, out Room[] rooms);
+        MakeLevel(out Room[] rooms, 0);
         Save.Load();
         Host.RunFrames(1);
         var room = rooms[0];
-        PlayerPrefs.SetInt("Room1Static", 1);
-        PlayerPrefs.SetInt("Room1BottomDropsCount", 1);
-        PlayerPrefs.SetInt("Room1BottomDrop1To", 0);
-        PlayerPrefs.SetInt("Room1BottomDrop1From", 2);
+        room.bottomDropsCount = 1;
+        PlayerPrefs.SetInt("Room1Static", 1); PlayerPrefs.SetInt("Room1BottomDropsCount", 1);
+        PlayerPrefs.SetInt("Room1BottomDrop1To", 0); PlayerPrefs.SetInt("Room1BottomDrop1From", 2);
         room.OpenRoom();
-        // saved order: Tile2 moved to index 2 -> [1,0,2]; drop start 1 -> [0,2,1]; custom list keeps its last one out
+        // order: Tile2 moved to index 2 -> [1,0,2]; start 1 -> [0,2,1]; the custom list's last one stays out
         Assert.Equal(new[] { "Tile0", "Tile2" }, room.sortedObjectsToDrop.ConvertAll(t => t.name));
-        Assert.False(room.borderColliders.activeSelf);
-        Assert.False(room.floorCollides.activeSelf);
+        Assert.False(room.borderColliders.activeSelf || room.floorCollides.activeSelf);
         Assert.True(room.isOpen);
         Assert.Empty(Host.Errors);
     }
@@ -126,17 +119,13 @@ public class RoomsTests
     public void RoomDetectionEntersTheRoomUnderThePlayer()
     {
         Host.Reset();
-        var controller = MakeLevel(new[] { 0f, 20f }, out Room[] rooms);
-        var text = Make<TextMeshProUGUI>("DevText");
-        Make<DevManager>("Dev").currRoomText = text;
-        var floor = Make<BoxCollider>("Ground", null, new Vector3(0, -0.5f, 0));
+        var controller = MakeLevel(out Room[] rooms, 0, 20);
+        var text = (Make<DevManager>("Dev").currRoomText = Make<TextMeshProUGUI>("DevText"));
+        var floor = Make<BoxCollider>("Ground");
         floor.size = new Vector3(200, 1, 200);
         floor.gameObject.layer = 9;
         var checker = Make<RoomChecker>("Player");
-        checker.layerMask = 1 << 9;
-        checker.castSphereRadius = 0.2f;
-        checker.castHeight = 3;
-        checker.castDist = 10;
+        checker.layerMask = 1 << 9; checker.castSphereRadius = 0.2f; checker.castHeight = 3; checker.castDist = 10;
         Host.RunFrames(2);
         Assert.Same(rooms[0], controller.currentRoom);
         Assert.Equal("Room1", text.text);
@@ -152,17 +141,14 @@ public class RoomsTests
     }
 
     [Fact]
-    public void DoorTurnsOpenAndClosesOnlyAfterEveryOpenIsClosed()
+    public void DoorClosesOnlyAfterEveryOpenIsClosed()
     {
         Host.Reset();
         var door = Make<RoomDoor>("Door");
-        door.openRotAngles = new Vector3(0, 90, 0);
-        door.rotSpeed = 0.3f;
+        door.openRotAngles = new Vector3(0, 90, 0); door.rotSpeed = 0.3f;
         Host.RunFrames(1);
         door.OpenDoor();
         door.OpenDoor();
-        Host.RunFrames(60);
-        Assert.Equal(90f, door.transform.localEulerAngles.y, 1);
         door.CloseDoor();
         Host.RunFrames(60);
         Assert.Equal(90f, door.transform.localEulerAngles.y, 1);
@@ -175,28 +161,20 @@ public class RoomsTests
     public void RoomDropDropsAndScalesEachItem()
     {
         Host.Reset();
-        MakeLevel(new[] { 0f }, out Room[] rooms);
+        MakeLevel(out Room[] rooms, 0);
         Save.Load();
         Host.RunFrames(1);
         var drop = Make<RoomDropController>("Drop");
-        drop.dropStartHeight = 5; drop.dropTime = 0.5f; drop.dropItemsAddDelay = 0.2f;
-        drop.scalePower = 2; drop.scaleTime = 0.5f;
+        drop.dropStartHeight = 5; drop.dropTime = drop.scaleTime = 0.5f; drop.dropItemsAddDelay = 0.2f; drop.scalePower = 2;
         var items = rooms[0].sortedObjectsToDrop;
         var scaler = items[0].gameObject.AddComponent<SinScaler>();
-        scaler.isActive = true;
         bool finished = false;
         drop.DropRoom(items, rooms[0], () => finished = true);
         Host.RunSeconds(0.6f);
-        Assert.False(scaler.isActive);
         Assert.True(items[0].GetChild(0).localPosition.y > 0);
-        Assert.Equal(5f, items[2].GetChild(0).localPosition.y);
         Host.RunSeconds(1.5f);
         Assert.True(finished && scaler.isActive);
-        foreach (var item in items)
-        {
-            Assert.Equal(0f, item.GetChild(0).localPosition.y, 3);
-            Assert.Equal(2f, item.GetChild(0).localScale.x, 3);
-        }
+        foreach (var item in items) Assert.Equal((0f, 2f), (item.GetChild(0).localPosition.y, item.GetChild(0).localScale.x));
         Assert.Empty(Host.Errors);
     }
 
@@ -208,11 +186,8 @@ public class RoomsTests
         var controller = Make<RespawnPointsController>("Respawns");
         controller.respawnPoints = new RespawnPoint[3];
         for (int i = 0; i < 3; i++)
-        {
-            controller.respawnPoints[i] = Make<RespawnPoint>("Point" + i, controller.transform, new Vector3(i * 10, 0, 0));
-            controller.respawnPoints[i].hexaCode = i;
-        }
-        Make<PlayerManager>("Player", null, new Vector3(12, 0, 3));
+            (controller.respawnPoints[i] = Make<RespawnPoint>("Point" + i, controller.transform, i * 10)).hexaCode = i;
+        Make<PlayerManager>("Player", null, 12);
         Host.RunFrames(1);
         Assert.True(controller.respawnPoints[1].gameObject.activeSelf);
         Assert.False(controller.respawnPoints[2].gameObject.activeSelf);

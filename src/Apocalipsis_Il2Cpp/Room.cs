@@ -68,7 +68,7 @@ public class Room : MonoBehaviour
 			return;
 		}
 		int num = 0;
-		while (num < this.sortedObjectsToDrop.Count && this.sortedObjectsToDrop[num].position.x <= transform.position.x)
+		while (num < this.sortedObjectsToDrop.Count && this.sortedObjectsToDrop[num].position.x >= transform.position.x)
 		{
 			if (this.sortedObjectsToDrop[num] == transform)
 			{

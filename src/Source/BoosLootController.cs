@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 
 public class BoosLootController : MonoBehaviour
 {
@@ -17,7 +16,7 @@ public class BoosLootController : MonoBehaviour
     {
         for (int i = 0; i < lootCount; i++)
         {
-            Instantiate(lootPrefab).SingleSpawn(position, new UnityEvent());
+            Instantiate(lootPrefab, position, Quaternion.identity);
         }
     }
 }

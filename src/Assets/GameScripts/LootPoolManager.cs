@@ -10,11 +10,8 @@ public static class LootPoolManager
         public Loot Spawn(LootData.LootType lootType, Vector3 position, Quaternion rotation)
         {
             var prefab = LootController.instance.GetLootData(lootType).loot;
-            var loot = despawned.Find(x => x && x.lootType == lootType);
-
-            if (loot) despawned.Remove(loot);
-            else loot = Object.Instantiate(prefab);
-
+            var loot = despawned.Find(x => x && x.lootType == lootType) ?? Object.Instantiate(prefab);
+            despawned.Remove(loot);
             loot.transform.position = position;
             loot.transform.rotation = rotation;
             loot.transform.localScale = prefab.transform.localScale;

@@ -120,7 +120,7 @@ public class FollowCamera : MonoBehaviour
             // Increment the timer once per frame
             transitionTime += Time.deltaTime;
 
-            cinemachineTransposer.m_FollowOffset = SmoothEulerAngles(cinemachineTransposer.m_FollowOffset, newSettings.followOffset, 0.5f);
+            cinemachineTransposer.m_FollowOffset = Vector3.Lerp(cinemachineTransposer.m_FollowOffset, newSettings.followOffset, 0.5f);
             print(newSettings.followOffset);
             cinemachineVirtualCamera.m_Lens.FieldOfView = Mathf.Lerp(cinemachineVirtualCamera.m_Lens.FieldOfView, newSettings.cameraFov, 3f * Time.deltaTime);
             cinemachineComposer.m_TrackedObjectOffset = Vector3.Lerp(cinemachineComposer.m_TrackedObjectOffset, newSettings.cameraOffset, Progress(transitionTime, newSettings.lerpSpeed));

@@ -7,6 +7,6 @@ public class World : MonoBehaviour
 
     public void Init()
     {
-        worldChests.Init();
+        if (worldChests) worldChests.Init();
     }
 }
