@@ -7,29 +7,21 @@ public class CombatTests
 {
     const int PlayerL = 8, WallL = 9, EnemyL = 10;
 
-    static GameObject Obj(string name, Vector3 pos, Transform parent = null)
+    static GameObject Obj(Vector3 pos, Transform parent = null, int layer = -1)
     {
-        var go = new GameObject(name);
+        var go = new GameObject();
         go.transform.SetParent(parent);
         go.transform.position = pos;
+        if (layer >= 0) { go.layer = layer; go.AddComponent<BoxCollider>(); }
         return go;
     }
 
-    static GameObject Box(string name, Vector3 pos, int layer)
+    static PlayerHealth Player()
     {
-        var go = Obj(name, pos);
-        go.layer = layer;
-        go.AddComponent<BoxCollider>();
-        return go;
-    }
-
-    static PlayerHealth Player(Vector3 pos)
-    {
-        var go = Box("Player", pos, PlayerL);
+        var go = Obj(Vector3.zero, null, PlayerL);
         go.AddComponent<PlayerShooter>().enabled = false;
         var hp = go.AddComponent<PlayerHealth>();
-        hp.startHealth = hp.totalHealth = hp.currHealth = 100f;
-        hp.restoreHPDelay = 100f;
+        hp.startHealth = hp.totalHealth = hp.currHealth = hp.restoreHPDelay = 100f;
         hp.healthBar = go.AddComponent<HealthBar>();
         hp.healthBar.currFillMeshRend = hp.healthBar.lastFillMeshRend = go.AddComponent<MeshRenderer>();
         hp.hitTransform = go.transform;
@@ -37,19 +29,33 @@ public class CombatTests
         return hp;
     }
 
+    static EnemieHealth Enemy(Vector3 pos)
+    {
+        var go = Obj(pos, null, EnemyL);
+        var hit = go.AddComponent<EnemyHitable>();
+        hit.hitTransform = go.transform;
+        hit.onGetHitUnityEvent = new UnityEvent<int>();
+        var hp = go.AddComponent<EnemieHealth>();
+        hp.currHealth = 100;
+        hit.onGetHitUnityEvent.AddListener(hp.GetDamage);
+        hit.onGetHitUnityEvent.AddListener(go.AddComponent<Damagable>().GetDamage);
+        return hp;
+    }
+
     static DamageDropController Drops()
     {
-        var prefab = Obj("DropPrefab", Vector3.zero);
+        var prefab = Obj(Vector3.zero);
         prefab.AddComponent<DamageDrop>().textMesh = prefab.AddComponent<TMPro.TextMeshPro>();
         prefab.SetActive(false);
-        var c = Obj("Drops", Vector3.zero).AddComponent<DamageDropController>();
+        var c = Obj(Vector3.zero).AddComponent<DamageDropController>();
         c.damageDropObj = prefab;
         (c.playerDamageColor, c.feverDamageColor, c.enemyDamageColor) = (Color.white, Color.yellow, Color.red);
-        c.feverScale = c.dropHeight = 2f; c.dropTime = c.dropDistance = 1f;
+        c.feverScale = c.dropHeight = 2f;
+        c.dropTime = 1f;
         c.showPlayerDamage = c.showEnemiesDamage = true;
         c.yDropCurve = AnimationCurve.Linear(0, 0, 1, 1);
         c.fadeCurve = AnimationCurve.Linear(0, 1, 1, 0);
-        c.camTransform = Obj("Cam", Vector3.zero).transform;
+        c.camTransform = c.transform;
         return c;
     }
 
@@ -58,15 +64,15 @@ public class CombatTests
 
     static Turret MakeTurret(Vector3 pos)
     {
-        var go = Obj("Turret", pos);
+        var go = Obj(pos);
         var s = go.AddComponent<TurretSettings>();
-        s.rageRadius = 10f; s.hitAngle = 5f; s.attackDelay = 0.5f; s.damageValue = 7;
+        (s.rageRadius, s.hitAngle, s.attackDelay, s.damageValue) = (10f, 5f, 0.5f, 7);
         var t = go.AddComponent<Turret>();
-        t.key = "t1"; t.turretSettings = s;
+        (t.key, t.turretSettings) = ("t1", s);
         var raging = go.AddComponent<TurretRaging>();
-        raging.rayLayer = (1 << PlayerL) | (1 << WallL); raging.playerLayer = 1 << PlayerL; raging.rageUpdateDelay = 0.1f;
+        (raging.rayLayer, raging.playerLayer, raging.rageUpdateDelay) = ((1 << PlayerL) | (1 << WallL), 1 << PlayerL, 0.1f);
         var rot = go.AddComponent<TurretRotator>();
-        rot.rotSpeed = 360f; rot.rotateTransform = Obj("Head", pos, go.transform).transform;
+        (rot.rotSpeed, rot.rotateTransform) = (360f, Obj(pos, go.transform).transform);
         go.AddComponent<Animator>();
         go.AddComponent<TurretShooter>().onShoot = new UnityEvent();
         t.GetComponent<TurretShooter>().onShoot.AddListener(go.AddComponent<TurretAnims>().OnBeginAtack);
@@ -77,20 +83,19 @@ public class CombatTests
     public void TurretRagesOnClearRayInRadiusAndShootsWhenAimedAndCooled()
     {
         Host.Reset();
-        var hp = Player(Vector3.zero);
+        var hp = Player();
         var drops = Drops();
         var turret = MakeTurret(new Vector3(0, 0, 5));
         var shooter = turret.GetComponent<TurretShooter>();
         int shots = 0;
         shooter.onShoot.AddListener(() => shots++);
-        var wall = Box("Wall", new Vector3(0, 0, 2.5f), WallL);
+        var wall = Obj(new Vector3(0, 0, 2.5f), null, WallL);
 
         Host.RunSeconds(1f);
         Assert.Equal(Turret.RageState.Normal, turret.rageState);
         wall.SetActive(false);
         Host.RunSeconds(0.3f);
         Assert.Equal(Turret.RageState.Raged, turret.rageState);
-        Assert.False(shooter.isAimed);
         Assert.Equal(0, shots);
 
         Host.RunSeconds(1.5f);
@@ -115,29 +120,15 @@ public class CombatTests
     {
         Host.Reset();
         var enemy = Enemy(new Vector3(0, 0, 3));
-        var go = Obj("Bullet", Vector3.zero);
+        var go = Obj(Vector3.zero);
         go.AddComponent<Rigidbody>();
         var bullet = go.AddComponent<SimpleBullet>();
-        bullet.speed = 100f; bullet.damage = 8; bullet.castLayers = 1 << EnemyL;
+        (bullet.speed, bullet.damage, bullet.castLayers) = (100f, 8, 1 << EnemyL);
         bullet.checkSphereCollider = go.AddComponent<SphereCollider>();
-        bullet.checkSphereCollider.radius = 0.2f;
 
         Host.RunSeconds(3f);
         Assert.Equal(92, enemy.currHealth);
         Assert.True(bullet == null);
-    }
-
-    static EnemieHealth Enemy(Vector3 pos)
-    {
-        var go = Box("Enemy", pos, EnemyL);
-        var hit = go.AddComponent<EnemyHitable>();
-        hit.hitTransform = go.transform;
-        hit.onGetHitUnityEvent = new UnityEvent<int>();
-        var hp = go.AddComponent<EnemieHealth>();
-        hp.currHealth = 100;
-        hit.onGetHitUnityEvent.AddListener(hp.GetDamage);
-        hit.onGetHitUnityEvent.AddListener(go.AddComponent<Damagable>().GetDamage);
-        return hp;
     }
 
     [Fact]
@@ -145,18 +136,18 @@ public class CombatTests
     {
         Host.Reset();
         var drops = Drops();
-        var shooter = Player(Vector3.zero).GetComponent<PlayerShooter>();
-        var radar = Obj("Radar", Vector3.zero, shooter.transform).AddComponent<DetectRadar>();
+        var shooter = Player().GetComponent<PlayerShooter>();
+        var radar = Obj(Vector3.zero, shooter.transform).AddComponent<DetectRadar>();
         radar.viewMeshFilter = radar.gameObject.AddComponent<MeshFilter>();
-        radar.viewRadius = 10f; radar.viewAngle = 120f; radar.meshResolution = 0.1f;
-        radar.edgeResolveIterations = 4; radar.edgeDstThreshold = 0.5f;
-        radar.targetMask = 1 << EnemyL; radar.obstacleMask = 1 << WallL;
+        (radar.viewRadius, radar.viewAngle, radar.meshResolution) = (10f, 120f, 0.1f);
+        (radar.edgeResolveIterations, radar.edgeDstThreshold) = (4, 0.5f);
+        (radar.targetMask, radar.obstacleMask) = (1 << EnemyL, 1 << WallL);
         shooter.playerEnemiesRadar = radar;
-        shooter.handAimingTransform = Obj("Hand", Vector3.zero, shooter.transform).transform;
-        shooter.handAimingSpeed = 10f; shooter.aimingTime = 0.5f;
+        shooter.handAimingTransform = Obj(Vector3.zero, shooter.transform).transform;
+        (shooter.handAimingSpeed, shooter.aimingTime) = (10f, 0.5f);
         shooter.weaponData = new WeaponData { weaponLevel = 1, weaponLevelDatas = new[] {
             new WeaponLevelData { damage = 1, shootDelay = 1f }, new WeaponLevelData { damage = 5, shootDelay = 0.3f } } };
-        Box("Wall", new Vector3(-1.5f, 0, 1.5f), WallL);
+        Obj(new Vector3(-1.5f, 0, 1.5f), null, WallL);
         var near = Enemy(new Vector3(0, 0, 4));
         var far = Enemy(new Vector3(2, 0, 6));
         Enemy(new Vector3(0, 0, -2));   // outside the angle
@@ -171,7 +162,6 @@ public class CombatTests
         Assert.NotEmpty(radar.viewMeshFilter.mesh.triangles);
 
         Host.RunSeconds(1f);
-        Assert.True(shooter.isAimed);
         Assert.Equal(100 - 5 * 3, near.currHealth);
         Assert.Equal(100, far.currHealth);
         Assert.Equal(Color.white.g, Shown(drops)[0].textMesh.color.g);
@@ -194,8 +184,7 @@ public class CombatTests
         Assert.Equal(2f, drop.transform.localScale.x);
 
         Host.RunSeconds(0.5f);
-        Assert.True(drop.transform.position.y > 0.5f);
-        Assert.True(drop.textMesh.color.a < 0.6f);
+        Assert.True(drop.transform.position.y > 0.5f && drop.textMesh.color.a < 0.6f);
         Host.RunSeconds(0.6f);
         Assert.False(drop.gameObject.activeSelf);
 

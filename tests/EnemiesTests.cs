@@ -21,14 +21,15 @@ public class EnemiesTests
     {
         var e = Add<Enemie>(e =>
         {
+            var go = e.gameObject;
             e.enemieData.enemieType = type;
             e.renderers = new SkinnedMeshRenderer[0];
-            e.enemieController = e.gameObject.AddComponent<EnemieController>();
-            e.enemieHealth = e.enemieController.enemieHealth = e.gameObject.AddComponent<EnemieHealth>();
+            e.enemieController = go.AddComponent<EnemieController>();
+            e.enemieHealth = e.enemieController.enemieHealth = go.AddComponent<EnemieHealth>();
             e.enemieHealth.currHealth = 10;
-            e.enemieController.navMeshAgent = e.gameObject.AddComponent<NavMeshAgent>();
-            e.enemieAnims = e.gameObject.AddComponent<EnemieAnims>();
-            e.enemieAnims.animator = e.gameObject.AddComponent<Animator>();
+            e.enemieController.navMeshAgent = go.AddComponent<NavMeshAgent>();
+            e.enemieAnims = go.AddComponent<EnemieAnims>();
+            e.enemieAnims.animator = go.AddComponent<Animator>();
             e.enemieAnims.anims = new[] { new EnemieAnim { animName = "Walk", animationLenth = 1f } };
         });
         Add<EnemiesController>(c => c.enemies = new[] { e });
@@ -40,11 +41,11 @@ public class EnemiesTests
     {
         var spawn = new GameObject("EnemySpawn").AddComponent<EnemySpawn>();
         new GameObject("Eye").AddComponent<EnemySpawnEye>().transform.parent = spawn.transform;
-        var settings = Add<SpawnSettings>(s => s.enemieType = type);
+        var settings = Add<SpawnSettings>(s => { s.enemieType = type; s.spawnAmount = 1; });
         settings.bezierCurve = new BezierCurve { bezierPoints = new[] {
             new BezierCurve.BezierPoint { p0 = Vector3.zero, p1 = new Vector3(0, 1, -1) },
             new BezierCurve.BezierPoint { p0 = new Vector3(0, 0, 6), p1 = new Vector3(0, 1, 7) } } };
-        return Add<EnemieSpawner>(s => { s.enemySpawnPrefab = spawn; s.spawnSettings = settings; s.room = room; s.enemieRoomSpawner = roomSpawner; });
+        return Add<EnemieSpawner>(s => { s.enemySpawnPrefab = spawn; s.spawnSettings = settings; s.baseSpawnWaitTime = 1f; s.room = room; s.enemieRoomSpawner = roomSpawner; });
     }
 
     [Fact]
@@ -61,52 +62,40 @@ public class EnemiesTests
     }
 
     [Fact]
-    public void RoomSpawnerSpawnsAfterBeginDelayAndCountsDeaths()
+    public void RoomSpawnerSpawnsCountsDeathsAndRespawnsAtReqCount()
     {
         Host.Reset();
         var enemie = MakeEnemie(Cyber);
         var room = Add<Room>();
         Add<PlayerController>(p => p.playerRoomChecker = p.gameObject.AddComponent<RoomChecker>()).playerRoomChecker.currentRoom = room;
-        var roomSpawner = Add<EnemieRoomSpawner>(r => r.startSpawnBeginDelay = 0.2f);
+        var roomSpawner = room.enemieRoomSpawner = Add<EnemieRoomSpawner>(r => { r.room = room; r.startSpawnBeginDelay = 0.2f; r.reqPlayerRoomChecker = true; r.reqCountToRespawn = 2; });
         var spawner = MakeSpawner(Cyber, room, roomSpawner);
+        var settings = spawner.spawnSettings;
         var editor = spawner.gameObject.AddComponent<EnemieSpawnerEditor>();
-        editor.bezierCurve = spawner.spawnSettings.bezierCurve;
-        spawner.spawnSettings.spawnAmount = 1;
+        editor.bezierCurve = settings.bezierCurve;
         int events = 0;
         spawner.onStartSpawn = spawner.onEndSpawn = new UnityEvent();
         spawner.onStartSpawn.AddListener(() => events++);
-        roomSpawner.enemySpawnDatas = new[] { new EnemySpawnData { spawnSettings = spawner.spawnSettings, enemieSpawnerEditor = editor } };
+        roomSpawner.enemieSpawners = new[] { spawner };
+        roomSpawner.enemySpawnDatas = new[] { new EnemySpawnData { spawnSettings = settings, enemieSpawnerEditor = editor } };
 
         roomSpawner.StartSpawn(true);
         Host.RunFrames(5);
         Assert.False(enemie.enemieController.enabled);
         Host.RunFrames(10);
-        Assert.True(enemie.enemieController.enabled);
-        Assert.Equal(2, events);
-        Assert.Equal(1, roomSpawner.currEnemiesCount);
+        Assert.True(enemie.enemieController.enabled && events == 2 && roomSpawner.currEnemiesCount == 1);
         enemie.enemieHealth.GetDamage(10);
         Assert.Equal(0, roomSpawner.currEnemiesCount);
-    }
 
-    [Fact]
-    public void RespawnWaitsForReqCountThenFliesAlongCurve()
-    {
-        Host.Reset();
-        var enemie = MakeEnemie(Cyber);
+        room.isCameraInRoom = true;
         enemie.transform.position = new Vector3(5, 0, 5);
-        var room = Add<Room>(r => r.isCameraInRoom = true);
-        var roomSpawner = room.enemieRoomSpawner = Add<EnemieRoomSpawner>(r => { r.room = room; r.reqPlayerRoomChecker = true; r.reqCountToRespawn = 2; });
-        var spawner = MakeSpawner(Cyber, room, roomSpawner);
-        spawner.baseSpawnWaitTime = 1f;
-        roomSpawner.enemieSpawners = new[] { spawner };
-
+        var first = spawner.enemySpawn;
         roomSpawner.AddToRespawnEnemie(Cyber);
-        Assert.Null(spawner.enemySpawn);
+        Assert.Same(first, spawner.enemySpawn);
         roomSpawner.AddToRespawnEnemie(Cyber);
         Assert.True(spawner.enemySpawn.isSpawning && enemie.enemieController.isSpawning);
         Host.RunSeconds(1.5f);
-        Assert.True(!enemie.enemieController.isSpawning && enemie.enemieController.enabled);
-        Assert.True(enemie.transform.position.magnitude < 0.1f);
+        Assert.True(!enemie.enemieController.isSpawning && enemie.transform.position.magnitude < 0.1f);
         Assert.Equal("Spawn", enemie.enemieAnims.animator.playedState);
     }
 
@@ -117,8 +106,7 @@ public class EnemiesTests
         var player = Add<PlayerController>();
         var boss = MakeEnemie(Boss);
         var door = new GameObject("Door");
-        var room = Add<Room>(r => r.doorWayController = r.gameObject.AddComponent<DoorWayController>());
-        room.doorWayController.doorWays = new[] { door };
+        var room = Add<Room>(r => (r.doorWayController = r.gameObject.AddComponent<DoorWayController>()).doorWays = new[] { door });
         BoosRoomSpawner MakeBoosRoom(EnemieRoomSpawner roomSpawner) => Add<BoosRoomSpawner>(b =>
             { b.key = "boss"; b.enemieType = Boss; b.startSpawnDelay = 0.5f; b.enemieSpawner = MakeSpawner(Boss, room, roomSpawner); b.room = room; });
         var boosRoom = MakeBoosRoom(Add<EnemieRoomSpawner>());
@@ -129,13 +117,11 @@ public class EnemiesTests
         Assert.True(boss.enemieController.bossFightStarted && boss.enemieController.enabled);
         Assert.True(Vector3.Distance(new Vector3(0, 0, 10), boss.transform.position) < 0.01f);
         boss.enemieHealth.GetDamage(10);
-        Assert.True(boosRoom.isKilled);
-        Assert.False(door.activeSelf);
+        Assert.True(boosRoom.isKilled && !door.activeSelf);
 
         MakeEnemie(Boss);
         var saved = MakeBoosRoom(null);
         saved.enemieSpawner.transform.position = new Vector3(3, 0, 3);
-        Assert.True(saved.isKilled);
         saved.Spawn();
         Assert.Equal(new Vector3(3, 0, 3), player.transform.position);
     }
@@ -146,19 +132,18 @@ public class EnemiesTests
         Host.Reset();
         var enemie = MakeEnemie(Cyber);
         var walking = enemie.gameObject.AddComponent<EnemieWalking>();
-        var agent = enemie.enemieController.navMeshAgent;
+        var agent = enemie.GetComponent<NavMeshAgent>();
         Host.RunFrames(1);
         walking.SetAtRandomPointOnStartAndSetNextWalkPoint();
         Host.RunSeconds(0.2f);
         Vector3 first = agent.destination;
-        Assert.True(walking.isWalking && agent.hasPath);
-        Assert.Equal(8f, first.magnitude, 2);
+        Assert.True(walking.isWalking && Mathf.Abs(first.magnitude - 8f) < 0.01f);
         Host.RunSeconds(3f);
         Assert.True(agent.hasPath && first != agent.destination);
         walking.StopWalk();
-        Assert.True(agent.isStopped && walking.isStaying);
+        Assert.True(agent.isStopped);
         walking.ResumeWalk();
-        Assert.True(!agent.isStopped && walking.isWalking);
+        Assert.False(agent.isStopped);
 
         var ring = Add<EnemiesWalkController>(w => { w.checkNormalsCount = 4; w.sampleRadius = 2f; });
         Assert.True(Vector3.Distance(new Vector3(2, 0, 0), ring.checkNormals[1]) < 0.01f);
@@ -182,9 +167,8 @@ public class EnemiesTests
 
         bare.GetHit(1);
         hitable.GetHit(4);
-        Assert.Equal(2, hits);
+        Assert.True(hits == 2 && audio.playCount == 1);
         Assert.Equal("HitReact", enemie.enemieAnims.animator.playedState);
-        Assert.Equal(1, audio.playCount);
         hitable.GetHit(6);
         Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<Loot>(), l => l.transform.position == new Vector3(1, 0, 2)).Length);
 

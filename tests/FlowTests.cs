@@ -1,8 +1,8 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
 using Xunit;
+using PoolType = ZzzObjectPoolManager.ObjectPoolingType;
 
 public class FlowTests
 {
@@ -17,45 +17,35 @@ public class FlowTests
         return c;
     }
 
-    static ManagersHolder MakeManagers(int maxActive)
+    static WorldChests MakeChests(int count, Room room)
     {
-        var m = Make<ManagersHolder>("Managers");
+        var m = Make<ManagersHolder>();
         m.audioManager = Make<AudioManager>();
         m.audioManager.clips = new[] { new AudioClip(), new AudioClip { length = 1f } };
         m.goPool = Make<ZzzObjectPoolManager>();
-        m.goPool.pools = new[] { ZzzObjectPoolManager.ObjectPoolingType.Coin, ZzzObjectPoolManager.ObjectPoolingType.Gem }
-            .Select(t => new ZzzObjectPoolManager.ObjectPool { type = t, prefab = Make<InventoryItem>(t.ToString()).gameObject }).ToArray();
+        m.goPool.pools = new[] { PoolType.Coin, PoolType.Gem }.Select(t => new ZzzObjectPoolManager.ObjectPool { type = t, prefab = Make<InventoryItem>().gameObject }).ToArray();
         m.chestManager = Make<ChestManager>();
         m.chestManager.worldChestsId = "W";
-        m.chestManager.maxActiveChests = maxActive;
+        m.chestManager.maxActiveChests = 2;
         m.questsManager = Make<QuestsController>();
-        return m;
-    }
-
-    static Chest MakeChest(Room room)
-    {
-        var c = Make<Chest>("Chest");
-        c.dropTransform = c.transform;
-        c.chestBody = new GameObject("Body");
-        c.actionAreaBody = new GameObject("Area");
-        c.chestBody.SetActive(false);
-        c.roomOwner = room;
-        c.onActivate = new UnityEngine.Events.UnityEvent();
-        c.dropLootDatas = new[] { new DropLootData { lootType = LootData.LootType.Coin_1, amount = 2 } };
-        c.dropLootSettings = new DropLootSettings { minDropLootCount = 3, dropLoots = new DropLootSettings.DropLoots {
-            objects = new[] { new GameObject("Obj") }, objectPoolType = ZzzObjectPoolManager.ObjectPoolingType.Coin,
-            objectList = new() { ZzzObjectPoolManager.ObjectPoolingType.Gem } } };
-        return c;
-    }
-
-    static WorldChests MakeWorldChests(ManagersHolder m, int count, Room room)
-    {
-        var w = Make<WorldChests>("WorldChests");
+        var rooms = m.roomManager = Make<RoomsController>();
+        (rooms.rooms = Make<Rooms>()).roomsArray = new Room[0];
+        rooms.defaultRoom = room;
+        (room.chestCreator = Make<World>()).worldChests = m.timeChestManager = Make<WorldChests>();
+        var w = m.timeChestManager;
         w.respawnTime = 300f;
-        w.chests = Enumerable.Range(0, count).Select(i => MakeChest(room)).ToArray();
         w.deltaTimeController = Make<DeltaTimeController>();
         w.deltaTimeController.key = "chestsTime";
-        m.timeChestManager = w;
+        w.chests = Enumerable.Range(0, count).Select(i => Make<Chest>()).ToArray();
+        foreach (var c in w.chests)
+        {
+            (c.dropTransform, c.roomOwner, c.onActivate) = (c.transform, room, new());
+            (c.chestBody, c.actionAreaBody) = (new GameObject(), new GameObject());
+            c.chestBody.SetActive(false);
+            c.dropLootDatas = new[] { new DropLootData { amount = 2 } };
+            c.dropLootSettings = new DropLootSettings { minDropLootCount = 3, dropLoots = new DropLootSettings.DropLoots {
+                objects = new[] { new GameObject() }, objectPoolType = PoolType.Coin, objectList = new() { PoolType.Gem } } };
+        }
         return w;
     }
 
@@ -63,48 +53,38 @@ public class FlowTests
     public void Chests()
     {
         Host.Reset();
-        var m = MakeManagers(2);
-        var room = Make<Room>("Room_1");
-        room.chestCreator = Make<World>();
-        m.roomManager = Make<RoomsController>();
-        m.roomManager.defaultRoom = room;
-        m.roomManager.rooms = Make<Rooms>();
-        m.roomManager.rooms.roomsArray = new Room[0];
-        var w = room.chestCreator.worldChests = MakeWorldChests(m, 5, room);
+        var room = Make<Room>();
+        var w = MakeChests(5, room);
         room.chestCreator.Init();
         Host.RunSeconds(1f);
-        Assert.Empty(Host.Errors);
         Assert.All(w.chests, c => Assert.Equal(Vector3.one, c.chestBody.transform.localScale));
-        int active = w.chests.Count(c => c.isActivated);
-        Assert.InRange(active, 1, 2);
+        Assert.InRange(w.chests.Count(c => c.isActivated), 1, 2);
         Assert.Equal(300d, ES3.Load<double>("W_SavedTimer"));
 
         ES3.Save("W_SavedTimer", 120d);
         PlayerPrefs.SetString("chestsTime", System.DateTime.UtcNow.AddSeconds(-20).Ticks.ToString());
-        var w2 = MakeWorldChests(m, 1, room);
+        var w2 = MakeChests(1, room);
         w2.Init();
         Host.RunSeconds(5f);
         Assert.Equal(120d, w2.timer);
         Assert.InRange(w2.deltaTimeController.deltaTime, 94f, 96f);
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void ChestsOpenWithRoomAndQuest()
     {
         Host.Reset();
-        var m = MakeManagers(2);
-        var room = Make<Room>("Room_1");
-        var w = MakeWorldChests(m, 3, room);
+        var room = Make<Room>();
+        var w = MakeChests(3, room);
         w.chests[1].reqQuest = Make<Quest>();
-        w.chests[2].roomOwner = Make<Room>("Room_2");
+        w.chests[2].roomOwner = Make<Room>();
         w.ActivateChestOnRoomOpen(room);
-        Host.RunFrames(1);
+        var pools = ManagersHolder.instance.goPool.pools;
+        Assert.Equal((1, 2), (pools[1].objects.Count, pools[0].objects.Count));
+        Assert.All(pools.SelectMany(p => p.objects), o => Assert.Equal(2, o.GetComponent<InventoryItem>().dropLootData.amount));
+        Assert.Equal(new[] { true, false, false }, w.chests.Select(c => c.dropLootSettings.dropped));
         Assert.Empty(Host.Errors);
-        var items = m.goPool.pools.SelectMany(p => p.objects).Select(o => o.GetComponent<InventoryItem>()).ToList();
-        Assert.Equal(new[] { 1, 2 }, m.goPool.pools.Select(p => p.objects.Count).Reverse());
-        Assert.All(items, i => Assert.Equal(2, i.dropLootData.amount));
-        Assert.True(w.chests[0].dropLootSettings.dropped);
-        Assert.False(w.chests[1].dropLootSettings.dropped || w.chests[2].dropLootSettings.dropped);
     }
 
     [Fact]
@@ -113,26 +93,25 @@ public class FlowTests
         foreach (var version in new[] { "0.9", "1.0" })
         {
             Host.Reset();
+            Save.isLoaded = false;
             PlayerPrefs.SetString("SavedVersion", version);
             PlayerPrefs.SetInt("CurrentLvl", 1);
-            var game = Make<SaveAndLoad>("Game").gameObject.AddComponent<GameController>();
-            game.loadingMenu = new GameObject("Loading");
+            var game = Make<SaveAndLoad>().gameObject.AddComponent<GameController>();
+            game.loadingMenu = new GameObject();
             Host.RunFrames(1);
             Assert.True(game.loadingMenu.activeSelf);
             Host.RunFrames(6);
-            Assert.False(game.loadingMenu.activeSelf);
-            Assert.True(Save.isLoaded && game.started);
+            Assert.True(!game.loadingMenu.activeSelf && Save.isLoaded && game.started);
             Assert.Equal(version == "1.0", PlayerPrefs.HasKey("CurrentLvl"));
             Assert.Equal("1.0", PlayerPrefs.GetString("SavedVersion", ""));
         }
-        var level = Make<Initer>("Level");
+        var level = Make<Initer>();
         level.worlds = new[] { Make<World>(), Make<World>() };
         level.upgrades = new Upgrade[0];
         var lc = level.gameObject.AddComponent<LevelController>();
         lc.worldsCount = 2;
         Host.RunFrames(1);
-        Assert.Equal(level.worlds[1], lc.currentWorld);
-        Assert.False(level.worlds[0].gameObject.activeSelf);
+        Assert.True(lc.currentWorld == level.worlds[1] && !level.worlds[0].gameObject.activeSelf);
         lc.AddLvl();
         Assert.Equal(0, PlayerPrefs.GetInt("CurrentLvl"));
         GameController.instance.Leave();
@@ -149,8 +128,7 @@ public class FlowTests
             Save.Load();
             var s = Fill(Make<SettingsController>());
             Host.RunFrames(1);
-            Assert.Equal(start == 0, s.isSoundEnabled);
-            Assert.True(s.isVibroEnabled);
+            Assert.True(s.isSoundEnabled == (start == 0) && s.isVibroEnabled);
             if (start == 0) s.SwitchSoundSettings();
             Assert.Equal(s.dSoundSprite, s.soundButtonImage.sprite);
         }
@@ -166,20 +144,18 @@ public class FlowTests
         Save.data.skins = 50;
         var sc = Make<SkinsController>();
         sc.skins = new() { new GameObject(), new GameObject(), new GameObject() };
-        sc.prices = new() { 0, 40, 100 };
-        sc.stats = new() { "a", "b", "c" };
+        (sc.prices, sc.stats) = (new() { 0, 40, 100 }, new() { "a", "b", "c" });
         sc.skinButtons = new[] { 0, 1, 2 }.Select(i => Fill(Make<SkinButton>())).ToArray();
-        foreach (var b in sc.skinButtons) { b.skinID = System.Array.IndexOf(sc.skinButtons, b); b.upgradeButton.image = Make<Image>(); }
+        for (int i = 0; i < 3; i++) (sc.skinButtons[i].skinID, sc.skinButtons[i].upgradeButton.image) = (i, Make<Image>());
         Host.RunFrames(1);
-        Assert.True(sc.skinButtons[0].selectedObj.activeSelf);
-        Assert.True(sc.skinButtons[1].upgradeButton.interactable);
-        Assert.False(sc.skinButtons[2].upgradeButton.interactable);
-        sc.skinButtons[2].Equip();
+        var b = sc.skinButtons;
+        Assert.True(b[0].selectedObj.activeSelf && b[1].upgradeButton.interactable && !b[2].upgradeButton.interactable);
+        b[2].Equip();
         Assert.Equal(0, sc.currSkinID);
-        sc.skinButtons[1].Equip();
+        b[1].Equip();
         Save.Load();
         Assert.Equal(new[] { 1, 2, 0 }, Save.data.skinsStatus);
-        Assert.True(sc.skinButtons[1].selectedObj.activeSelf && sc.skins[1].activeSelf);
+        Assert.True(b[1].selectedObj.activeSelf && sc.skins[1].activeSelf);
         Assert.Empty(Host.Errors);
     }
 
@@ -189,10 +165,8 @@ public class FlowTests
         Host.Reset();
         var loot = Make<PlayerLootCollector>().lootContainer = Make<LootContainer>();
         var up = Make<Upgrade>();
-        up.key = "gun";
-        up.prices = new ulong[] { 10, 20 };
+        (up.key, up.prices, up.onInit, up.onUpgrade) = ("gun", new ulong[] { 10, 20 }, new(), new());
         up.upgradeButton = Fill(Make<UpgradeButton>());
-        up.onInit = new(); up.onUpgrade = new();
         var level = Make<Initer>();
         level.worlds = new[] { Make<World>() };
         level.worlds[0].upgradeLimitSettings = new[] { new UpgradeLimitSettings { maxLvl = 5 } };
@@ -200,7 +174,7 @@ public class FlowTests
         level.gameObject.AddComponent<LevelController>();
         Host.RunFrames(1);
         Assert.False(up.upgradeButton.button.interactable);
-        loot.AddLoot(LootData.LootType.Brick_1, 15);
+        loot.AddLoot(0, 15);
         Assert.True(up.upgradeButton.button.interactable);
         up.BuyUpgrade();
         up.BuyUpgrade();

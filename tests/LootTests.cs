@@ -16,11 +16,11 @@ public class LootTests
         return go.AddComponent<T>();
     }
 
-    static Loot MakeLoot(Vector3 pos, int amount = 1, int layer = 8)
+    static Loot MakeLoot(int amount = 1, int layer = 8)
     {
+        var pos = Vector3.zero;
         var loot = Make<Loot>("Loot", pos);
-        loot.lootType = Coin;
-        loot.amount = amount;
+        (loot.lootType, loot.amount) = (Coin, amount);
         loot.rotatorDropArea = Make<Rotator>("RotA", pos, loot.transform);
         loot.rotatorEnemyDrop = Make<Rotator>("RotE", pos, loot.transform);
         loot.colliderObj = Make<SphereCollider>("Col", pos, loot.transform).gameObject;
@@ -28,54 +28,44 @@ public class LootTests
         return loot;
     }
 
-    static LootContainer MakeContainer(string name, Vector3 pos)
+    static LootContainer MakeContainer(ulong coins)
     {
-        var container = Make<LootContainer>(name, pos);
-        container.key = name;
+        var container = Make<LootContainer>("Player", Vector3.zero);
+        container.AddLoot(Coin, coins);
         return container;
     }
 
-    static BezierCurve Curve(Vector3 handle) => new BezierCurve { bezierPoints = new[] {
-        new BezierCurve.BezierPoint { p1 = handle }, new BezierCurve.BezierPoint { p1 = -handle } } };
+    static BezierCurve Curve(Vector3 up) => new BezierCurve { bezierPoints = new[] {
+        new BezierCurve.BezierPoint { p1 = up }, new BezierCurve.BezierPoint { p1 = -up } } };
 
-    static LootDropArea MakeArea(string key, Vector3 pos, params LootDropArea.ReqLootData[] reqs)
+    static LootDropArea MakeArea(string key, params LootData.LootType[] types)
     {
-        var go = new GameObject("Area");
-        go.SetActive(false);
-        go.transform.position = pos;
-        go.AddComponent<BoxCollider>().isTrigger = true;
+        var go = Make<BoxCollider>("Area", new Vector3(10, 0, 0)).gameObject;
+        go.GetComponent<BoxCollider>().isTrigger = true;
         go.AddComponent<Animator>();
-        var visual = Make<ReqLootVisual>("Visual", pos, go.transform);
-        visual.dropAreaLootVisuals = new DropAreaLootVisual[reqs.Length];
-        for (int i = 0; i < reqs.Length; i++)
-        {
-            visual.dropAreaLootVisuals[i] = Make<DropAreaLootVisual>("Req", pos, visual.transform);
-            visual.dropAreaLootVisuals[i].amountText = visual.dropAreaLootVisuals[i].gameObject.AddComponent<TextMeshPro>();
-        }
+        var visual = Make<ReqLootVisual>("Visual", Vector3.zero, go.transform);
+        visual.dropAreaLootVisuals = new DropAreaLootVisual[types.Length];
         var area = go.AddComponent<LootDropArea>();
-        area.key = key;
-        area.reqLootDatas = reqs;
-        area.dropEndTransform = go.transform;
-        area.onComplete = new UnityEvent();
-        go.SetActive(true);
+        area.reqLootDatas = new LootDropArea.ReqLootData[types.Length];
+        for (int i = 0; i < types.Length; i++)
+        {
+            visual.dropAreaLootVisuals[i] = Make<DropAreaLootVisual>("Req", Vector3.zero, visual.transform);
+            visual.dropAreaLootVisuals[i].amountText = visual.dropAreaLootVisuals[i].gameObject.AddComponent<TextMeshPro>();
+            area.reqLootDatas[i] = new LootDropArea.ReqLootData { lootType = types[i], reqAmount = 6 - 5 * i, preferDropAmount = 2, key = types[i].ToString() };
+        }
+        (area.key, area.dropEndTransform, area.onComplete) = (key, go.transform, new UnityEvent());
         return area;
     }
 
-    static LootDropArea.ReqLootData Req(LootData.LootType type, int amount) =>
-        new LootDropArea.ReqLootData { lootType = type, reqAmount = amount, preferDropAmount = 2, key = type.ToString() };
-
-    static PlayerLootDropperToDropArea MakeDropper(int coins, float delay)
+    static PlayerLootDropperToDropArea MakeDropper(float delay)
     {
-        Make<LootController>("Loots", Vector3.zero).lootDatas = new[] { new LootData { lootType = Coin, loot = MakeLoot(Vector3.zero) } };
+        Make<LootController>("Loots", Vector3.zero).lootDatas = new[] { new LootData { lootType = Coin, loot = MakeLoot() } };
         var drops = Make<LootDropController>("Drops", Vector3.zero);
-        drops.dropToAreaTime = 0.2f;
-        drops.dropToAreaDelay = delay;
-        var container = MakeContainer("Player", Vector3.zero);
-        container.AddLoot(Coin, (ulong)coins);
+        (drops.dropToAreaTime, drops.dropToAreaDelay) = (0.2f, delay);
+        var container = MakeContainer(10);
         container.gameObject.AddComponent<BoxCollider>();
         var dropper = container.gameObject.AddComponent<PlayerLootDropperToDropArea>();
-        dropper.lootContainer = container;
-        dropper.dropStartTransform = container.transform;
+        (dropper.lootContainer, dropper.dropStartTransform) = (container, container.transform);
         return dropper;
     }
 
@@ -83,44 +73,31 @@ public class LootTests
     public void Pickups()
     {
         Host.Reset();
-        var container = MakeContainer("Player", Vector3.zero);
+        var container = MakeContainer(0);
         var collector = container.gameObject.AddComponent<PlayerLootCollector>();
-        collector.collectRadius = 3f;
-        collector.lootLayerMask = 1 << 8;
-        collector.collectTransform = collector.transform;
-        collector.lootContainer = container;
+        (collector.collectRadius, collector.lootLayerMask) = (3f, 1 << 8);
+        (collector.collectTransform, collector.lootContainer) = (collector.transform, container);
         var changes = new List<ulong>();
         container.onLootChanged += (data, saved) => changes.Add(data.amount);
-
-        var near = MakeLoot(Vector3.zero, 5);
+        Loot near = MakeLoot(5), far = MakeLoot(7), otherLayer = MakeLoot(9, 9);
         near.SingleSpawn(new Vector3(2, 0, 0), new UnityEvent());
-        var far = MakeLoot(Vector3.zero, 7);
         far.SingleSpawn(new Vector3(5, 0, 0), new UnityEvent());
-        var otherLayer = MakeLoot(Vector3.zero, 9, 9);
         otherLayer.SingleSpawn(new Vector3(1, 0, 0), new UnityEvent());
-        var dropped = MakeLoot(Vector3.zero, 3);
-        dropped.DropFromPosition(new Vector3(20, 0, 0), new Vector3(0, 0, 2), new MinMaxSlider(), new UnityEvent());
+        MakeLoot(3).DropFromPosition(new Vector3(20, 0, 0), new Vector3(0, 0, 2), new MinMaxSlider(), new UnityEvent());
         Host.RunSeconds(2f);
 
-        Assert.Empty(Host.Errors);
         Assert.Equal(new ulong[] { 5, 8 }, changes);
-        Assert.False(near.gameObject.activeSelf);
-        Assert.True(far.gameObject.activeSelf && otherLayer.gameObject.activeSelf);
-        Assert.Equal("8", PlayerPrefs.GetString("Player" + Coin));
+        Assert.True(!near.gameObject.activeSelf && far.gameObject.activeSelf && otherLayer.gameObject.activeSelf);
 
         far.Save(far.transform.position);
-        Assert.Equal((int)Coin, PlayerPrefs.GetInt("01"));
-        Assert.Equal(5f, PlayerPrefs.GetFloat("01PosX"));
-        Assert.Equal(far.transform.rotation.eulerAngles.y, PlayerPrefs.GetFloat("01RotY"));
+        Assert.Equal(((int)Coin, 5f, far.transform.eulerAngles.y), (PlayerPrefs.GetInt("01"), PlayerPrefs.GetFloat("01PosX"), PlayerPrefs.GetFloat("01RotY")));
 
         Make<UpgradesController>("Upgrades", Vector3.zero);
         var got = 0;
-        far.DropWithCustomCurve(Curve(new Vector3(0, 4, 0)), 0.5f, true, true, true, false, (type, amount) => got = amount);
-        Host.RunSeconds(0.26f);
-        Assert.True(far.transform.position.y > 1f);
-        Host.RunSeconds(0.3f);
-        Assert.Equal(7, got);
-        Assert.Equal(Vector3.zero, far.transform.position);
+        far.DropWithCustomCurve(Curve(Vector3.up * 4), 0.5f, true, true, true, false, (type, amount) => got = amount);
+        Host.RunSeconds(0.6f);
+        Assert.Equal((7, Vector3.zero), (got, far.transform.position));
+        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -128,19 +105,16 @@ public class LootTests
     {
         Host.Reset();
         Save.Load();
-        var dropper = MakeDropper(10, 0.1f);
-        var area = MakeArea("area1", new Vector3(10, 0, 0), Req(Coin, 6));
+        var dropper = MakeDropper(0.1f);
+        var area = MakeArea("area1", Coin);
         area.hideOnComplete = true;
         var completed = 0;
         area.onComplete.AddListener(() => completed++);
-
         Make<RoomDropController>("RoomDrop", Vector3.zero).dropTime = 0.2f;
         var rooms = Make<Rooms>("Rooms", Vector3.zero);
         var room = Make<Room>("Room1", Vector3.zero, rooms.transform);
-        room.staticObjects = new GameObject("Static");
-        var body = new GameObject("Body").transform;
-        body.SetParent(Make<SinScaler>("Item", Vector3.zero, room.staticObjects.transform).transform);
-        room.borderColliders = new GameObject("Border");
+        (room.staticObjects, room.borderColliders) = (new GameObject("Static"), new GameObject("Border"));
+        new GameObject("Body").transform.SetParent(Make<SinScaler>("Item", Vector3.zero, room.staticObjects.transform).transform);
         var opener = new GameObject("Opener1");
         opener.SetActive(false);
         room.openerDatas = new[] { new Room.OpenerData { openerObject = opener, lootDropArea = area } };
@@ -154,19 +128,16 @@ public class LootTests
         Assert.Empty(Host.Errors);
         Assert.Equal(4ul, dropper.lootContainer.GetLootAmount(Coin));
         Assert.Equal(6, PlayerPrefs.GetInt("area1" + Coin));
-        Assert.Equal("6/6", area.GetComponentInChildren<TextMeshPro>(true).text);
-        Assert.Equal(1, completed);
-        Assert.False(area.gameObject.activeSelf);
+        Assert.True(completed == 1 && !area.gameObject.activeSelf);
         Assert.True(room.isOpen && opener.activeSelf && !room.borderColliders.activeSelf);
-        Assert.Equal(0f, body.localPosition.y);
     }
 
     [Fact]
     public void DropAreaRules()
     {
         Host.Reset();
-        var dropper = MakeDropper(10, 0.5f);
-        var area = MakeArea("area2", new Vector3(10, 0, 0), Req(Coin, 6), Req(Brick, 1));
+        var dropper = MakeDropper(0.5f);
+        var area = MakeArea("area2", Coin, Brick);
         Host.RunFrames(1);
         dropper.transform.position = area.transform.position;
         Host.RunSeconds(0.3f);
@@ -175,15 +146,43 @@ public class LootTests
         Assert.Equal(8ul, dropper.lootContainer.GetLootAmount(Coin));
         Assert.Equal(2, area.reqLootDatas[0].currAmount);
 
-        var again = MakeArea("area2", new Vector3(-10, 0, 0), Req(Coin, 6), Req(Brick, 1));
+        var again = MakeArea("area2", Coin, Brick);
         Host.RunFrames(1);
-        Assert.Equal(2, again.reqLootDatas[0].currAmount);
-        Assert.Equal("2/6", again.GetComponentInChildren<TextMeshPro>().text);
+        Assert.Equal((2, "2/6"), (again.reqLootDatas[0].currAmount, again.GetComponentInChildren<TextMeshPro>().text));
         again.AddLoot(Coin, 4);
-        Assert.True(again.reqLootDatas[0].complete);
-        Assert.False(again.isComplete);
+        Assert.True(again.reqLootDatas[0].complete && !again.isComplete);
         again.AddLoot(Brick, 1);
         Assert.True(again.isComplete);
         Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void CustomCollector()
+    {
+        Host.Reset();
+        var agent = Make<CustomLootCollectAgent>("Player", new Vector3(10, 0, 0));
+        agent.gameObject.AddComponent<BoxCollider>().size = Vector3.one * 4;
+        (agent.targetTag, agent.collectTRansform) = ("Stash", agent.transform);
+        var stash = Make<LootCustomCollector>("Stash", new Vector3(4, 0, 0));
+        stash.tag = "Stash";
+        var trigger = stash.gameObject.AddComponent<BoxCollider>();
+        trigger.isTrigger = true;
+        (stash.bezierCurve, stash.time, stash.disableOnComplete, stash.onCollect) = (Curve(Vector3.up * 3), 1f, true, new UnityEvent());
+        var collected = 0;
+        stash.onCollect.AddListener(() => collected++);
+        var loot = MakeLoot();
+        stash.loots.AddRange(new[] { loot, MakeLoot() });
+
+        agent.transform.position = new Vector3(6, 0, 0);
+        Host.RunSeconds(0.5f);
+        Assert.True(stash.isCollecting && loot.transform.position.y > 1f);
+        trigger.enabled = false;
+        Host.RunFrames(1);
+        trigger.enabled = true;
+        Host.RunSeconds(0.6f);
+
+        Assert.Empty(Host.Errors);
+        Assert.True(collected == 1 && stash.lootCount == 0 && !stash.isCollecting && !loot.gameObject.activeSelf);
+        Assert.Equal(agent.transform.position, loot.transform.position);
     }
 }

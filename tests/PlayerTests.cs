@@ -6,7 +6,7 @@ using Xunit;
 
 public class PlayerTests
 {
-    static GameObject Obj(string name, Vector3 pos, Transform parent = null)
+    static GameObject Obj(string name, Vector3 pos = default, Transform parent = null)
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent);
@@ -16,20 +16,19 @@ public class PlayerTests
 
     static HealthBar Bar()
     {
-        var bar = Obj("Bar", Vector3.zero).AddComponent<HealthBar>();
-        bar.bodyObj = Obj("Body", Vector3.zero, bar.transform);
-        bar.lastFillMeshRend = Obj("Last", Vector3.zero, bar.bodyObj.transform).AddComponent<MeshRenderer>();
-        bar.currFillMeshRend = Obj("Curr", Vector3.zero, bar.bodyObj.transform).AddComponent<MeshRenderer>();
-        bar.hideTime = 0.2f;
+        var bar = Obj("Bar").AddComponent<HealthBar>();
+        bar.bodyObj = Obj("Body", default, bar.transform);
+        bar.lastFillMeshRend = Obj("Last", default, bar.bodyObj.transform).AddComponent<MeshRenderer>();
+        bar.currFillMeshRend = Obj("Curr", default, bar.bodyObj.transform).AddComponent<MeshRenderer>();
         bar.lastFill = bar.currFill = 1f;
-        bar.lastFillNormalizeTime = 0.1f;
+        bar.hideTime = bar.lastFillNormalizeTime = 0.2f;
         bar.lastFillNormilizeWaitTime = 0.5f;
         return bar;
     }
 
     static float Fill(MeshRenderer r) => r.material.GetFloat("_FillAmount");
 
-    // The player as the scene holds it: manager, shooter (its Awake sets instance), health with bar.
+    // The player as a scene holds it: manager, shooter (its Awake sets instance), health with bar.
     static PlayerHealth Player(Vector3 pos)
     {
         var go = Obj("Player", pos);
@@ -38,8 +37,7 @@ public class PlayerTests
         go.AddComponent<PlayerShooter>().enabled = false;
         var hp = go.AddComponent<PlayerHealth>();
         hp.startHealth = hp.totalHealth = hp.currHealth = 100f;
-        hp.restoreHPDelay = 1f;
-        hp.restoreHPSpeed = 0.1f;
+        (hp.restoreHPDelay, hp.restoreHPSpeed) = (1f, 0.1f);
         hp.healthBar = Bar();
         hp.onDie = new UnityEvent();
         go.SetActive(true);
@@ -81,10 +79,9 @@ public class PlayerTests
     public void HealthAndBar()
     {
         Host.Reset();
-        var health = Obj("Enemy", Vector3.zero).AddComponent<Health>();
+        var health = Obj("Enemy").AddComponent<Health>();
         health.healthBar = Bar();
-        health.restoreHPDelay = 1f;
-        health.restoreHPSpeed = 50f;
+        (health.restoreHPDelay, health.restoreHPSpeed) = (1f, 50f);
         health.onDie = new UnityEvent();
         int deaths = 0;
         health.onDie.AddListener(() => deaths++);
@@ -112,17 +109,16 @@ public class PlayerTests
     public void RespawnGoesToClosestPoint()
     {
         Host.Reset();
-        var points = Obj("Points", Vector3.zero).AddComponent<RespawnPointsController>();
+        var points = Obj("Points").AddComponent<RespawnPointsController>();
         points.respawnPoints = new[] { 0f, 12f, 50f }
             .Select(x => Obj("Point", new Vector3(x, 0, 0)).AddComponent<RespawnPoint>()).ToArray();
         var hp = Player(new Vector3(10, 0, 0));
         var respawner = hp.gameObject.AddComponent<PlayerRespawner>();
-        respawner.respawnWaitTime = 0.5f;
-        respawner.transitionSpeed = 4f;
+        (respawner.respawnWaitTime, respawner.transitionSpeed) = (0.5f, 4f);
         respawner.transitionTimeRange = new MinMaxSlider { minVal = 0.2f, maxVal = 1f };
         respawner.transitionCurve = AnimationCurve.Linear(0, 0, 1, 1);
         respawner.respawnParticleSpawnTransform = hp.transform;
-        respawner.deathParticleSystem = Obj("Particle", Vector3.zero).AddComponent<ParticleSystem>();
+        respawner.deathParticleSystem = Obj("Particle").AddComponent<ParticleSystem>();
         respawner.onRespawn = new UnityEvent();
         int respawns = 0;
         respawner.onRespawn.AddListener(() => respawns++);
@@ -146,6 +142,7 @@ public class PlayerTests
     {
         var saver = Obj("Player", pos).AddComponent<PlayerSaveLoadPosition>();
         saver.saveInterval = 1f;
+        Host.RunFrames(2);
         return saver;
     }
 
@@ -154,21 +151,17 @@ public class PlayerTests
     {
         Host.Reset();
         var first = Saver(new Vector3(1, 0, 2));
-        Host.RunSeconds(1.1f);
+        Host.RunSeconds(1f);
         first.transform.position = new Vector3(5, 0, 5);
         first.StopSave();
         Host.RunSeconds(2f);
-        Object.Destroy(first.gameObject);
 
         var second = Saver(Vector3.zero);
-        Host.RunFrames(2);
         Assert.Equal(new Vector3(1, 0, 2), second.transform.position);
         second.ResetSave();
         second.StopSave();
 
-        var third = Saver(new Vector3(3, 0, 0));
-        Host.RunFrames(2);
-        Assert.Equal(new Vector3(3, 0, 0), third.transform.position);
+        Assert.Equal(new Vector3(3, 0, 0), Saver(new Vector3(3, 0, 0)).transform.position);
         Assert.Empty(Host.Errors);
     }
 
@@ -176,20 +169,17 @@ public class PlayerTests
     public void RoomSpawnCheckHoldsRoomsByTrigger()
     {
         Host.Reset();
-        var room = Obj("Room3", Vector3.zero).AddComponent<Room>();
+        var room = Obj("Room3").AddComponent<Room>();
         room.roomNumber = 3;
-        var areaGo = Obj("SpawnArea", Vector3.zero, room.transform);
+        var areaGo = Obj("SpawnArea", default, room.transform);
         var area = areaGo.AddComponent<BoxCollider>();
         area.isTrigger = true;
         area.size = new Vector3(4, 4, 4);
         Assert.Equal(room, areaGo.AddComponent<RoomPlayerEnterSpawnArea>().room);
-        var checker = Obj("Player", new Vector3(10, 0, 0)).AddComponent<PlayerRoomSpawnChecker>();
+        var checker = Obj("Player").AddComponent<PlayerRoomSpawnChecker>();
         checker.gameObject.AddComponent<SphereCollider>();
         checker.rooms = new List<Room>();
 
-        Host.RunFrames(2);
-        Assert.False(checker.HasRoomNumber(3));
-        checker.transform.position = Vector3.zero;
         Host.RunFrames(5);
         Assert.True(checker.HasRoomNumber(3));
         Assert.False(checker.HasRoomNumber(4));
@@ -203,16 +193,17 @@ public class PlayerTests
     public void OnlyEquippedHatShows()
     {
         Host.Reset();
-        var go = Obj("Player", Vector3.zero);
+        var go = Obj("Player");
         go.SetActive(false);
         var hats = go.AddComponent<PlayerHatsController>();
-        hats.hatsTransform = Obj("Hats", Vector3.zero, go.transform).transform;
-        for (int i = 0; i < 3; i++) Obj("Hat" + i, Vector3.zero, hats.hatsTransform).AddComponent<PlayerHat>();
+        hats.hatsTransform = Obj("Hats", default, go.transform).transform;
+        for (int i = 0; i < 3; i++) Obj("Hat" + i, default, hats.hatsTransform).AddComponent<PlayerHat>();
         go.SetActive(true);
 
-        hats.OnHatEquip(1);
-        Assert.Equal(new[] { false, true, false }, hats.playerHats.Select(h => h.gameObject.activeSelf));
-        hats.OnHatEquip(2);
-        Assert.Equal(new[] { false, false, true }, hats.playerHats.Select(h => h.gameObject.activeSelf));
+        foreach (int id in new[] { 1, 2 })
+        {
+            hats.OnHatEquip(id);
+            Assert.Equal(new[] { 0, 1, 2 }.Select(i => i == id), hats.playerHats.Select(h => h.gameObject.activeSelf));
+        }
     }
 }

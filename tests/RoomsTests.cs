@@ -10,16 +10,16 @@ public class RoomsTests
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent);
-        go.transform.position = new Vector3(x, 0, 0);
+        go.transform.position = Vector3.right * x;
         return go;
     }
 
     static T Make<T>(string name, Transform parent = null, float x = 0) where T : Component => Go(name, parent, x).AddComponent<T>();
 
-    // Rooms "Room1".. at xs: three tiles with a visual each, a border box of 10, a floor; Save not yet loaded.
+    // Rooms "Room1".. at xs: three tiles with a visual each, a border box of 10, a floor; Save's data loaded.
     static RoomsController MakeLevel(out Room[] rooms, params float[] xs)
     {
-        Save.isLoaded = false;
+        Save.Load();
         var parent = Make<Rooms>("Rooms");
         rooms = new Room[xs.Length];
         for (int i = 0; i < xs.Length; i++)
@@ -31,7 +31,6 @@ public class RoomsTests
             Make<BoxCollider>("Box", room.borderColliders.transform, xs[i]).size = Vector3.one * 10;
             room.floorCollides = Go("Floor", room.transform);
             room.openerDatas = new Room.OpenerData[0];
-            room.onRoomSpawned = new UnityEvent();
         }
         parent.roomsArray = rooms;
         var controller = Make<RoomsController>("RoomsController");
@@ -39,7 +38,9 @@ public class RoomsTests
         return controller;
     }
 
-    static Quest MakeQuest(string key, List<string> log, params Quest[] reqQuests)
+    readonly List<string> log = new List<string>();
+
+    Quest MakeQuest(string key, params Quest[] reqQuests)
     {
         var quest = Make<Quest>(key);
         quest.key = key;
@@ -57,9 +58,8 @@ public class RoomsTests
         Host.Reset();
         PlayerPrefs.SetInt("first", 1);
         var controller = MakeLevel(out Room[] rooms, 0);
-        var log = new List<string>();
-        var second = MakeQuest("second", log, new Quest[1]);
-        second.reqQuests[0] = MakeQuest("first", log);
+        var second = MakeQuest("second", new Quest[1]);
+        second.reqQuests[0] = MakeQuest("first");
         Host.RunFrames(5);
         Assert.Empty(log);
         controller.OnRoomEnter(rooms[0]);
@@ -68,7 +68,7 @@ public class RoomsTests
         Assert.Equal(new[] { "first complete", "second not complete" }, log);
         Assert.True(second.reqQuests[0].isComplete && second.inited && !second.isComplete);
         second.OnComplete();
-        var again = MakeQuest("second", log);
+        var again = MakeQuest("second");
         Host.RunFrames(3);
         Assert.True(again.isComplete && again.inited);
         Assert.Empty(Host.Errors);
@@ -79,6 +79,7 @@ public class RoomsTests
     {
         Host.Reset();
         var controller = MakeLevel(out Room[] rooms, 0, 20);
+        Save.isLoaded = false;
         var opener = Go("Opener");
         opener.SetActive(false);
         rooms[1].openerDatas = new[] { new Room.OpenerData { openerObject = opener } };
@@ -101,7 +102,6 @@ public class RoomsTests
     {
         Host.Reset();
         MakeLevel(out Room[] rooms, 0);
-        Save.Load();
         Host.RunFrames(1);
         var room = rooms[0];
         room.bottomDropsCount = 1;
@@ -162,7 +162,6 @@ public class RoomsTests
     {
         Host.Reset();
         MakeLevel(out Room[] rooms, 0);
-        Save.Load();
         Host.RunFrames(1);
         var drop = Make<RoomDropController>("Drop");
         drop.dropStartHeight = 5; drop.dropTime = drop.scaleTime = 0.5f; drop.dropItemsAddDelay = 0.2f; drop.scalePower = 2;

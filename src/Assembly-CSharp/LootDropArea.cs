@@ -77,20 +77,20 @@ public class LootDropArea : MonoBehaviour
 
 	private void LoadData()
 	{
-		foreach (LootDropArea.ReqLootData reqLootData in this.reqLootDatas)
+		foreach (ReqLootData reqLootData in this.reqLootDatas)
 		{
 			reqLootData.currAmount = PlayerPrefs.GetInt(this.key + reqLootData.key);
 			reqLootData.currAmountForCheck = reqLootData.currAmount;
 			reqLootData.complete = reqLootData.currAmount >= reqLootData.reqAmount;
 		}
-		this.isComplete = Array.TrueForAll(this.reqLootDatas, (LootDropArea.ReqLootData reqLootData) => reqLootData.complete);
+		this.isComplete = Array.TrueForAll(this.reqLootDatas, (ReqLootData reqLootData) => reqLootData.complete);
 		if (this.isComplete && this.hideOnComplete)
 		{
 			this.Hide();
 		}
 	}
 
-	public void SaveData(LootDropArea.ReqLootData reqLootData)
+	public void SaveData(ReqLootData reqLootData)
 	{
 		PlayerPrefs.SetInt(this.key + reqLootData.key, reqLootData.currAmount);
 	}
@@ -107,7 +107,7 @@ public class LootDropArea : MonoBehaviour
 
 	public void AddLoot(LootData.LootType lootType, int amount)
 	{
-		LootDropArea.ReqLootData reqLootData = Array.Find(this.reqLootDatas, (LootDropArea.ReqLootData data) => data.lootType == lootType);
+		ReqLootData reqLootData = Array.Find(this.reqLootDatas, (ReqLootData data) => data.lootType == lootType);
 		reqLootData.currAmount += amount;
 		reqLootData.complete = reqLootData.currAmount >= reqLootData.reqAmount;
 		this.SaveData(reqLootData);
@@ -118,7 +118,7 @@ public class LootDropArea : MonoBehaviour
 
 	public void CheckForRoomOpen()
 	{
-		if (!this.isComplete && Array.TrueForAll(this.reqLootDatas, (LootDropArea.ReqLootData reqLootData) => reqLootData.complete))
+		if (!this.isComplete && Array.TrueForAll(this.reqLootDatas, (ReqLootData reqLootData) => reqLootData.complete))
 		{
 			this.Complete();
 		}
@@ -168,7 +168,7 @@ public class LootDropArea : MonoBehaviour
 
 	public void ResetDatas()
 	{
-		foreach (LootDropArea.ReqLootData reqLootData in this.reqLootDatas)
+		foreach (ReqLootData reqLootData in this.reqLootDatas)
 		{
 			reqLootData.currAmount = 0;
 			reqLootData.currAmountForCheck = 0;

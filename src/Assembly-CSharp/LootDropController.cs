@@ -73,7 +73,7 @@ public class LootDropController : MonoBehaviour
 	{
 		for (int i = this.lootAreaDropDatas.Count - 1; i >= 0; i--)
 		{
-			LootDropController.LootAreaRegisterDropData data = this.lootAreaDropDatas[i];
+			LootAreaRegisterDropData data = this.lootAreaDropDatas[i];
 			data.dropDelayTimer -= Time.deltaTime;
 			if (data.dropDelayTimer > 0f)
 			{
@@ -129,7 +129,7 @@ public class LootDropController : MonoBehaviour
 
 	public void RegisterNewDrop(LootData.LootType lootType, LootContainer lootContainer, LootContainerData lootContainerData, int currNeededAmount, int preferDropAmount, Transform spawnTransform, Transform destTransform, string key, Action<int> onDropStart, Action<int> onDropEnd)
 	{
-		this.lootAreaDropDatas.Add(new LootDropController.LootAreaRegisterDropData
+		this.lootAreaDropDatas.Add(new LootAreaRegisterDropData
 		{
 			lootType = lootType,
 			lootContainer = lootContainer,
@@ -146,6 +146,6 @@ public class LootDropController : MonoBehaviour
 
 	public void DeleteByKey(string key)
 	{
-		this.lootAreaDropDatas.RemoveAll((LootDropController.LootAreaRegisterDropData data) => data.key == key);
+		this.lootAreaDropDatas.RemoveAll((LootAreaRegisterDropData data) => data.key == key);
 	}
 }

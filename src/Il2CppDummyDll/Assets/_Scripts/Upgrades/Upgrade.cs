@@ -75,7 +75,7 @@ public class Upgrade : MonoBehaviour
     }
     private void SetButtonData()
     {
-        upgradeButton.SetData(currentPrice, level, canBuy, isLastUpgrade);
+        upgradeButton.SetData(currentPrice, canBuy, isLastUpgrade);
     }
     private void UpdateHelpArrows()
     {
