@@ -54,16 +54,9 @@ public class DetectRadar : MonoBehaviour
 
     public void SetActiveRadar(bool state)
     {
-        if (isActive == state) return;
         isActive = state;
-        if (state)
-        {
-            StartCoroutine(FindTargetsWithDelay());
-            return;
-        }
         StopAllCoroutines();
-        visibleTargets.Clear();
-        detectHandler?.Invoke(visibleTargets);
+        if (state) StartCoroutine(FindTargetsWithDelay());
     }
 
     IEnumerator FindTargetsWithDelay()

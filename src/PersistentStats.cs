@@ -9,7 +9,7 @@ public static class PersistentStats
     {
         public List<SavedLootData> currLevelLoot = new List<SavedLootData>();
 
-        public int restoreHpPercentageBonus => PlayerPrefs.GetInt("restoreHpPercentageBonus", 0);
+        public int restoreHpPercentageBonus;
 
         public int bonusValue {
             get => PlayerPrefs.GetInt("bonusValue", 0);

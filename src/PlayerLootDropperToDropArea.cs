@@ -17,7 +17,7 @@ public class PlayerLootDropperToDropArea : MonoBehaviour
     public bool isEntered;
 
     [Space(5)]
-    public List<DropData> dropDatas = new List<DropData>();
+    public List<DropData> dropDatas;
 
     private Room targetRoom;
 

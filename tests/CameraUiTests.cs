@@ -3,59 +3,55 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class CameraUiTests
+public class CameraUiTests : System.IDisposable
 {
-    static T Make<T>(string name = "obj") where T : Component => new GameObject(name).AddComponent<T>();
+    public CameraUiTests() => Host.Reset();
+    public void Dispose() => Assert.Empty(Host.Errors);
 
-    static FollowCameraSettings Settings(Vector3 offset, float fov, Vector3 position)
+    static T Make<T>() where T : Component => new GameObject().AddComponent<T>();
+
+    static FollowCameraSettings Settings(Vector3 offset, float fov)
     {
         var settings = ScriptableObject.CreateInstance<FollowCameraSettings>();
-        settings.followOffset = offset;
-        settings.cameraFov = fov;
-        settings.followTransform = new GameObject("target").transform;
-        settings.followTransform.position = position;
-        settings.lerpSpeed = 1f;
+        (settings.followOffset, settings.cameraFov, settings.followTransform) = (offset, fov, new GameObject().transform);
         return settings;
     }
 
     [Fact]
-    public void RoomSettingsStartATransitionThatEndsOnThemAndGoesBack()
+    public void CameraMovesToRoomSettingsAndBack()
     {
-        Host.Reset();
         Host.LogToConsole = false;
-        var vcam = Make<CinemachineVirtualCamera>("vcam");
+        var vcam = Make<CinemachineVirtualCamera>();
         var follow = vcam.gameObject.AddComponent<FollowCamera>();
-        follow.camera = Make<Camera>("camera");
-        follow.followCameraSettings = Settings(new Vector3(0, 10, -10), 50f, Vector3.zero);
-        var room = Make<Room>("Room1");
-        room.followCameraSettings = Settings(new Vector3(0, 20, -5), 70f, new Vector3(30, 0, 0));
+        follow.camera = Make<Camera>();
+        var home = follow.followCameraSettings = Settings(new Vector3(0, 10, -10), 50f);
+        var room = Make<Room>();
+        var near = room.followCameraSettings = Settings(new Vector3(0, 20, -5), 70f);
         Host.RunFrames(1);
-        var transposer = vcam.GetCinemachineComponent<CinemachineTransposer>();
         Assert.Equal(50f, vcam.m_Lens.FieldOfView);
-
+        void Reached(FollowCameraSettings s)
+        {
+            Host.RunFrames(1205);
+            Assert.Equal(s.cameraFov, vcam.m_Lens.FieldOfView, 2);
+            Assert.True(Vector3.Distance(s.followOffset, vcam.GetCinemachineComponent<CinemachineTransposer>().m_FollowOffset) < 0.01f);
+        }
         room.OnRoomSpawnedEvents();
-        Host.RunFrames(1205);
-        Assert.Equal(70f, vcam.m_Lens.FieldOfView, 2);
-        Assert.True(Vector3.Distance(new Vector3(0, 20, -5), transposer.m_FollowOffset) < 0.01f);
-
+        Reached(near);
         follow.SetLastFollowCameraSettings();
-        Host.RunFrames(1205);
-        Assert.Equal(50f, vcam.m_Lens.FieldOfView, 2);
-        Assert.True(Vector3.Distance(new Vector3(0, 10, -10), transposer.m_FollowOffset) < 0.01f);
+        Reached(home);
 
         var focuser = Make<CameraFocuser>();
-        focuser.focusVirtualCam = new GameObject("focus");
+        var focus = focuser.focusVirtualCam = new GameObject();
         focuser.StopFocus();
-        Assert.False(focuser.focusVirtualCam.activeSelf);
+        Assert.False(focus.activeSelf);
         focuser.BeginFocus();
-        Assert.True(focuser.focusVirtualCam.activeSelf);
+        Assert.True(focus.activeSelf);
     }
 
     [Fact]
-    public void AClickFiresThenAfterDelayAndIsIgnoredWhilePressed()
+    public void ClickFiresThenAfterDelayOnce()
     {
-        Host.Reset();
-        var button = Make<Button>("button");
+        var button = Make<Button>();
         var clickable = button.gameObject.AddComponent<ClickableButton>();
         clickable.delay = 0.5f;
         int clicks = 0, after = 0;
@@ -64,19 +60,17 @@ public class CameraUiTests
 
         button.onClick.Invoke();
         button.onClick.Invoke();
-        Assert.Equal(1, clicks);
+        Assert.Equal((1, 0), (clicks, after));
         Host.RunSeconds(0.6f);
         Assert.Equal(1, after);
         button.onClick.Invoke();
         Assert.Equal(2, clicks);
-        Host.RunSeconds(0.6f);
     }
 
     [Fact]
-    public void MenusOpenCloseAndQueuedMenusShowOneAtATime()
+    public void MenusOpenCloseAndQueue()
     {
-        Host.Reset();
-        var menu = Make<UIMenu>("menu");
+        var menu = Make<UIMenu>();
         menu.anims = menu.gameObject.AddComponent<Animator>();
         menu.Open();
         Assert.True(menu.gameObject.activeSelf);
@@ -85,70 +79,55 @@ public class CameraUiTests
         Assert.False(menu.gameObject.activeSelf);
 
         var cm = Make<CMMenuController>();
-        cm.cmMenu = new GameObject("cm");
+        var cmMenu = cm.cmMenu = new GameObject();
         cm.SetActiveMenu(false);
-        Assert.False(cm.cmMenu.activeSelf);
+        Assert.False(cmMenu.activeSelf);
 
         var queue = Make<MenusQueueController>();
-        var first = new GameObject("first");
-        var second = new GameObject("second");
-        first.SetActive(false);
-        second.SetActive(false);
-        queue.AddMenu(first);
-        queue.AddMenu(second);
+        var (first, second) = (new GameObject(), new GameObject());
+        foreach (var m in new[] { first, second }) { m.SetActive(false); queue.AddMenu(m); }
         Host.RunFrames(2);
-        Assert.True(first.activeSelf);
-        Assert.False(second.activeSelf);
+        Assert.True(first.activeSelf && !second.activeSelf);
         first.SetActive(false);
         Host.RunFrames(2);
         Assert.True(second.activeSelf);
 
-        var arrows = Make<HelpArrows>("arrows");
-        var arrow = Make<HelpArrow>("arrow");
-        arrow.transform.SetParent(arrows.transform);
-        arrows.helpArrows = arrows.GetComponentsInChildren<HelpArrow>();
+        var arrows = Make<HelpArrows>();
+        var arrow = (arrows.helpArrows = new[] { Make<HelpArrow>() })[0];
         arrows.SetActiveArrows(false);
         Assert.False(arrow.gameObject.activeSelf);
     }
 
     [Fact]
-    public void AnIndicatorFollowsItsTargetAtTheEdgeAndFadesWithDistance()
+    public void IndicatorsFollowAtTheEdgeAndFade()
     {
-        Host.Reset();
-        var cam = Make<Camera>("camera");
-        var controller = Make<UIIndicatorsController>("indicators");
-        controller.canvasRect = controller.gameObject.AddComponent<RectTransform>();
-        controller.canvasRect.sizeDelta = new Vector2(1000, 2000);
-        controller.indicatorDistFromCenter = 100f;
-        controller.fadeDistanceRange = new MinMaxSlider { minVal = 10, maxVal = 30 };
-        controller.distCurve = AnimationCurve.Linear(0, 0, 1, 1);
-        controller.cam = cam;
-        var source = new GameObject("chestIndicator");
+        Make<Camera>();
+        var controller = Make<UIIndicatorsController>();
+        (controller.canvasRect = controller.gameObject.AddComponent<RectTransform>()).sizeDelta = new Vector2(1000, 2000);
+        (controller.indicatorDistFromCenter, controller.distCurve) = (100f, AnimationCurve.Linear(0, 0, 1, 1));
+        var range = controller.fadeDistanceRange;
+        (range.minVal, range.maxVal) = (10, 30);
+        var source = Make<UIIndicator>().gameObject;
         source.transform.SetParent(controller.transform);
         source.AddComponent<RectTransform>();
         source.AddComponent<CanvasGroup>();
-        controller.indicators = new[] { source.AddComponent<UIIndicator>() };
         Host.RunFrames(1);
         Assert.False(source.activeSelf);
 
-        var target = new GameObject("chest").transform;
+        var target = new GameObject().transform;
         target.position = new Vector3(100, 0, 20);
         var indicator = controller.CreateNewIndicator(UIIndicatorsController.IndicatorType.Chest, target);
+        var alpha = indicator.GetComponent<CanvasGroup>();
         Host.RunFrames(2);
-        var rect = indicator.GetComponent<RectTransform>();
-        Assert.Equal(400f, rect.anchoredPosition.x, 1);
-        Assert.Equal(1f, indicator.GetComponent<CanvasGroup>().alpha);
-
+        Assert.Equal(400f, indicator.GetComponent<RectTransform>().anchoredPosition.x, 1);
+        Assert.Equal(1f, alpha.alpha);
         target.position = new Vector3(12, 0, 12);
         Host.RunFrames(1);
-        Assert.InRange(indicator.GetComponent<CanvasGroup>().alpha, 0.2f, 0.5f);
+        Assert.InRange(alpha.alpha, 0.2f, 0.5f);
 
-        var group = Make<CanvasGroup>("hint");
+        var group = Make<CanvasGroup>();
         var hide = group.gameObject.AddComponent<CanvasGroupHideByDistance>();
-        hide.canvasGroup = group;
-        hide.myTargetTransform = target;
-        hide.distanceRange = controller.fadeDistanceRange;
-        hide.valueRange = new MinMaxSlider { minVal = 0, maxVal = 1 };
+        (hide.canvasGroup, hide.myTargetTransform, hide.distanceRange, hide.valueRange.maxVal) = (group, target, range, 1);
         Host.RunFrames(1);
         Assert.InRange(group.alpha, 0.2f, 0.5f);
         target.position = new Vector3(100, 0, 0);

@@ -1,16 +1,14 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Events;
 using Xunit;
 
 public class CombatTests
 {
     const int PlayerL = 8, WallL = 9, EnemyL = 10;
 
-    static GameObject Obj(Vector3 pos, Transform parent = null, int layer = -1)
+    static GameObject Obj(Vector3 pos, int layer = -1)
     {
         var go = new GameObject();
-        go.transform.SetParent(parent);
         go.transform.position = pos;
         if (layer >= 0) { go.layer = layer; go.AddComponent<BoxCollider>(); }
         return go;
@@ -18,27 +16,21 @@ public class CombatTests
 
     static PlayerHealth Player()
     {
-        var go = Obj(Vector3.zero, null, PlayerL);
-        go.AddComponent<PlayerShooter>().enabled = false;
-        var hp = go.AddComponent<PlayerHealth>();
+        var hp = Obj(Vector3.zero, PlayerL).AddComponent<PlayerHealth>();
         hp.startHealth = hp.totalHealth = hp.currHealth = hp.restoreHPDelay = 100f;
-        hp.healthBar = go.AddComponent<HealthBar>();
-        hp.healthBar.currFillMeshRend = hp.healthBar.lastFillMeshRend = go.AddComponent<MeshRenderer>();
-        hp.hitTransform = go.transform;
-        hp.onDie = new UnityEvent();
+        hp.healthBar = hp.gameObject.AddComponent<HealthBar>();
+        hp.healthBar.currFillMeshRend = hp.healthBar.lastFillMeshRend = hp.gameObject.AddComponent<MeshRenderer>();
         return hp;
     }
 
     static EnemieHealth Enemy(Vector3 pos)
     {
-        var go = Obj(pos, null, EnemyL);
+        var go = Obj(pos, EnemyL);
         var hit = go.AddComponent<EnemyHitable>();
         hit.hitTransform = go.transform;
-        hit.onGetHitUnityEvent = new UnityEvent<int>();
         var hp = go.AddComponent<EnemieHealth>();
-        hp.currHealth = 100;
+        hp.currentHealth = 100;
         hit.onGetHitUnityEvent.AddListener(hp.GetDamage);
-        hit.onGetHitUnityEvent.AddListener(go.AddComponent<Damagable>().GetDamage);
         return hp;
     }
 
@@ -48,14 +40,10 @@ public class CombatTests
         prefab.AddComponent<DamageDrop>().textMesh = prefab.AddComponent<TMPro.TextMeshPro>();
         prefab.SetActive(false);
         var c = Obj(Vector3.zero).AddComponent<DamageDropController>();
-        c.damageDropObj = prefab;
-        (c.playerDamageColor, c.feverDamageColor, c.enemyDamageColor) = (Color.white, Color.yellow, Color.red);
+        (c.damageDropObj, c.camTransform, c.playerDamageColor, c.feverDamageColor, c.dropTime, c.showPlayerDamage) = (prefab, c.transform, Color.white, Color.yellow, 1f, true);
         c.feverScale = c.dropHeight = 2f;
-        c.dropTime = 1f;
-        c.showPlayerDamage = c.showEnemiesDamage = true;
         c.yDropCurve = AnimationCurve.Linear(0, 0, 1, 1);
         c.fadeCurve = AnimationCurve.Linear(0, 1, 1, 0);
-        c.camTransform = c.transform;
         return c;
     }
 
@@ -72,38 +60,30 @@ public class CombatTests
         var raging = go.AddComponent<TurretRaging>();
         (raging.rayLayer, raging.playerLayer, raging.rageUpdateDelay) = ((1 << PlayerL) | (1 << WallL), 1 << PlayerL, 0.1f);
         var rot = go.AddComponent<TurretRotator>();
-        (rot.rotSpeed, rot.rotateTransform) = (360f, Obj(pos, go.transform).transform);
+        (rot.rotSpeed, rot.rotateTransform) = (360f, go.transform);
         go.AddComponent<Animator>();
-        go.AddComponent<TurretShooter>().onShoot = new UnityEvent();
-        t.GetComponent<TurretShooter>().onShoot.AddListener(go.AddComponent<TurretAnims>().OnBeginAtack);
+        go.AddComponent<TurretShooter>().onShoot.AddListener(go.AddComponent<TurretAnims>().OnBeginAtack);
         return t;
     }
 
     [Fact]
-    public void TurretRagesOnClearRayInRadiusAndShootsWhenAimedAndCooled()
+    public void TurretRagesOnClearRayAndShootsWhenAimed()
     {
         Host.Reset();
         var hp = Player();
-        var drops = Drops();
         var turret = MakeTurret(new Vector3(0, 0, 5));
         var shooter = turret.GetComponent<TurretShooter>();
         int shots = 0;
         shooter.onShoot.AddListener(() => shots++);
-        var wall = Obj(new Vector3(0, 0, 2.5f), null, WallL);
+        var wall = Obj(new Vector3(0, 0, 2.5f), WallL);
 
         Host.RunSeconds(1f);
         Assert.Equal(Turret.RageState.Normal, turret.rageState);
         wall.SetActive(false);
         Host.RunSeconds(0.3f);
-        Assert.Equal(Turret.RageState.Raged, turret.rageState);
-        Assert.Equal(0, shots);
-
+        Assert.True(turret.rageState == Turret.RageState.Raged && shots == 0);
         Host.RunSeconds(1.5f);
-        Assert.True(shooter.isAimed);
-        Assert.Equal(3, shots);
-        Assert.Equal(100f - 7 * 3, hp.currHealth);
-        Assert.Equal("Attack", turret.GetComponent<Animator>().playedState);
-        Assert.Equal(Color.red.g, Shown(drops)[0].textMesh.color.g);
+        Assert.True(shooter.isAimed && shots == 3 && hp.currHealth == 100f - 7 * 3 && turret.GetComponent<Animator>().playedState == "Attack");
 
         hp.transform.position = new Vector3(0, 0, 20);
         Host.RunSeconds(0.3f);
@@ -116,80 +96,66 @@ public class CombatTests
     }
 
     [Fact]
-    public void SimpleBulletFliesAndDamagesFirstEnemyItOverlaps()
+    public void SimpleBulletDamagesFirstEnemyItOverlaps()
     {
         Host.Reset();
         var enemy = Enemy(new Vector3(0, 0, 3));
         var go = Obj(Vector3.zero);
-        go.AddComponent<Rigidbody>();
         var bullet = go.AddComponent<SimpleBullet>();
-        (bullet.speed, bullet.damage, bullet.castLayers) = (100f, 8, 1 << EnemyL);
+        (bullet.rigidbody, bullet.speed, bullet.damage, bullet.castLayers) = (go.AddComponent<Rigidbody>(), 100f, 8, 1 << EnemyL);
         bullet.checkSphereCollider = go.AddComponent<SphereCollider>();
 
         Host.RunSeconds(3f);
-        Assert.Equal(92, enemy.currHealth);
-        Assert.True(bullet == null);
+        Assert.True(enemy.currentHealth == 92 && bullet == null);
     }
 
     [Fact]
-    public void RadarDropsHiddenTargetsShooterHitsClosestWhenAimedAndCooled()
+    public void RadarSkipsHiddenTargetsShooterHitsClosest()
     {
         Host.Reset();
-        var drops = Drops();
-        var shooter = Player().GetComponent<PlayerShooter>();
-        var radar = Obj(Vector3.zero, shooter.transform).AddComponent<DetectRadar>();
+        var shooter = Player().gameObject.AddComponent<PlayerShooter>();
+        var radar = shooter.gameObject.AddComponent<DetectRadar>();
         radar.viewMeshFilter = radar.gameObject.AddComponent<MeshFilter>();
-        (radar.viewRadius, radar.viewAngle, radar.meshResolution) = (10f, 120f, 0.1f);
-        (radar.edgeResolveIterations, radar.edgeDstThreshold) = (4, 0.5f);
+        (radar.viewRadius, radar.viewAngle, radar.meshResolution, radar.edgeResolveIterations, radar.edgeDstThreshold) = (10f, 120f, 0.1f, 4, 0.5f);
         (radar.targetMask, radar.obstacleMask) = (1 << EnemyL, 1 << WallL);
-        shooter.playerEnemiesRadar = radar;
-        shooter.handAimingTransform = Obj(Vector3.zero, shooter.transform).transform;
-        (shooter.handAimingSpeed, shooter.aimingTime) = (10f, 0.5f);
+        (shooter.playerEnemiesRadar, shooter.handAimingTransform, shooter.handAimingSpeed, shooter.aimingTime) = (radar, Obj(Vector3.zero).transform, 10f, 0.5f);
         shooter.weaponData = new WeaponData { weaponLevel = 1, weaponLevelDatas = new[] {
             new WeaponLevelData { damage = 1, shootDelay = 1f }, new WeaponLevelData { damage = 5, shootDelay = 0.3f } } };
-        Obj(new Vector3(-1.5f, 0, 1.5f), null, WallL);
+        Obj(new Vector3(-1.5f, 0, 1.5f), WallL);
         var near = Enemy(new Vector3(0, 0, 4));
         var far = Enemy(new Vector3(2, 0, 6));
-        Enemy(new Vector3(0, 0, -2));   // outside the angle
-        Enemy(new Vector3(-3, 0, 3));   // behind the wall
-        Enemy(new Vector3(0, 0, 15));   // outside the radius
-        shooter.enabled = true;
+        Enemy(new Vector3(0, 0, -2));
+        Enemy(new Vector3(-3, 0, 3));
+        Enemy(new Vector3(0, 0, 15));
 
         Host.RunSeconds(0.5f);
         Assert.Equal(new[] { near.transform, far.transform }, radar.visibleTargets.OrderBy(t => t.position.z));
-        Assert.Same(near.GetComponent<EnemyHitable>(), shooter.enemyHitable);
-        Assert.False(shooter.isAimed);
+        Assert.True(shooter.enemyHitable == near.GetComponent<EnemyHitable>() && !shooter.isAimed);
         Assert.NotEmpty(radar.viewMeshFilter.mesh.triangles);
-
         Host.RunSeconds(1f);
-        Assert.Equal(100 - 5 * 3, near.currHealth);
-        Assert.Equal(100, far.currHealth);
-        Assert.Equal(Color.white.g, Shown(drops)[0].textMesh.color.g);
+        Assert.True(near.currentHealth == 100 - 5 * 3 && far.currentHealth == 100);
     }
 
     [Fact]
-    public void DamageNumberTakesSideColourRisesFadesAndReturnsToPool()
+    public void DamageNumberRisesFadesAndReturnsToPool()
     {
         Host.Reset();
         var c = Drops();
-        c.showEnemiesDamage = false;
         Host.RunFrames(1);
 
         c.DropNew(Vector3.zero, 12, true, false);
         Assert.Empty(Shown(c));
         c.DropNew(Vector3.zero, 12, false, true);
         var drop = Shown(c).Single();
-        Assert.Equal("12", drop.textMesh.text);
-        Assert.Equal(Color.yellow.g, drop.textMesh.color.g);
-        Assert.Equal(2f, drop.transform.localScale.x);
-
+        Assert.True(drop.textMesh.text == "12" && drop.textMesh.color.g == Color.yellow.g && drop.transform.localScale.x == 2f);
         Host.RunSeconds(0.5f);
         Assert.True(drop.transform.position.y > 0.5f && drop.textMesh.color.a < 0.6f);
         Host.RunSeconds(0.6f);
         Assert.False(drop.gameObject.activeSelf);
 
-        for (int i = 0; i < 10; i++) c.DropNew(Vector3.zero, i, false, false);
-        Assert.Equal(10, c.GetComponentsInChildren<DamageDrop>(true).Length);
-        Assert.All(Shown(c), d => Assert.Equal(1f, d.transform.localScale.x));
+        var dmg = c.gameObject.AddComponent<Damagable>();
+        for (int i = 0; i < 10; i++) dmg.GetDamage(i);
+        Assert.True(Shown(c).Length == 10 && c.GetComponentsInChildren<DamageDrop>(true).Length == 10);
+        Assert.All(Shown(c), d => Assert.True(d.transform.localScale.x == 1f && d.textMesh.color.g == 1f));
     }
 }

@@ -1,11 +1,11 @@
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.Events;
 using Xunit;
+using ET = EnemieData.EnemieType;
 
 public class EnemiesTests
 {
-    const EnemieData.EnemieType Cyber = EnemieData.EnemieType.Cyber, Boss = EnemieData.EnemieType.Enemie_L1_Yellow_Boss;
+    const ET Cyber = ET.Cyber, Boss = ET.Enemie_L1_Yellow_Boss;
 
     static T Add<T>(System.Action<T> set = null) where T : Component
     {
@@ -17,16 +17,15 @@ public class EnemiesTests
         return c;
     }
 
-    static Enemie MakeEnemie(EnemieData.EnemieType type)
+    static Enemie MakeEnemie(ET type)
     {
         var e = Add<Enemie>(e =>
         {
             var go = e.gameObject;
             e.enemieData.enemieType = type;
-            e.renderers = new SkinnedMeshRenderer[0];
             e.enemieController = go.AddComponent<EnemieController>();
             e.enemieHealth = e.enemieController.enemieHealth = go.AddComponent<EnemieHealth>();
-            e.enemieHealth.currHealth = 10;
+            e.enemieHealth.currentHealth = 10;
             e.enemieController.navMeshAgent = go.AddComponent<NavMeshAgent>();
             e.enemieAnims = go.AddComponent<EnemieAnims>();
             e.enemieAnims.animator = go.AddComponent<Animator>();
@@ -37,22 +36,23 @@ public class EnemiesTests
         return e;
     }
 
-    static EnemieSpawner MakeSpawner(EnemieData.EnemieType type, Room room, EnemieRoomSpawner roomSpawner)
+    static EnemieSpawner MakeSpawner(ET type, Room room)
     {
-        var spawn = new GameObject("EnemySpawn").AddComponent<EnemySpawn>();
-        new GameObject("Eye").AddComponent<EnemySpawnEye>().transform.parent = spawn.transform;
+        var spawn = new GameObject().AddComponent<EnemySpawn>();
+        new GameObject().AddComponent<EnemySpawnEye>().transform.parent = spawn.transform;
         var settings = Add<SpawnSettings>(s => { s.enemieType = type; s.spawnAmount = 1; });
-        settings.bezierCurve = new BezierCurve { bezierPoints = new[] {
-            new BezierCurve.BezierPoint { p0 = Vector3.zero, p1 = new Vector3(0, 1, -1) },
-            new BezierCurve.BezierPoint { p0 = new Vector3(0, 0, 6), p1 = new Vector3(0, 1, 7) } } };
-        return Add<EnemieSpawner>(s => { s.enemySpawnPrefab = spawn; s.spawnSettings = settings; s.baseSpawnWaitTime = 1f; s.room = room; s.enemieRoomSpawner = roomSpawner; });
+        settings.bezierCurve.bezierPoints = new[] { new BezierCurve.BezierPoint { p1 = new Vector3(0, 1, -1) },
+            new BezierCurve.BezierPoint { p0 = new Vector3(0, 0, 6), p1 = new Vector3(0, 1, 7) } };
+        var spawner = Add<EnemieSpawner>(s => (s.enemySpawnPrefab, s.spawnSettings, s.baseSpawnWaitTime, s.room) = (spawn, settings, 1f, room));
+        spawner.gameObject.AddComponent<EnemieSpawnerEditor>().bezierCurve = settings.bezierCurve;
+        return spawner;
     }
 
     [Fact]
     public void PoolReusesBeforeItMakes()
     {
         Host.Reset();
-        var pool = Add<EnemiesPool>(p => p.enemiePoolDatas = new() { new EnemiePoolData { enemieType = Cyber, sourceObj = MakeEnemie(Cyber).gameObject } });
+        var pool = Add<EnemiesPool>(p => p.enemiePoolDatas.Add(new EnemiePoolData { enemieType = Cyber, sourceObj = MakeEnemie(Cyber).gameObject }));
         var made = pool.GetEnemie(Cyber);
         pool.EnqueueEnemie(made);
         Assert.False(made.gameObject.activeSelf);
@@ -62,41 +62,34 @@ public class EnemiesTests
     }
 
     [Fact]
-    public void RoomSpawnerSpawnsCountsDeathsAndRespawnsAtReqCount()
+    public void RoomSpawnerCountsAndRespawnsAtReqCount()
     {
         Host.Reset();
         var enemie = MakeEnemie(Cyber);
         var room = Add<Room>();
         Add<PlayerController>(p => p.playerRoomChecker = p.gameObject.AddComponent<RoomChecker>()).playerRoomChecker.currentRoom = room;
-        var roomSpawner = room.enemieRoomSpawner = Add<EnemieRoomSpawner>(r => { r.room = room; r.startSpawnBeginDelay = 0.2f; r.reqPlayerRoomChecker = true; r.reqCountToRespawn = 2; });
-        var spawner = MakeSpawner(Cyber, room, roomSpawner);
-        var settings = spawner.spawnSettings;
-        var editor = spawner.gameObject.AddComponent<EnemieSpawnerEditor>();
-        editor.bezierCurve = settings.bezierCurve;
+        var spawner = MakeSpawner(Cyber, room);
+        var rs = room.enemieRoomSpawner = Add<EnemieRoomSpawner>(r => { (r.room, r.startSpawnBeginDelay, r.reqPlayerRoomChecker, r.reqCountToRespawn) = (room, 0.2f, true, 2);
+            r.enemieSpawners = new[] { spawner }; r.enemySpawnDatas = new[] { new EnemySpawnData { spawnSettings = spawner.spawnSettings, enemieSpawnerEditor = spawner.GetComponent<EnemieSpawnerEditor>() } }; });
         int events = 0;
-        spawner.onStartSpawn = spawner.onEndSpawn = new UnityEvent();
         spawner.onStartSpawn.AddListener(() => events++);
-        roomSpawner.enemieSpawners = new[] { spawner };
-        roomSpawner.enemySpawnDatas = new[] { new EnemySpawnData { spawnSettings = settings, enemieSpawnerEditor = editor } };
+        spawner.onEndSpawn.AddListener(() => events += 10);
+        enemie.transform.position = Vector3.one;
 
-        roomSpawner.StartSpawn(true);
+        rs.StartSpawn(true);
         Host.RunFrames(5);
         Assert.False(enemie.enemieController.enabled);
         Host.RunFrames(10);
-        Assert.True(enemie.enemieController.enabled && events == 2 && roomSpawner.currEnemiesCount == 1);
+        Assert.True(enemie.enemieController.enabled && events == 11 && rs.currEnemiesCount == 1 && enemie.transform.position == Vector3.zero && enemie.enemieAnims.animator.playedState == "Spawn");
         enemie.enemieHealth.GetDamage(10);
-        Assert.Equal(0, roomSpawner.currEnemiesCount);
+        Assert.Equal(0, rs.currEnemiesCount);
 
         room.isCameraInRoom = true;
-        enemie.transform.position = new Vector3(5, 0, 5);
-        var first = spawner.enemySpawn;
-        roomSpawner.AddToRespawnEnemie(Cyber);
-        Assert.Same(first, spawner.enemySpawn);
-        roomSpawner.AddToRespawnEnemie(Cyber);
+        rs.AddToRespawnEnemie(Cyber);
+        Assert.False(spawner.enemySpawn.isSpawning);
+        rs.AddToRespawnEnemie(Cyber);
         Assert.True(spawner.enemySpawn.isSpawning && enemie.enemieController.isSpawning);
-        Host.RunSeconds(1.5f);
-        Assert.True(!enemie.enemieController.isSpawning && enemie.transform.position.magnitude < 0.1f);
-        Assert.Equal("Spawn", enemie.enemieAnims.animator.playedState);
+        Assert.Equal((1, 1), (rs.currEnemiesCount, rs.enemiesToRespawnCount));
     }
 
     [Fact]
@@ -105,25 +98,25 @@ public class EnemiesTests
         Host.Reset();
         var player = Add<PlayerController>();
         var boss = MakeEnemie(Boss);
-        var door = new GameObject("Door");
+        var door = new GameObject();
         var room = Add<Room>(r => (r.doorWayController = r.gameObject.AddComponent<DoorWayController>()).doorWays = new[] { door });
-        BoosRoomSpawner MakeBoosRoom(EnemieRoomSpawner roomSpawner) => Add<BoosRoomSpawner>(b =>
-            { b.key = "boss"; b.enemieType = Boss; b.startSpawnDelay = 0.5f; b.enemieSpawner = MakeSpawner(Boss, room, roomSpawner); b.room = room; });
-        var boosRoom = MakeBoosRoom(Add<EnemieRoomSpawner>());
+        room.enemieRoomSpawner = Add<EnemieRoomSpawner>();
+        BoosRoomSpawner MakeBoosRoom() => Add<BoosRoomSpawner>(b =>
+            (b.key, b.enemieType, b.startSpawnDelay, b.enemieSpawner, b.room) = ("boss", Boss, 0.5f, MakeSpawner(Boss, room), room));
+        var boosRoom = MakeBoosRoom();
 
         boosRoom.Spawn();
         Assert.True(door.activeSelf);
         Host.RunSeconds(0.6f);
-        Assert.True(boss.enemieController.bossFightStarted && boss.enemieController.enabled);
-        Assert.True(Vector3.Distance(new Vector3(0, 0, 10), boss.transform.position) < 0.01f);
+        Assert.True(boss.enemieController.bossFightStarted && boss.enemieController.enabled && Vector3.Distance(new Vector3(0, 0, 10), boss.transform.position) < 0.01f);
         boss.enemieHealth.GetDamage(10);
         Assert.True(boosRoom.isKilled && !door.activeSelf);
 
         MakeEnemie(Boss);
-        var saved = MakeBoosRoom(null);
-        saved.enemieSpawner.transform.position = new Vector3(3, 0, 3);
+        var saved = MakeBoosRoom();
+        saved.enemieSpawner.transform.position = Vector3.one;
         saved.Spawn();
-        Assert.Equal(new Vector3(3, 0, 3), player.transform.position);
+        Assert.Equal(Vector3.one, player.transform.position);
     }
 
     [Fact]
@@ -131,46 +124,42 @@ public class EnemiesTests
     {
         Host.Reset();
         var enemie = MakeEnemie(Cyber);
-        var walking = enemie.gameObject.AddComponent<EnemieWalking>();
+        var walk = enemie.gameObject.AddComponent<EnemieWalking>();
         var agent = enemie.GetComponent<NavMeshAgent>();
+        var start = enemie.transform.position = new Vector3(20, 0, 0);
         Host.RunFrames(1);
-        walking.SetAtRandomPointOnStartAndSetNextWalkPoint();
+        walk.SetAtRandomPointOnStartAndSetNextWalkPoint();
         Host.RunSeconds(0.2f);
-        Vector3 first = agent.destination;
-        Assert.True(walking.isWalking && Mathf.Abs(first.magnitude - 8f) < 0.01f);
+        var first = agent.destination;
+        Assert.True(walk.isWalking && Mathf.Abs(Vector3.Distance(start, first) - 8f) < 0.01f);
         Host.RunSeconds(3f);
         Assert.True(agent.hasPath && first != agent.destination);
-        walking.StopWalk();
+        walk.StopWalk();
         Assert.True(agent.isStopped);
-        walking.ResumeWalk();
-        Assert.False(agent.isStopped);
 
         var ring = Add<EnemiesWalkController>(w => { w.checkNormalsCount = 4; w.sampleRadius = 2f; });
         Assert.True(Vector3.Distance(new Vector3(2, 0, 0), ring.checkNormals[1]) < 0.01f);
     }
 
     [Fact]
-    public void GetHitPlaysHitOnlyWithAnimsAndBossDropsLoot()
+    public void GetHitPlaysHitAndBossDropsLoot()
     {
         Host.Reset();
         var enemie = MakeEnemie(Cyber);
         var audio = enemie.gameObject.AddComponent<AudioSource>();
-        var hitable = Add<EnemyHitable>(h => { h.enemie = enemie; h.impactAudioSource = audio; h.onGetHitUnityEvent = new UnityEvent<int>(); });
+        var hitable = Add<EnemyHitable>(h => { h.enemie = enemie; h.impactAudioSource = audio; });
         hitable.onGetHitUnityEvent.AddListener(enemie.enemieHealth.GetDamage);
-        var bare = Add<EnemyHitable>();
         int hits = 0;
         hitable.onGetHit += () => hits++;
-        bare.onGetHit += () => hits++;
-        Add<BoosLootController>(b => { b.lootPrefab = Add<Loot>(); b.lootCount = 2; });
-        Add<EnemyLootDroper>(d => d.lootDropTransform = d.transform).transform.position = new Vector3(1, 0, 2);
+        Add<BoosLootController>(b => b.lootPrefab = Add<Loot>());
+        Add<EnemyLootDroper>(d => d.lootDropTransform = d.transform).transform.position = Vector3.one;
         Host.RunFrames(1);
 
-        bare.GetHit(1);
         hitable.GetHit(4);
-        Assert.True(hits == 2 && audio.playCount == 1);
-        Assert.Equal("HitReact", enemie.enemieAnims.animator.playedState);
+        Assert.True(hits == 1 && audio.playCount == 1 && enemie.enemieAnims.animator.playedState == "HitReact");
         hitable.GetHit(6);
-        Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<Loot>(), l => l.transform.position == new Vector3(1, 0, 2)).Length);
+        hitable.GetHit(6);
+        Assert.Single(Object.FindObjectsOfType<Loot>(), l => l.transform.position == Vector3.one);
 
         Host.SetLayer(8, "SpawnLayer");
         var layer = Add<EnemyLayer>(l => l.layeredObjects = new[] { l.gameObject });

@@ -3,58 +3,39 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Mk;
 
 public class ExchangeTests
 {
-    const LootData.LootType Brick = LootData.LootType.Brick_1, Coin = LootData.LootType.Coin_1;
-
-    static T Make<T>(Transform parent = null) where T : Component
-    {
-        var go = new GameObject(typeof(T).Name);
-        go.transform.SetParent(parent);
-        return go.AddComponent<T>();
-    }
-
     static LootData Data(LootData.LootType type)
     {
-        var loot = Make<Loot>();
-        loot.lootType = type;
-        loot.amount = 1;
-        loot.rotatorDropArea = Make<Rotator>(loot.transform);
-        loot.rotatorEnemyDrop = Make<Rotator>(loot.transform);
-        loot.colliderObj = Make<SphereCollider>(loot.transform).gameObject;
+        var loot = MakeLoot(type);
         loot.gameObject.SetActive(false);
         return new LootData { lootType = type, loot = loot, lootSprite = new Sprite() };
     }
 
-    static BezierCurve Curve() => new BezierCurve { bezierPoints = new[] {
-        new BezierCurve.BezierPoint { p1 = Vector3.up }, new BezierCurve.BezierPoint { p1 = Vector3.down } } };
-
-    static (Exchanger, LootContainer, AudioSource) Scene(ulong bricks, int prefer)
+    static (Exchanger, LootContainer, AudioSource) Scene(ulong bricks)
     {
         Make<LootController>().lootDatas = new[] { Data(Brick), Data(Coin) };
+        Make<LootDropController>();
         var collector = Make<PlayerLootCollector>();
-        collector.transform.position = new Vector3(0, 0, 10);
         collector.collectTransform = collector.transform;
-        collector.lootContainer = Make<LootContainer>();
-        collector.lootContainer.AddLoot(Brick, bricks);
-        Make<VibrationsEditorController>().clips.Add(new VibrationsEditorController.VibrationClip { name = "LootCollect", type = iOSHapticFeedback.iOSFeedbackType.ImpactLight });
+        (collector.lootContainer = Make<LootContainer>()).AddLoot(Brick, bricks);
+        Make<VibrationsEditorController>().clips.Add(new() { name = "LootCollect", type = iOSHapticFeedback.iOSFeedbackType.ImpactLight });
         var gold = new SoundController.SoundClip { name = "Gold", source = Make<AudioSource>() };
         Make<SoundController>().sounds = new[] { gold };
         var ex = Make<Exchanger>();
-        (ex.sourceImage, ex.resultImage) = (Make<Image>(), Make<Image>());
-        (ex.sourceText, ex.resultText) = (Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>());
-        (ex.sourceLootType, ex.souceValuel, ex.resultLootType, ex.resultValuel) = (Brick, 3, Coin, 2);
-        (ex.dropCurve, ex.resultCurve, ex.dropTime, ex.dropDelay, ex.resultTime) = (Curve(), Curve(), 0.6f, 0.2f, 0.5f);
-        ex.preferDropAmount = prefer;
+        (ex.sourceImage, ex.resultImage, ex.sourceText, ex.resultText) = (Make<Image>(), Make<Image>(), Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>());
+        (ex.sourceLootType, ex.souceValuel, ex.resultLootType, ex.resultValuel, ex.preferDropAmount) = (Brick, 3, Coin, 2, 3);
+        (ex.dropCurve, ex.resultCurve, ex.dropTime, ex.dropDelay, ex.resultTime) = (Curve(1), Curve(1), 0.6f, 0.2f, 0.5f);
         return (ex, collector.lootContainer, gold.source);
     }
 
     [Fact]
-    public void ExchangerSendsSourceOutAndResultBack()
+    public void Exchange()
     {
         Host.Reset();
-        var (ex, inventory, gold) = Scene(5, 3);
+        var (ex, inventory, gold) = Scene(5);
         int started = 0, ended = 0;
         ex.onStartWork.AddListener(() => started++);
         ex.onEndWork.AddListener(() => ended++);
@@ -71,17 +52,15 @@ public class ExchangeTests
 
         Host.RunSeconds(2f);
         Assert.Empty(Host.Errors);
-        Assert.Equal(2ul, inventory.GetLootAmount(Coin));
-        Assert.Equal((1, 1), (started, ended));
-        Assert.Equal(2, gold.playCount);
+        Assert.Equal((2ul, 1, 1, 2), (inventory.GetLootAmount(Coin), started, ended, gold.playCount));
         Assert.Equal(iOSHapticFeedback.iOSFeedbackType.ImpactLight, iOSHapticFeedback.Instance.LastFeedback);
     }
 
     [Fact]
-    public void RemainderConvertsAndLimitStopsWorkOnce()
+    public void ExchangeRemainderAndLimit()
     {
         Host.Reset();
-        var (ex, inventory, _) = Scene(2, 3);
+        var (ex, inventory, _) = Scene(2);
         (ex.hasLimit, ex.limitAmount) = (true, 2);
         int started = 0, limits = 0;
         ex.onStartWork.AddListener(() => started++);
@@ -89,9 +68,7 @@ public class ExchangeTests
         Host.RunFrames(1);
         ex.OnPlayerEnter();
         Host.RunSeconds(2f);
-        Assert.Equal(0ul, inventory.GetLootAmount(Brick));
-        Assert.Equal(4ul, inventory.GetLootAmount(Coin));
-        Assert.Equal((1, true), (limits, ex.isOnLimit));
+        Assert.Equal((0ul, 4ul, 1, true), (inventory.GetLootAmount(Brick), inventory.GetLootAmount(Coin), limits, ex.isOnLimit));
 
         ex.OnPlayerExit();
         inventory.AddLoot(Brick, 3);
@@ -101,23 +78,15 @@ public class ExchangeTests
         Assert.Equal((3ul, 1, 1), (inventory.GetLootAmount(Brick), started, limits));
     }
 
-    static LootDropArea Area(int i)
-    {
-        var area = Make<ReqLootVisual>().gameObject.AddComponent<LootDropArea>();
-        area.customInit = true;
-        area.key = "area" + i;
-        area.reqLootDatas = new[] { new LootDropArea.ReqLootData { lootType = Brick, reqAmount = 4, key = "b" } };
-        return area;
-    }
-
     [Fact]
-    public void LineExchangerLoadsStepMovesOnFinishesAndLimits()
+    public void LineExchange()
     {
         Host.Reset();
         PlayerPrefs.SetInt("linestep", 1);
-        var areas = new[] { Area(0), Area(1), Area(2) };
+        var areas = Enumerable.Range(0, 3).Select(_ => Make<ReqLootVisual>().gameObject.AddComponent<LootDropArea>()).ToArray();
+        foreach (var a in areas) a.reqLootDatas = new[] { new LootDropArea.ReqLootData { reqAmount = 4 } };
         var line = Make<LineExchanger>();
-        (line.key, line.lineObj, line.hasLimit, line.limitAmount) = ("line", new GameObject("Line"), true, 2);
+        (line.key, line.lineObj, line.hasLimit, line.limitAmount) = ("line", new GameObject(), true, 2);
         line.lineExchangeStedDatas = areas.Select(a => new LineExchangeStedData { lootDropArea = a }).ToArray();
         int finished = 0, collected = 0, limits = 0;
         line.onFinished.AddListener(() => finished++);

@@ -2,88 +2,57 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Mk;
 using PoolType = ZzzObjectPoolManager.ObjectPoolingType;
 
 public class FlowTests
 {
-    static T Make<T>(string name = "obj") where T : Component => new GameObject(name).AddComponent<T>();
-
     static T Fill<T>(T c) where T : Component
     {
-        foreach (var f in typeof(T).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
-            if (f.FieldType == typeof(GameObject)) f.SetValue(c, new GameObject(f.Name));
-            else if (f.FieldType == typeof(Sprite)) f.SetValue(c, new Sprite { name = f.Name });
-            else if (f.FieldType.IsSubclassOf(typeof(Component))) f.SetValue(c, new GameObject(f.Name).AddComponent(f.FieldType));
+        foreach (var f in typeof(T).GetFields().Where(f => !f.IsStatic))
+            if (f.FieldType == typeof(GameObject)) f.SetValue(c, new GameObject());
+            else if (f.FieldType == typeof(Sprite)) f.SetValue(c, new Sprite());
+            else if (f.FieldType.IsSubclassOf(typeof(Component))) f.SetValue(c, new GameObject().AddComponent(f.FieldType));
         return c;
-    }
-
-    static WorldChests MakeChests(int count, Room room)
-    {
-        var m = Make<ManagersHolder>();
-        m.audioManager = Make<AudioManager>();
-        m.audioManager.clips = new[] { new AudioClip(), new AudioClip { length = 1f } };
-        m.goPool = Make<ZzzObjectPoolManager>();
-        m.goPool.pools = new[] { PoolType.Coin, PoolType.Gem }.Select(t => new ZzzObjectPoolManager.ObjectPool { type = t, prefab = Make<InventoryItem>().gameObject }).ToArray();
-        m.chestManager = Make<ChestManager>();
-        m.chestManager.worldChestsId = "W";
-        m.chestManager.maxActiveChests = 2;
-        m.questsManager = Make<QuestsController>();
-        var rooms = m.roomManager = Make<RoomsController>();
-        (rooms.rooms = Make<Rooms>()).roomsArray = new Room[0];
-        rooms.defaultRoom = room;
-        (room.chestCreator = Make<World>()).worldChests = m.timeChestManager = Make<WorldChests>();
-        var w = m.timeChestManager;
-        w.respawnTime = 300f;
-        w.deltaTimeController = Make<DeltaTimeController>();
-        w.deltaTimeController.key = "chestsTime";
-        w.chests = Enumerable.Range(0, count).Select(i => Make<Chest>()).ToArray();
-        foreach (var c in w.chests)
-        {
-            (c.dropTransform, c.roomOwner, c.onActivate) = (c.transform, room, new());
-            (c.chestBody, c.actionAreaBody) = (new GameObject(), new GameObject());
-            c.chestBody.SetActive(false);
-            c.dropLootDatas = new[] { new DropLootData { amount = 2 } };
-            c.dropLootSettings = new DropLootSettings { minDropLootCount = 3, dropLoots = new DropLootSettings.DropLoots {
-                objects = new[] { new GameObject() }, objectPoolType = PoolType.Coin, objectList = new() { PoolType.Gem } } };
-        }
-        return w;
     }
 
     [Fact]
     public void Chests()
     {
         Host.Reset();
-        var room = Make<Room>();
-        var w = MakeChests(5, room);
-        room.chestCreator.Init();
-        Host.RunSeconds(1f);
-        Assert.All(w.chests, c => Assert.Equal(Vector3.one, c.chestBody.transform.localScale));
-        Assert.InRange(w.chests.Count(c => c.isActivated), 1, 2);
-        Assert.Equal(300d, ES3.Load<double>("W_SavedTimer"));
-
-        ES3.Save("W_SavedTimer", 120d);
-        PlayerPrefs.SetString("chestsTime", System.DateTime.UtcNow.AddSeconds(-20).Ticks.ToString());
-        var w2 = MakeChests(1, room);
-        w2.Init();
-        Host.RunSeconds(5f);
-        Assert.Equal(120d, w2.timer);
-        Assert.InRange(w2.deltaTimeController.deltaTime, 94f, 96f);
-        Assert.Empty(Host.Errors);
-    }
-
-    [Fact]
-    public void ChestsOpenWithRoomAndQuest()
-    {
-        Host.Reset();
-        var room = Make<Room>();
-        var w = MakeChests(3, room);
+        var m = Make<ManagersHolder>();
+        (m.audioManager = Make<AudioManager>()).clips = new[] { new AudioClip(), new AudioClip() };
+        (m.goPool = Make<ZzzObjectPoolManager>()).pools = new[] { PoolType.Coin, PoolType.Gem }.Select(t => new ZzzObjectPoolManager.ObjectPool { type = t, prefab = Make<InventoryItem>().gameObject }).ToArray();
+        m.chestManager = Make<ChestManager>();
+        (m.chestManager.worldChestsId, m.chestManager.maxActiveChests) = ("W", 2);
+        m.questsManager = Make<QuestsController>();
+        (m.roomManager = Make<RoomsController>()).rooms = Make<Rooms>();
+        var room = m.roomManager.defaultRoom = Make<Room>();
+        var w = (room.chestCreator = Make<World>()).worldChests = m.timeChestManager = Make<WorldChests>();
+        w.respawnTime = 300f;
+        (w.deltaTimeController = Make<DeltaTimeController>()).key = "chestsTime";
+        w.chests = new[] { Make<Chest>(), Make<Chest>(), Make<Chest>() };
+        foreach (var c in w.chests)
+        {
+            (c.dropTransform, c.roomOwner, c.chestBody, c.actionAreaBody) = (c.transform, room, new GameObject(), new GameObject());
+            c.dropLootDatas = new[] { new DropLootData() };
+            c.dropLootSettings = new DropLootSettings { minDropLootCount = 3, dropLoots = new() { objects = new[] { new GameObject() }, objectPoolType = PoolType.Coin, objectList = new() { PoolType.Gem } } };
+        }
         w.chests[1].reqQuest = Make<Quest>();
         w.chests[2].roomOwner = Make<Room>();
         w.ActivateChestOnRoomOpen(room);
-        var pools = ManagersHolder.instance.goPool.pools;
-        Assert.Equal((1, 2), (pools[1].objects.Count, pools[0].objects.Count));
-        Assert.All(pools.SelectMany(p => p.objects), o => Assert.Equal(2, o.GetComponent<InventoryItem>().dropLootData.amount));
+        Assert.Equal((1, 2), (m.goPool.pools[1].objects.Count, m.goPool.pools[0].objects.Count));
         Assert.Equal(new[] { true, false, false }, w.chests.Select(c => c.dropLootSettings.dropped));
+
+        ES3.Save("WSavedTimer", 120d);
+        PlayerPrefs.SetString("chestsTime", System.DateTime.UtcNow.AddSeconds(-20).Ticks.ToString());
+        room.chestCreator.Init();
+        Assert.True(w.chests[0].chestBody.transform.localScale.x < 0.1f);
+        Host.RunSeconds(1f);
+        Assert.All(w.chests, c => Assert.Equal(Vector3.one, c.chestBody.transform.localScale));
+        Assert.InRange(w.chests.Count(c => c.isActivated), 1, 2);
+        Assert.Equal(120d, w.timer);
+        Assert.InRange(w.deltaTimeController.deltaTime, 98f, 100f);
         Assert.Empty(Host.Errors);
     }
 
@@ -102,12 +71,10 @@ public class FlowTests
             Assert.True(game.loadingMenu.activeSelf);
             Host.RunFrames(6);
             Assert.True(!game.loadingMenu.activeSelf && Save.isLoaded && game.started);
-            Assert.Equal(version == "1.0", PlayerPrefs.HasKey("CurrentLvl"));
-            Assert.Equal("1.0", PlayerPrefs.GetString("SavedVersion", ""));
+            Assert.Equal((version == "1.0", "1.0"), (PlayerPrefs.HasKey("CurrentLvl"), PlayerPrefs.GetString("SavedVersion", "")));
         }
         var level = Make<Initer>();
         level.worlds = new[] { Make<World>(), Make<World>() };
-        level.upgrades = new Upgrade[0];
         var lc = level.gameObject.AddComponent<LevelController>();
         lc.worldsCount = 2;
         Host.RunFrames(1);
@@ -143,12 +110,10 @@ public class FlowTests
         Save.Load();
         Save.data.skins = 50;
         var sc = Make<SkinsController>();
-        sc.skins = new() { new GameObject(), new GameObject(), new GameObject() };
-        (sc.prices, sc.stats) = (new() { 0, 40, 100 }, new() { "a", "b", "c" });
-        sc.skinButtons = new[] { 0, 1, 2 }.Select(i => Fill(Make<SkinButton>())).ToArray();
-        for (int i = 0; i < 3; i++) (sc.skinButtons[i].skinID, sc.skinButtons[i].upgradeButton.image) = (i, Make<Image>());
+        (sc.skins, sc.prices, sc.stats) = (new() { new GameObject(), new GameObject(), new GameObject() }, new() { 0, 40, 100 }, new() { "a", "b", "c" });
+        var b = sc.skinButtons = new[] { 0, 1, 2 }.Select(i => Fill(Make<SkinButton>())).ToArray();
+        for (int i = 0; i < 3; i++) (b[i].skinID, b[i].upgradeButton.image) = (i, Make<Image>());
         Host.RunFrames(1);
-        var b = sc.skinButtons;
         Assert.True(b[0].selectedObj.activeSelf && b[1].upgradeButton.interactable && !b[2].upgradeButton.interactable);
         b[2].Equip();
         Assert.Equal(0, sc.currSkinID);
@@ -165,12 +130,10 @@ public class FlowTests
         Host.Reset();
         var loot = Make<PlayerLootCollector>().lootContainer = Make<LootContainer>();
         var up = Make<Upgrade>();
-        (up.key, up.prices, up.onInit, up.onUpgrade) = ("gun", new ulong[] { 10, 20 }, new(), new());
-        up.upgradeButton = Fill(Make<UpgradeButton>());
+        (up.key, up.prices, up.upgradeButton) = ("gun", new ulong[] { 10, 20 }, Fill(Make<UpgradeButton>()));
         var level = Make<Initer>();
-        level.worlds = new[] { Make<World>() };
+        (level.upgrades, level.worlds) = (new[] { up }, new[] { Make<World>() });
         level.worlds[0].upgradeLimitSettings = new[] { new UpgradeLimitSettings { maxLvl = 5 } };
-        level.upgrades = new[] { up };
         level.gameObject.AddComponent<LevelController>();
         Host.RunFrames(1);
         Assert.False(up.upgradeButton.button.interactable);

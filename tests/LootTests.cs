@@ -3,12 +3,13 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
 using Xunit;
+using static Mk;
 
-public class LootTests
+static class Mk
 {
-    const LootData.LootType Coin = LootData.LootType.Coin_1, Brick = LootData.LootType.Brick_1;
+    public const LootData.LootType Coin = LootData.LootType.Coin_1, Brick = LootData.LootType.Brick_1;
 
-    static T Make<T>(string name, Vector3 pos, Transform parent = null) where T : Component
+    public static T Make<T>(Transform parent = null, string name = "obj", Vector3 pos = default) where T : Component
     {
         var go = new GameObject(name);
         go.transform.SetParent(parent);
@@ -16,56 +17,48 @@ public class LootTests
         return go.AddComponent<T>();
     }
 
-    static Loot MakeLoot(int amount = 1, int layer = 8)
+    public static Loot MakeLoot(LootData.LootType type = Coin, int amount = 1, int layer = 8)
     {
-        var pos = Vector3.zero;
-        var loot = Make<Loot>("Loot", pos);
-        (loot.lootType, loot.amount) = (Coin, amount);
-        loot.rotatorDropArea = Make<Rotator>("RotA", pos, loot.transform);
-        loot.rotatorEnemyDrop = Make<Rotator>("RotE", pos, loot.transform);
-        loot.colliderObj = Make<SphereCollider>("Col", pos, loot.transform).gameObject;
-        loot.colliderObj.layer = layer;
+        var loot = Make<Loot>();
+        (loot.lootType, loot.amount) = (type, amount);
+        loot.rotatorDropArea = Make<Rotator>(loot.transform);
+        loot.rotatorEnemyDrop = Make<Rotator>(loot.transform);
+        (loot.colliderObj = Make<SphereCollider>(loot.transform).gameObject).layer = layer;
         return loot;
     }
 
-    static LootContainer MakeContainer(ulong coins)
-    {
-        var container = Make<LootContainer>("Player", Vector3.zero);
-        container.AddLoot(Coin, coins);
-        return container;
-    }
+    public static BezierCurve Curve(float up) => new BezierCurve { bezierPoints = new[] {
+        new BezierCurve.BezierPoint { p1 = Vector3.up * up }, new BezierCurve.BezierPoint { p1 = Vector3.down * up } } };
+}
 
-    static BezierCurve Curve(Vector3 up) => new BezierCurve { bezierPoints = new[] {
-        new BezierCurve.BezierPoint { p1 = up }, new BezierCurve.BezierPoint { p1 = -up } } };
-
+public class LootTests
+{
     static LootDropArea MakeArea(string key, params LootData.LootType[] types)
     {
-        var go = Make<BoxCollider>("Area", new Vector3(10, 0, 0)).gameObject;
-        go.GetComponent<BoxCollider>().isTrigger = true;
-        go.AddComponent<Animator>();
-        var visual = Make<ReqLootVisual>("Visual", Vector3.zero, go.transform);
+        var go = Make<Animator>(pos: new Vector3(10, 0, 0)).gameObject;
+        go.AddComponent<BoxCollider>().isTrigger = true;
+        var visual = Make<ReqLootVisual>(go.transform);
         visual.dropAreaLootVisuals = new DropAreaLootVisual[types.Length];
         var area = go.AddComponent<LootDropArea>();
         area.reqLootDatas = new LootDropArea.ReqLootData[types.Length];
         for (int i = 0; i < types.Length; i++)
         {
-            visual.dropAreaLootVisuals[i] = Make<DropAreaLootVisual>("Req", Vector3.zero, visual.transform);
-            visual.dropAreaLootVisuals[i].amountText = visual.dropAreaLootVisuals[i].gameObject.AddComponent<TextMeshPro>();
+            (visual.dropAreaLootVisuals[i] = Make<DropAreaLootVisual>(visual.transform)).amountText = visual.dropAreaLootVisuals[i].gameObject.AddComponent<TextMeshPro>();
             area.reqLootDatas[i] = new LootDropArea.ReqLootData { lootType = types[i], reqAmount = 6 - 5 * i, preferDropAmount = 2, key = types[i].ToString() };
         }
-        (area.key, area.dropEndTransform, area.onComplete) = (key, go.transform, new UnityEvent());
+        (area.key, area.dropEndTransform) = (key, area.transform);
         return area;
     }
 
     static PlayerLootDropperToDropArea MakeDropper(float delay)
     {
-        Make<LootController>("Loots", Vector3.zero).lootDatas = new[] { new LootData { lootType = Coin, loot = MakeLoot() } };
-        var drops = Make<LootDropController>("Drops", Vector3.zero);
+        Make<LootController>().lootDatas = new[] { new LootData { lootType = Coin, loot = MakeLoot() } };
+        var drops = Make<LootDropController>();
         (drops.dropToAreaTime, drops.dropToAreaDelay) = (0.2f, delay);
-        var container = MakeContainer(10);
-        container.gameObject.AddComponent<BoxCollider>();
-        var dropper = container.gameObject.AddComponent<PlayerLootDropperToDropArea>();
-        (dropper.lootContainer, dropper.dropStartTransform) = (container, container.transform);
+        var dropper = Make<PlayerLootDropperToDropArea>();
+        dropper.gameObject.AddComponent<BoxCollider>();
+        (dropper.lootContainer = dropper.gameObject.AddComponent<LootContainer>()).AddLoot(Coin, 10);
+        dropper.dropStartTransform = dropper.transform;
         return dropper;
     }
 
@@ -73,28 +66,26 @@ public class LootTests
     public void Pickups()
     {
         Host.Reset();
-        var container = MakeContainer(0);
-        var collector = container.gameObject.AddComponent<PlayerLootCollector>();
-        (collector.collectRadius, collector.lootLayerMask) = (3f, 1 << 8);
-        (collector.collectTransform, collector.lootContainer) = (collector.transform, container);
+        var collector = Make<PlayerLootCollector>();
+        var container = collector.lootContainer = collector.gameObject.AddComponent<LootContainer>();
+        (collector.collectRadius, collector.lootLayerMask, collector.collectTransform) = (3f, 1 << 8, collector.transform);
         var changes = new List<ulong>();
         container.onLootChanged += (data, saved) => changes.Add(data.amount);
-        Loot near = MakeLoot(5), far = MakeLoot(7), otherLayer = MakeLoot(9, 9);
+        Loot near = MakeLoot(Coin, 5), far = MakeLoot(Coin, 7), otherLayer = MakeLoot(Coin, 9, 9);
         near.SingleSpawn(new Vector3(2, 0, 0), new UnityEvent());
         far.SingleSpawn(new Vector3(5, 0, 0), new UnityEvent());
         otherLayer.SingleSpawn(new Vector3(1, 0, 0), new UnityEvent());
-        MakeLoot(3).DropFromPosition(new Vector3(20, 0, 0), new Vector3(0, 0, 2), new MinMaxSlider(), new UnityEvent());
+        MakeLoot(Coin, 3).DropFromPosition(new Vector3(20, 0, 0), new Vector3(0, 0, 2), new MinMaxSlider(), new UnityEvent());
         Host.RunSeconds(2f);
-
         Assert.Equal(new ulong[] { 5, 8 }, changes);
         Assert.True(!near.gameObject.activeSelf && far.gameObject.activeSelf && otherLayer.gameObject.activeSelf);
 
         far.Save(far.transform.position);
         Assert.Equal(((int)Coin, 5f, far.transform.eulerAngles.y), (PlayerPrefs.GetInt("01"), PlayerPrefs.GetFloat("01PosX"), PlayerPrefs.GetFloat("01RotY")));
 
-        Make<UpgradesController>("Upgrades", Vector3.zero);
+        Make<UpgradesController>();
         var got = 0;
-        far.DropWithCustomCurve(Curve(Vector3.up * 4), 0.5f, true, true, true, false, (type, amount) => got = amount);
+        far.DropWithCustomCurve(Curve(4), 0.5f, true, true, true, false, (type, amount) => got = amount);
         Host.RunSeconds(0.6f);
         Assert.Equal((7, Vector3.zero), (got, far.transform.position));
         Assert.Empty(Host.Errors);
@@ -110,24 +101,20 @@ public class LootTests
         area.hideOnComplete = true;
         var completed = 0;
         area.onComplete.AddListener(() => completed++);
-        Make<RoomDropController>("RoomDrop", Vector3.zero).dropTime = 0.2f;
-        var rooms = Make<Rooms>("Rooms", Vector3.zero);
-        var room = Make<Room>("Room1", Vector3.zero, rooms.transform);
-        (room.staticObjects, room.borderColliders) = (new GameObject("Static"), new GameObject("Border"));
-        new GameObject("Body").transform.SetParent(Make<SinScaler>("Item", Vector3.zero, room.staticObjects.transform).transform);
+        Make<RoomDropController>().dropTime = 0.2f;
+        var rooms = Make<RoomsController>().rooms = Make<Rooms>();
+        var room = (rooms.roomsArray = new[] { Make<Room>(rooms.transform, "Room1") })[0];
+        (room.staticObjects, room.borderColliders) = (new GameObject("Static"), new GameObject());
+        new GameObject().transform.SetParent(Make<SinScaler>(room.staticObjects.transform).transform);
         var opener = new GameObject("Opener1");
         opener.SetActive(false);
         room.openerDatas = new[] { new Room.OpenerData { openerObject = opener, lootDropArea = area } };
-        rooms.roomsArray = new[] { room };
-        Make<RoomsController>("RoomsController", Vector3.zero).rooms = rooms;
         Host.RunFrames(1);
 
         dropper.transform.position = area.transform.position;
         Host.RunSeconds(2f);
-
         Assert.Empty(Host.Errors);
-        Assert.Equal(4ul, dropper.lootContainer.GetLootAmount(Coin));
-        Assert.Equal(6, PlayerPrefs.GetInt("area1" + Coin));
+        Assert.Equal((4ul, 6), (dropper.lootContainer.GetLootAmount(Coin), PlayerPrefs.GetInt("area1" + Coin)));
         Assert.True(completed == 1 && !area.gameObject.activeSelf);
         Assert.True(room.isOpen && opener.activeSelf && !room.borderColliders.activeSelf);
     }
@@ -143,8 +130,7 @@ public class LootTests
         Host.RunSeconds(0.3f);
         dropper.transform.position = Vector3.zero;
         Host.RunSeconds(2f);
-        Assert.Equal(8ul, dropper.lootContainer.GetLootAmount(Coin));
-        Assert.Equal(2, area.reqLootDatas[0].currAmount);
+        Assert.Equal((8ul, 2), (dropper.lootContainer.GetLootAmount(Coin), area.reqLootDatas[0].currAmount));
 
         var again = MakeArea("area2", Coin, Brick);
         Host.RunFrames(1);
@@ -160,14 +146,14 @@ public class LootTests
     public void CustomCollector()
     {
         Host.Reset();
-        var agent = Make<CustomLootCollectAgent>("Player", new Vector3(10, 0, 0));
+        var agent = Make<CustomLootCollectAgent>(pos: new Vector3(10, 0, 0));
         agent.gameObject.AddComponent<BoxCollider>().size = Vector3.one * 4;
         (agent.targetTag, agent.collectTRansform) = ("Stash", agent.transform);
-        var stash = Make<LootCustomCollector>("Stash", new Vector3(4, 0, 0));
+        var stash = Make<LootCustomCollector>(pos: new Vector3(4, 0, 0));
         stash.tag = "Stash";
         var trigger = stash.gameObject.AddComponent<BoxCollider>();
         trigger.isTrigger = true;
-        (stash.bezierCurve, stash.time, stash.disableOnComplete, stash.onCollect) = (Curve(Vector3.up * 3), 1f, true, new UnityEvent());
+        (stash.bezierCurve, stash.time, stash.disableOnComplete) = (Curve(3), 1f, true);
         var collected = 0;
         stash.onCollect.AddListener(() => collected++);
         var loot = MakeLoot();
@@ -180,7 +166,6 @@ public class LootTests
         Host.RunFrames(1);
         trigger.enabled = true;
         Host.RunSeconds(0.6f);
-
         Assert.Empty(Host.Errors);
         Assert.True(collected == 1 && stash.lootCount == 0 && !stash.isCollecting && !loot.gameObject.activeSelf);
         Assert.Equal(agent.transform.position, loot.transform.position);

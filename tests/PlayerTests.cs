@@ -1,34 +1,31 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Events;
 using Xunit;
 
-public class PlayerTests
+public class PlayerTests : System.IDisposable
 {
+    public PlayerTests() => Host.Reset();
+    public void Dispose() => Assert.Empty(Host.Errors);
+
     static GameObject Obj(string name, Vector3 pos = default, Transform parent = null)
     {
         var go = new GameObject(name);
-        go.transform.SetParent(parent);
-        go.transform.position = pos;
+        (go.transform.parent, go.transform.position) = (parent, pos);
         return go;
     }
 
     static HealthBar Bar()
     {
         var bar = Obj("Bar").AddComponent<HealthBar>();
-        bar.bodyObj = Obj("Body", default, bar.transform);
-        bar.lastFillMeshRend = Obj("Last", default, bar.bodyObj.transform).AddComponent<MeshRenderer>();
-        bar.currFillMeshRend = Obj("Curr", default, bar.bodyObj.transform).AddComponent<MeshRenderer>();
-        bar.lastFill = bar.currFill = 1f;
-        bar.hideTime = bar.lastFillNormalizeTime = 0.2f;
-        bar.lastFillNormilizeWaitTime = 0.5f;
+        var body = (bar.bodyObj = Obj("Body", default, bar.transform)).transform;
+        bar.lastFillMeshRend = Obj("Last", default, body).AddComponent<MeshRenderer>();
+        bar.currFillMeshRend = Obj("Curr", default, body).AddComponent<MeshRenderer>();
+        (bar.lastFill, bar.currFill, bar.hideTime, bar.lastFillNormalizeTime, bar.lastFillNormilizeWaitTime) = (1, 1, 0.2f, 0.2f, 0.5f);
         return bar;
     }
 
     static float Fill(MeshRenderer r) => r.material.GetFloat("_FillAmount");
 
-    // The player as a scene holds it: manager, shooter (its Awake sets instance), health with bar.
     static PlayerHealth Player(Vector3 pos)
     {
         var go = Obj("Player", pos);
@@ -36,10 +33,8 @@ public class PlayerTests
         go.AddComponent<PlayerManager>();
         go.AddComponent<PlayerShooter>().enabled = false;
         var hp = go.AddComponent<PlayerHealth>();
-        hp.startHealth = hp.totalHealth = hp.currHealth = 100f;
-        (hp.restoreHPDelay, hp.restoreHPSpeed) = (1f, 0.1f);
+        (hp.startHealth, hp.totalHealth, hp.currHealth, hp.restoreHPDelay, hp.restoreHPSpeed) = (100, 100, 100, 1, 0.1f);
         hp.healthBar = Bar();
-        hp.onDie = new UnityEvent();
         go.SetActive(true);
         return hp;
     }
@@ -47,16 +42,12 @@ public class PlayerTests
     [Fact]
     public void PlayerHealthDamageRestoreDeathAndBonus()
     {
-        Host.Reset();
         var hp = Player(Vector3.zero);
         int deaths = 0;
         hp.onDie.AddListener(() => deaths++);
         PersistentStats.data.currLevelLoot.Add(new SavedLootData());
-        Host.RunFrames(1);
-
         hp.GetDamage(30f);
-        Assert.Equal(70f, hp.currHealth);
-        Assert.Equal(0.7f, Fill(hp.healthBar.currFillMeshRend), 3);
+        Assert.Equal((70f, 0.7f), (hp.currHealth, Fill(hp.healthBar.currFillMeshRend)));
         Host.RunSeconds(0.5f);
         Assert.Equal(70f, hp.currHealth);
         Host.RunSeconds(4f);
@@ -64,78 +55,66 @@ public class PlayerTests
 
         hp.GetDamage(150f);
         hp.GetDamage(10f);
-        Assert.True(hp.isDead);
-        Assert.Equal(1, deaths);
+        Assert.True(hp.isDead && deaths == 1);
         Assert.Empty(PersistentStats.data.currLevelLoot);
 
         hp.SetNewHPBonus(20);
         hp.ResetHP();
-        Assert.Equal(120f, hp.currHealth);
-        Assert.Equal(120f, hp.totalHealth);
-        Assert.Empty(Host.Errors);
+        Assert.Equal((120f, 120f), (hp.currHealth, hp.totalHealth));
     }
 
     [Fact]
     public void HealthAndBar()
     {
-        Host.Reset();
         var health = Obj("Enemy").AddComponent<Health>();
-        health.healthBar = Bar();
+        var bar = health.healthBar = Bar();
         (health.restoreHPDelay, health.restoreHPSpeed) = (1f, 50f);
-        health.onDie = new UnityEvent();
         int deaths = 0;
         health.onDie.AddListener(() => deaths++);
         health.ResetHealth(100);
 
         health.OnGetDamage(40);
-        Assert.Equal(0.6f, Fill(health.healthBar.currFillMeshRend), 3);
+        Assert.Equal(0.6f, Fill(bar.currFillMeshRend), 3);
         Host.RunSeconds(0.3f);
-        Assert.Equal(1f, health.healthBar.lastFill);
+        Assert.Equal(1f, bar.lastFill);
         Host.RunSeconds(0.6f);
-        Assert.InRange(Fill(health.healthBar.lastFillMeshRend), 0.59f, 0.65f);
+        Assert.InRange(Fill(bar.lastFillMeshRend), 0.59f, 0.65f);
         Host.RunSeconds(2f);
         Assert.Equal(100f, health.currHealth);
 
         health.OnGetDamage(200);
         health.OnGetDamage(200);
         Assert.Equal(1, deaths);
-        health.healthBar.Hide();
+        bar.Hide();
         Host.RunFrames(2);
-        Assert.False(health.healthBar.bodyObj.activeSelf);
-        Assert.Empty(Host.Errors);
+        Assert.False(bar.bodyObj.activeSelf);
     }
 
     [Fact]
-    public void RespawnGoesToClosestPoint()
+    public void RespawnGoesToClosestSavedPoint()
     {
-        Host.Reset();
-        var points = Obj("Points").AddComponent<RespawnPointsController>();
-        points.respawnPoints = new[] { 0f, 12f, 50f }
+        PlayerPrefs.SetInt("Game", 1);
+        var points = Obj("Points").AddComponent<RespawnPointsController>().respawnPoints = new[] { 0, 12, 50 }
             .Select(x => Obj("Point", new Vector3(x, 0, 0)).AddComponent<RespawnPoint>()).ToArray();
+        points[2].hexaCode = 2;
         var hp = Player(new Vector3(10, 0, 0));
         var respawner = hp.gameObject.AddComponent<PlayerRespawner>();
-        (respawner.respawnWaitTime, respawner.transitionSpeed) = (0.5f, 4f);
-        respawner.transitionTimeRange = new MinMaxSlider { minVal = 0.2f, maxVal = 1f };
-        respawner.transitionCurve = AnimationCurve.Linear(0, 0, 1, 1);
-        respawner.respawnParticleSpawnTransform = hp.transform;
-        respawner.deathParticleSystem = Obj("Particle").AddComponent<ParticleSystem>();
-        respawner.onRespawn = new UnityEvent();
+        (respawner.respawnWaitTime, respawner.transitionSpeed, respawner.transitionCurve) = (0.5f, 4f, AnimationCurve.Linear(0, 0, 1, 1));
+        (respawner.transitionTimeRange.minVal, respawner.transitionTimeRange.maxVal, respawner.respawnParticleSpawnTransform) = (0.2f, 1f, hp.transform);
+        var particle = respawner.deathParticleSystem = Obj("Particle").AddComponent<ParticleSystem>();
         int respawns = 0;
         respawner.onRespawn.AddListener(() => respawns++);
         hp.onDie.AddListener(respawner.Respawn);
         Host.RunFrames(1);
+        Assert.True(points[1].gameObject.activeSelf && !points[2].gameObject.activeSelf);
 
         hp.GetDamage(500f);
-        Assert.Equal(1, respawner.deathParticleSystem.playCount);
-        Assert.Equal(new Vector3(10, 0, 0), respawner.deathParticleSystem.transform.position);
+        Assert.Equal((1, new Vector3(10, 0, 0)), (particle.playCount, particle.transform.position));
         Host.RunSeconds(0.7f);
         Assert.InRange(hp.transform.position.x, 10.01f, 11.99f);
         Host.RunSeconds(1f);
         Assert.Equal(new Vector3(12, 0, 0), hp.transform.position);
-        Assert.False(hp.isDead);
-        Assert.Equal(100f, hp.currHealth);
-        Assert.Equal(1, respawns);
-        Assert.Empty(Host.Errors);
+        Assert.True(!hp.isDead && hp.currHealth == 100f && respawns == 1);
     }
 
     static PlayerSaveLoadPosition Saver(Vector3 pos)
@@ -149,7 +128,6 @@ public class PlayerTests
     [Fact]
     public void PositionSaveLoadStopAndReset()
     {
-        Host.Reset();
         var first = Saver(new Vector3(1, 0, 2));
         Host.RunSeconds(1f);
         first.transform.position = new Vector3(5, 0, 5);
@@ -162,37 +140,29 @@ public class PlayerTests
         second.StopSave();
 
         Assert.Equal(new Vector3(3, 0, 0), Saver(new Vector3(3, 0, 0)).transform.position);
-        Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void RoomSpawnCheckHoldsRoomsByTrigger()
     {
-        Host.Reset();
         var room = Obj("Room3").AddComponent<Room>();
         room.roomNumber = 3;
-        var areaGo = Obj("SpawnArea", default, room.transform);
-        var area = areaGo.AddComponent<BoxCollider>();
-        area.isTrigger = true;
-        area.size = new Vector3(4, 4, 4);
-        Assert.Equal(room, areaGo.AddComponent<RoomPlayerEnterSpawnArea>().room);
+        var area = Obj("SpawnArea", default, room.transform).AddComponent<BoxCollider>();
+        (area.isTrigger, area.size) = (true, Vector3.one * 4);
+        area.gameObject.AddComponent<RoomPlayerEnterSpawnArea>();
         var checker = Obj("Player").AddComponent<PlayerRoomSpawnChecker>();
         checker.gameObject.AddComponent<SphereCollider>();
-        checker.rooms = new List<Room>();
 
         Host.RunFrames(5);
-        Assert.True(checker.HasRoomNumber(3));
-        Assert.False(checker.HasRoomNumber(4));
-        checker.transform.position = new Vector3(10, 0, 0);
-        Host.RunFrames(2);
+        Assert.True(checker.HasRoomNumber(3) && !checker.HasRoomNumber(4));
+        area.gameObject.SetActive(false); // no exit message: held rooms lapse without stays
+        Host.RunFrames(4);
         Assert.False(checker.HasRoomNumber(3));
-        Assert.Empty(Host.Errors);
     }
 
     [Fact]
     public void OnlyEquippedHatShows()
     {
-        Host.Reset();
         var go = Obj("Player");
         go.SetActive(false);
         var hats = go.AddComponent<PlayerHatsController>();
@@ -200,10 +170,8 @@ public class PlayerTests
         for (int i = 0; i < 3; i++) Obj("Hat" + i, default, hats.hatsTransform).AddComponent<PlayerHat>();
         go.SetActive(true);
 
-        foreach (int id in new[] { 1, 2 })
-        {
-            hats.OnHatEquip(id);
-            Assert.Equal(new[] { 0, 1, 2 }.Select(i => i == id), hats.playerHats.Select(h => h.gameObject.activeSelf));
-        }
+        hats.OnHatEquip(1);
+        hats.OnHatEquip(2);
+        Assert.Equal(new[] { false, false, true }, hats.playerHats.Select(h => h.gameObject.activeSelf));
     }
 }

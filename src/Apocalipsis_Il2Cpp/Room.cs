@@ -16,6 +16,7 @@ public class Room : MonoBehaviour
 		{
 			RoomsController.instance.roomsParent = base.gameObject.transform.parent.gameObject;
 		}
+		this.LoadOpen();
 	}
 
 	// Token: 0x06000466 RID: 1126 RVA: 0x0001AF92 File Offset: 0x00019192
@@ -205,6 +206,7 @@ public class Room : MonoBehaviour
 			this.dynamicObjects.SetActive(false);
 		}
 		this.isOpen = true;
+		this.SaveOpen();
 	}
 
 	// Token: 0x06000471 RID: 1137 RVA: 0x0001B620 File Offset: 0x00019820
@@ -299,14 +301,6 @@ public class Room : MonoBehaviour
 
 	// Token: 0x040004DA RID: 1242
 	public bool isOpen;
-
-	public bool isUnLocked
-	{
-		get
-		{
-			return this.isOpen;
-		}
-	}
 
 	public bool isCameraInRoom;
 

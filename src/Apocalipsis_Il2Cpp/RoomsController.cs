@@ -28,7 +28,7 @@ public class RoomsController : MonoBehaviour
 
 	public GameObject roomsParent;
 
-	public List<Room> activeRooms = new List<Room>();
+	public List<Room> activeRooms;
 
 	[Header("Debug")]
 	public Room currentRoom;

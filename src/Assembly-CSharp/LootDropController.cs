@@ -49,11 +49,11 @@ public class LootDropController : MonoBehaviour
 
 	[Header("AreaDropDatas")]
 	[Space(15f)]
-	public List<LootAreaRegisterDropData> lootAreaDropDatas = new List<LootAreaRegisterDropData>();
+	public List<LootAreaRegisterDropData> lootAreaDropDatas;
 
 	[Header("Debug")]
 	[Space(15f)]
-	public List<LootDropObjectsPool> lootDropObjectsPools = new List<LootDropObjectsPool>();
+	public List<LootDropObjectsPool> lootDropObjectsPools;
 
 	public LootDropObjectsPool lastLootDropObjectsPool;
 

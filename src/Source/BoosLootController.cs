@@ -5,7 +5,6 @@ public class BoosLootController : MonoBehaviour
     public static BoosLootController instance;
 
     public Loot lootPrefab;
-    public int lootCount;
 
     void Awake()
     {
@@ -14,9 +13,6 @@ public class BoosLootController : MonoBehaviour
 
     public void SpawnLoot(Vector3 position)
     {
-        for (int i = 0; i < lootCount; i++)
-        {
-            Instantiate(lootPrefab, position, Quaternion.identity);
-        }
+        Instantiate(lootPrefab, position, Quaternion.identity);
     }
 }

@@ -62,7 +62,7 @@ public class EnemySpawn : MonoBehaviour
         {
             spawnWaitTime -= Time.deltaTime;
 
-            Vector3 progressPos = spawnSettings.bezierCurve.ProgressLogic(spawnWaitTime / enemieSpawner.spawnWaitTime);
+            Vector3 progressPos = spawnSettings.bezierCurve.Evaluate(spawnWaitTime / enemieSpawner.spawnWaitTime);
             transform.position = progressPos;
 
             yield return null;

@@ -10,7 +10,6 @@ public class EnemieSpawner : MonoBehaviour
     [Space(15), Header("Spawn")]
     public EnemySpawn enemySpawnPrefab;
     public SpawnSettings spawnSettings;
-    public EnemieRoomSpawner enemieRoomSpawner;
     public Room room;
     public float baseSpawnWaitTime;
     public float spawnWaitTime;
@@ -65,7 +64,7 @@ public class EnemieSpawner : MonoBehaviour
     {
         OnStartSpawn();
         enemySpawn = Instantiate(enemySpawnPrefab, transform.position, transform.rotation);
-        enemySpawn.StartSpawn(spawnSettings, this, enemieRoomSpawner, room);
+        enemySpawn.StartSpawn(spawnSettings, this, room.enemieRoomSpawner, room);
     }
 
     public void SetActiveSpawner(bool value)

@@ -267,7 +267,7 @@ public class Exchanger : MonoBehaviour
                     var lootForResult = LootPoolManager.LootPool.Spawn(resultLootType, targetPos, Quaternion.identity);
                     lootForResult.SetAmount(resultValuel);
 
-                    if (loot.isQuestLoot || collectAsQuestLoot)
+                    if (loot.lootSettings.isQuestLoot || collectAsQuestLoot)
                     {
                         loot.transform.FakeObjectFlyBezier(playerCollectCurve, playerCollectTime, HelpHandler.PlayerTransform, () =>
                         {

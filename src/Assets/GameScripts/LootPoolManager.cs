@@ -5,24 +5,21 @@ public static class LootPoolManager
 {
     public class Pool
     {
-        private readonly List<Loot> despawned = new List<Loot>();
-
         public Loot Spawn(LootData.LootType lootType, Vector3 position, Quaternion rotation)
         {
-            var prefab = LootController.instance.GetLootData(lootType).loot;
-            var loot = despawned.Find(x => x && x.lootType == lootType) ?? Object.Instantiate(prefab);
-            despawned.Remove(loot);
+            var loot = LootDropController.instance.SpawnLoot(lootType);
             loot.transform.position = position;
             loot.transform.rotation = rotation;
-            loot.transform.localScale = prefab.transform.localScale;
-            loot.gameObject.SetActive(true);
+            loot.transform.localScale = LootController.instance.GetLootData(lootType).loot.transform.localScale;
+            loot.SetActive(true);
             return loot;
         }
 
         public void Despawn(Loot loot)
         {
-            loot.gameObject.SetActive(false);
-            if (!despawned.Contains(loot)) despawned.Add(loot);
+            if (!loot.gameObject.activeSelf) return;
+            loot.SetActive(false);
+            LootDropController.instance.EnqueueLoot(loot);
         }
     }
 

@@ -54,7 +54,6 @@ public class PlayerShooter : MonoBehaviour
 
 	private void Start()
 	{
-		this.playerAnimsController = base.GetComponent<PlayerAnimsController>();
 		this.playerEnemiesRadar.onDetect += delegate
 		{
 			this.FindClosestTarget();
@@ -109,7 +108,6 @@ public class PlayerShooter : MonoBehaviour
 	private void Shoot()
 	{
 		this.shootD = 0f;
-		this.canShoot = false;
 		this.enemyHitable.GetHit(this.weaponData.weaponLevelDatas[this.weaponData.weaponLevel].damage);
 	}
 

@@ -9,7 +9,7 @@ public class SimpleBullet : Bullet
     // Start is called before the first frame update
     void Start()
     {
-        rigidbody = GetComponent<Rigidbody>();
+
     }
 
     // Update is called once per frame
@@ -36,7 +36,7 @@ public class SimpleBullet : Bullet
             {
                 EnemieHealth enemy = collider.GetComponent<EnemieHealth>();
 
-                if (enemy != null && enemy.currHealth >= 0)
+                if (enemy != null && enemy.currentHealth >= 0)
                 {
                     enemy.GetDamage(damage);
                     break;

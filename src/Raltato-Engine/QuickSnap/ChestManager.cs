@@ -3,8 +3,8 @@ using UnityEngine;
 
 public class ChestManager : MonoBehaviour
 {
-    public List<Chest> allChests = new List<Chest>();
+    public List<Chest> allChests;
     public string worldChestsId;
-    public string separator = "_";
+    public string separator;
     public int maxActiveChests;
 }

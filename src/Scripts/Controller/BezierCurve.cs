@@ -35,8 +35,6 @@ public class BezierCurve
     public Vector3 Evaluate(float t)
     {
         int segments = bezierPoints.Length - 1;
-        if (segments == 0) return bezierPoints[0].p0;
-
         float s = Mathf.Clamp(t, 0f, 1f) * segments;
         int i = Mathf.Min(Mathf.FloorToInt(s), segments - 1);
         float u = s - i, v = 1f - u;
@@ -44,6 +42,4 @@ public class BezierCurve
 
         return v * v * v * a.p0 + 3f * v * v * u * a.p1 + 3f * v * u * u * (2f * b.p0 - b.p1) + u * u * u * b.p0;
     }
-
-    public Vector3 ProgressLogic(float t) => Evaluate(t);
 }

@@ -22,7 +22,6 @@ public class Loot : MonoBehaviour
     [Space(15), Header("Debug")]
     public DropToDropAreaData dropToDropAreaData;
     public bool isFromSaved;
-    public bool isQuestLoot;
 
     [System.Serializable]
     public struct DropToDropAreaData

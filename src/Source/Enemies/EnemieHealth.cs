@@ -3,15 +3,15 @@ using UnityEngine;
 
 public class EnemieHealth : MonoBehaviour
 {
-    public int currHealth;
+    public int currentHealth;
 
     public event Action onDie;
 
     public void GetDamage(int damage)
     {
-        if (currHealth <= 0) return;
+        if (currentHealth <= 0) return;
 
-        currHealth -= damage;
-        if (currHealth <= 0) onDie?.Invoke();
+        currentHealth -= damage;
+        if (currentHealth <= 0) onDie?.Invoke();
     }
 }

@@ -66,7 +66,7 @@ public class EnemieRoomSpawner : MonoBehaviour
    
     IEnumerator SpawnAllOnStartRoutine()
     {
-        while (!room.isUnLocked)
+        while (!room.isOpen)
         {
             yield return null;
         }

@@ -1,7 +1,4 @@
 public class BulletData
 {
-    public enum BulletType
-    {
-        Simple,
-    }
+    public enum BulletType { }
 }

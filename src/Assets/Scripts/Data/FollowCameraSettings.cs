@@ -4,11 +4,11 @@ using UnityEngine;
 public class FollowCameraSettings : ScriptableObject
 {
     public Vector3 followOffset;
-    public float cameraFov = 60f;
+    public float cameraFov;
     public Vector3 cameraOffset;
     public Transform followTransform;
     public Vector3 rotation;
-    public float lerpSpeed = 1f;
+    public float lerpSpeed;
 
     public Vector3 angle = new Vector3(90,0,0);
     public float distance = 5f;

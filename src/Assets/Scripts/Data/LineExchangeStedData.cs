@@ -15,7 +15,7 @@ public struct LineExchangeStedData
 
     public void Init() => lootDropArea.CustomInit();
 
-    public void EnableBonusHolder() => lootDropArea.gameObject.SetActive(true);
+    public void EnableBonusHolder() => lootDropArea.SetActive(true);
 
-    public void DisableBonusHolder() => lootDropArea.gameObject.SetActive(false);
+    public void DisableBonusHolder() => lootDropArea.SetActive(false);
 }

@@ -20,9 +20,8 @@ public static class Save
         string statuses = PlayerPrefs.GetString("skinsStatus", "");
         if (statuses.Length > 0) data.skinsStatus = statuses.Split(',').Select(int.Parse).ToList();
         isLoaded = true;
-        Action handlers = onDataLoad;
+        onDataLoad?.Invoke();
         onDataLoad = null;
-        handlers?.Invoke();
     }
 
     public static void Write()

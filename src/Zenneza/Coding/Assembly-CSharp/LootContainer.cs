@@ -26,7 +26,7 @@ public class LootContainer : MonoBehaviour
 
 	[UnityEngine.Space(15f)]
 	[UnityEngine.Header("Debug")]
-	public List<LootContainerData> lootContainerDatas = new List<LootContainerData>();
+	public List<LootContainerData> lootContainerDatas;
 
 	private void Awake()
 	{

@@ -17,7 +17,7 @@ public class LootCustomCollector : MonoBehaviour
 
 	private bool collected;
 
-	public List<Loot> loots = new List<Loot>();
+	public List<Loot> loots;
 
 	public bool isCollecting;
 

@@ -8,7 +8,6 @@ public class TurretAnims : MonoBehaviour
     private void Start()
     {
         anims = GetComponentInChildren<Animator>();
-        turret = GetComponent<Turret>();
     }
     public void OnBeginAtack()
     {

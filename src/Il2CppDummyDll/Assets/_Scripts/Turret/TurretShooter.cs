@@ -46,14 +46,11 @@ public class TurretShooter : MonoBehaviour
     private void Shoot()
     {
         shootD = 0f;
-        canShoot = false;
         onShoot.Invoke();
         ThrowBullet();
     }
     private void ThrowBullet()
     {
-        int damage = turret.turretSettings.damageValue;
-        PlayerHealth.instance.GetDamage(damage);
-        DamageDropController.instance.DropNew(PlayerHealth.instance.hitTransform.position, damage, true, false);
+        PlayerHealth.instance.GetDamage(turret.turretSettings.damageValue);
     }
 }

@@ -30,7 +30,7 @@ public class UIIndicatorsController : MonoBehaviour
     }
     private void Start()
     {
-        if (cam == null) cam = Camera.main;
+        cam = Camera.main;
         canvasHalfSize = canvasRect.sizeDelta * 0.5f;
         xDist = canvasHalfSize.x - indicatorDistFromCenter;
         yDist = canvasHalfSize.y - indicatorDistFromCenter;
@@ -54,7 +54,7 @@ public class UIIndicatorsController : MonoBehaviour
     }
     private void WriteIndicators()
     {
-        if (indicators == null || indicators.Length == 0) indicators = GetComponentsInChildren<UIIndicator>(true);
+        indicators = GetComponentsInChildren<UIIndicator>(true);
         foreach (UIIndicator indicator in indicators) indicator.SetActive(false);
     }
 }
