@@ -1,12 +1,14 @@
-// Stand-in for UnityEngine.Collider (Box, Sphere) and Rigidbody: world bounds from the transform; a non-kinematic Rigidbody
-// moves its transform by velocity each frame (no gravity, no collision response).
+// Stand-in for UnityEngine.Collider (Box, Sphere) and Rigidbody: world bounds from the transform, empty when the collider
+// is disabled or its object inactive, as in Unity; a non-kinematic Rigidbody moves its transform by velocity each frame
+// (no gravity, no collision response).
 using System;
 namespace UnityEngine;
 
 public class Collider : Component
 {
     public bool enabled = true, isTrigger;
-    public virtual Bounds bounds => new(transform.position, Vector3.zero);
+    public Bounds bounds => enabled && go.activeInHierarchy ? Box : default; // Unity: empty when disabled or inactive
+    internal virtual Bounds Box => new(transform.position, Vector3.zero);
     internal virtual bool OverlapsSphere(Vector3 c, float r) => (bounds.ClosestPoint(c) - c).sqrMagnitude <= r * r;
     internal bool Overlaps(Collider o) => o is SphereCollider s ? OverlapsSphere(s.WorldCenter, s.WorldRadius) : this is SphereCollider m ? o.OverlapsSphere(m.WorldCenter, m.WorldRadius) : bounds.Intersects(o.bounds);
     internal virtual bool Cast(Vector3 o, Vector3 dir, float radius, out float dist, out Vector3 normal)
@@ -23,7 +25,7 @@ public class Collider : Component
 public class BoxCollider : Collider
 {
     public Vector3 center, size = Vector3.one;
-    public override Bounds bounds
+    internal override Bounds Box
     {
         get
         {
@@ -40,7 +42,7 @@ public class SphereCollider : Collider
     public Vector3 center; public float radius = 0.5f;
     internal Vector3 WorldCenter => transform.TransformPoint(center);
     internal float WorldRadius { get { var s = transform.lossyScale; return radius * MathF.Max(MathF.Abs(s.x), MathF.Max(MathF.Abs(s.y), MathF.Abs(s.z))); } }
-    public override Bounds bounds => new(WorldCenter, Vector3.one * WorldRadius * 2);
+    internal override Bounds Box => new(WorldCenter, Vector3.one * WorldRadius * 2);
     internal override bool OverlapsSphere(Vector3 c, float r) => (c - WorldCenter).magnitude <= r + WorldRadius;
     internal override bool Cast(Vector3 o, Vector3 dir, float radius, out float dist, out Vector3 normal)
     {

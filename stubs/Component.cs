@@ -1,11 +1,12 @@
-// Stand-in for UnityEngine.Component and Behaviour: the parts of a GameObject, component lookup, enabled with OnEnable/OnDisable.
+// Stand-in for UnityEngine.Component and Behaviour: the parts of a GameObject, component lookup, enabled with OnEnable/OnDisable;
+// a destroyed component's transform throws, as in Unity.
 namespace UnityEngine;
 
 public class Component : Object
 {
     [NoCopy] internal GameObject go;
     public GameObject gameObject => go;
-    public Transform transform => go.transform;
+    public Transform transform => destroyed ? throw new MissingReferenceException($"The object of type '{GetType().Name}' has been destroyed but you are still trying to access it.") : go.transform;
     public override string name { get => go.name; set => go.name = value; }
     public string tag { get => go.tag; set => go.tag = value; }
     public bool CompareTag(string tag) => go.tag == tag;
@@ -36,3 +37,5 @@ public class Behaviour : Component
     }
     public bool isActiveAndEnabled => m_Enabled && !destroyed && go.activeInHierarchy;
 }
+
+public class MissingReferenceException : System.Exception { public MissingReferenceException(string message) : base(message) { } }

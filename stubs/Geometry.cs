@@ -17,6 +17,7 @@ public struct Bounds
         Vector3 a = new(MathF.Min(min.x, b.min.x), MathF.Min(min.y, b.min.y), MathF.Min(min.z, b.min.z)), c = new(MathF.Max(max.x, b.max.x), MathF.Max(max.y, b.max.y), MathF.Max(max.z, b.max.z));
         extents = (c - a) * 0.5f; center = a + extents;
     }
+    public void Encapsulate(Vector3 point) => Encapsulate(new Bounds(point, Vector3.zero));
     public Vector3 ClosestPoint(Vector3 p) => new(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
     internal bool IntersectRay(Vector3 origin, Vector3 dir, out float distance)
     {

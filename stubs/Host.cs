@@ -29,6 +29,7 @@ public static class Host
     }
     public static void PressKey(KeyCode key) => Input.down.Add(key);
     public static void SetLayer(int layer, string name) => LayerMask.names[layer] = name;
+    public static void SetFocus(bool focus) { foreach (var mb in Live()) Send(mb, "OnApplicationFocus", focus); }
     public static void SetBuildScenes(params string[] scenePaths) => SceneManagement.SceneManager.build = scenePaths.ToList();
     public static void Reset()
     {

@@ -25,7 +25,7 @@ public class EnemiesTests
             e.enemieData.enemieType = type;
             e.enemieController = go.AddComponent<EnemieController>();
             e.enemieHealth = e.enemieController.enemieHealth = go.AddComponent<EnemieHealth>();
-            e.enemieHealth.currentHealth = 10;
+            e.enemieHealth.currentHealth = e.enemieData.healthAmount = 10;
             e.enemieController.navMeshAgent = go.AddComponent<NavMeshAgent>();
             e.enemieAnims = go.AddComponent<EnemieAnims>();
             e.enemieAnims.animator = go.AddComponent<Animator>();
@@ -75,12 +75,13 @@ public class EnemiesTests
         spawner.onStartSpawn.AddListener(() => events++);
         spawner.onEndSpawn.AddListener(() => events += 10);
         enemie.transform.position = Vector3.one;
+        (spawner.transform.position, spawner.transform.rotation) = (new Vector3(5, 0, 0), Quaternion.Euler(0, 90, 0)); // the curve is in its frame
 
         rs.StartSpawn(true);
         Host.RunFrames(5);
         Assert.False(enemie.enemieController.enabled);
         Host.RunFrames(10);
-        Assert.True(enemie.enemieController.enabled && events == 11 && rs.currEnemiesCount == 1 && enemie.transform.position == Vector3.zero && enemie.enemieAnims.animator.playedState == "Spawn");
+        Assert.True(enemie.enemieController.enabled && events == 11 && rs.currEnemiesCount == 1 && enemie.transform.position == new Vector3(5, 0, 0) && enemie.enemieAnims.animator.playedState == "Spawn");
         enemie.enemieHealth.GetDamage(10);
         Assert.Equal(0, rs.currEnemiesCount);
 
@@ -90,6 +91,10 @@ public class EnemiesTests
         rs.AddToRespawnEnemie(Cyber);
         Assert.True(spawner.enemySpawn.isSpawning && enemie.enemieController.isSpawning);
         Assert.Equal((1, 1), (rs.currEnemiesCount, rs.enemiesToRespawnCount));
+        Host.RunSeconds(1.5f); // the flight ends at the spawner's frame applied to the curve's first point, facing along it
+        Assert.True(Vector3.Distance(new Vector3(5, 0, 0), enemie.transform.position) < 0.01f && Vector3.Distance(Vector3.right, enemie.transform.forward) < 0.01f);
+        enemie.enemieHealth.GetDamage(10);
+        Assert.Equal(0, rs.currEnemiesCount);
     }
 
     [Fact]
@@ -109,6 +114,8 @@ public class EnemiesTests
         Assert.True(door.activeSelf);
         Host.RunSeconds(0.6f);
         Assert.True(boss.enemieController.bossFightStarted && boss.enemieController.enabled && Vector3.Distance(new Vector3(0, 0, 10), boss.transform.position) < 0.01f);
+        Host.RunSeconds(1.5f); // its second flight ends where the spawner stood
+        Assert.True(!boss.enemieController.isSpawning && Vector3.Distance(new Vector3(0, 0, 10), boss.transform.position) < 0.01f);
         boss.enemieHealth.GetDamage(10);
         Assert.True(boosRoom.isKilled && !door.activeSelf);
 

@@ -29,7 +29,7 @@ public class FlowTests
         (m.roomManager = Make<RoomsController>()).rooms = Make<Rooms>();
         var room = m.roomManager.defaultRoom = Make<Room>();
         var w = (room.chestCreator = Make<World>()).worldChests = m.timeChestManager = Make<WorldChests>();
-        w.respawnTime = 300f;
+        w.respawnTime = 2f;
         (w.deltaTimeController = Make<DeltaTimeController>()).key = "chestsTime";
         w.chests = new[] { Make<Chest>(), Make<Chest>(), Make<Chest>() };
         foreach (var c in w.chests)
@@ -38,6 +38,8 @@ public class FlowTests
             c.dropLootDatas = new[] { new DropLootData() };
             c.dropLootSettings = new DropLootSettings { minDropLootCount = 3, dropLoots = new() { objects = new[] { new GameObject() }, objectPoolType = PoolType.Coin, objectList = new() { PoolType.Gem } } };
         }
+        int activations = 0;
+        foreach (var c in w.chests) c.onActivate.AddListener(() => activations++);
         w.chests[1].reqQuest = Make<Quest>();
         w.chests[2].roomOwner = Make<Room>();
         w.ActivateChestOnRoomOpen(room);
@@ -53,6 +55,13 @@ public class FlowTests
         Assert.InRange(w.chests.Count(c => c.isActivated), 1, 2);
         Assert.Equal(120d, w.timer);
         Assert.InRange(w.deltaTimeController.deltaTime, 98f, 100f);
+        Assert.Equal(2, activations); // a start activates once
+        Host.RunSeconds(1.1f); // respawn after respawnTime
+        Assert.Equal(4, activations);
+        Host.SetFocus(false);
+        PlayerPrefs.SetString("chestsTime", System.DateTime.UtcNow.AddSeconds(-30).Ticks.ToString());
+        Host.SetFocus(true); // back after time away
+        Assert.True(activations == 6 && w.deltaTimeController.deltaTime < 70f);
         Assert.Empty(Host.Errors);
     }
 

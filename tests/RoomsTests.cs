@@ -111,6 +111,7 @@ public class RoomsTests : System.IDisposable
     [Fact]
     public void RoomUnderThePlayerIsEntered()
     {
+        PlayerPrefs.SetInt("Room1", 2); // opened rooms: border colliders off
         var controller = MakeLevel(out Room[] rooms, 0, 20);
         var text = Make<DevManager>("Dev").currRoomText = Make<TextMeshProUGUI>("DevText");
         var floor = Make<BoxCollider>("Ground");
@@ -119,9 +120,10 @@ public class RoomsTests : System.IDisposable
         (checker.layerMask, checker.castSphereRadius, checker.castHeight, checker.castDist) = (1 << 9, 0.2f, 3, 10);
         Host.RunFrames(2);
         Assert.Equal((rooms[0], "Room1"), (controller.currentRoom, text.text));
+        rooms[1].OpenRoom();
         checker.transform.position = new Vector3(21, 0, 0);
         Host.RunFrames(1);
-        Assert.True(checker.currentRoom == rooms[1] && rooms[1].isCameraInRoom && !rooms[0].isCameraInRoom);
+        Assert.True(rooms[0].isOpen && checker.currentRoom == rooms[1] && rooms[1].isCameraInRoom && !rooms[0].isCameraInRoom);
         checker.transform.position = new Vector3(60, 0, 0);
         Host.RunFrames(1);
         Assert.True(checker.currentRoom == null && text.text == "");

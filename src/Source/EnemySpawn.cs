@@ -42,9 +42,13 @@ public class EnemySpawn : MonoBehaviour
         isSpawning = true;
         enemie.enemieController.isSpawning = true;
 
-        SetRotation(spawnSettings.bezierCurve);
+        // The curve is in the spawner's frame; taken to world space now, as a boss spawner is destroyed during its flight
+        Transform spawnerTransform = enemieSpawner.transform;
+        BezierCurve bezierCurve = new BezierCurve { bezierPoints = System.Array.ConvertAll(spawnSettings.bezierCurve.bezierPoints,
+            point => new BezierCurve.BezierPoint { p0 = spawnerTransform.TransformPoint(point.p0), p1 = spawnerTransform.TransformPoint(point.p1) }) };
+        SetRotation(bezierCurve);
 
-        StartCoroutine(SpawnRoutine(spawnSettings));
+        StartCoroutine(SpawnRoutine(bezierCurve));
     }
 
     void SetRotation(BezierCurve bezierCurve)
@@ -54,7 +58,7 @@ public class EnemySpawn : MonoBehaviour
         transform.forward = projectedForward;
     }
 
-    IEnumerator SpawnRoutine(SpawnSettings spawnSettings)
+    IEnumerator SpawnRoutine(BezierCurve bezierCurve)
     {
         float spawnWaitTime = enemieSpawner.spawnWaitTime;
 
@@ -62,7 +66,7 @@ public class EnemySpawn : MonoBehaviour
         {
             spawnWaitTime -= Time.deltaTime;
 
-            Vector3 progressPos = spawnSettings.bezierCurve.Evaluate(spawnWaitTime / enemieSpawner.spawnWaitTime);
+            Vector3 progressPos = bezierCurve.Evaluate(spawnWaitTime / enemieSpawner.spawnWaitTime);
             transform.position = progressPos;
 
             yield return null;
@@ -74,6 +78,7 @@ public class EnemySpawn : MonoBehaviour
 
         isSpawning = false;
         enemie.enemieController.isSpawning = false;
+        enemie.enemieHealth.onDie -= enemieRoomSpawner.RemoveEnemie;
         enemie.enemieHealth.onDie += enemieRoomSpawner.RemoveEnemie;
         enemie.EnableEnemie();
         enemieSpawner.OnEndSpawn();

@@ -50,14 +50,32 @@ public static class ListExtensions
 		Bounds bounds = new Bounds();
 		for (int i = 0; i < colliders.Length; i++)
 		{
+			Bounds colliderBounds = colliders[i].GetShapeBounds();
 			if (i == 0)
 			{
-				bounds = colliders[i].bounds;
+				bounds = colliderBounds;
 			}
 			else
 			{
-				bounds.Encapsulate(colliders[i].bounds);
+				bounds.Encapsulate(colliderBounds);
 			}
+		}
+		return bounds;
+	}
+
+	// The world box from the collider's shape, also when it is disabled or inactive (its bounds are empty then)
+	private static Bounds GetShapeBounds(this Collider collider)
+	{
+		BoxCollider box = collider as BoxCollider;
+		if (box == null)
+		{
+			return collider.bounds;
+		}
+		Bounds bounds = new Bounds(box.transform.TransformPoint(box.center), Vector3.zero);
+		for (int i = 0; i < 8; i++)
+		{
+			Vector3 corner = new Vector3((i & 1) == 0 ? -0.5f : 0.5f, (i & 2) == 0 ? -0.5f : 0.5f, (i & 4) == 0 ? -0.5f : 0.5f);
+			bounds.Encapsulate(box.transform.TransformPoint(box.center + Vector3.Scale(box.size, corner)));
 		}
 		return bounds;
 	}

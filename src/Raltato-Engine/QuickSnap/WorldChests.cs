@@ -169,6 +169,7 @@ public class WorldChests : MonoBehaviour
 
     void OnAfterLostFocus()
     {
+        CheckForSpawn();
     }
 
     void SetTimerOnStart()
@@ -186,6 +187,7 @@ public class WorldChests : MonoBehaviour
         if (deltaTimeController != null)
         {
             deltaTimeController.StartCalculate(respawnTime, (float)(Int32)timer);
+            deltaTimeController.onAfterLostFocus += OnAfterLostFocus;
         }
     }
 

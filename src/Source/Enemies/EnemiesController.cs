@@ -30,6 +30,7 @@ public class Enemie : MonoBehaviour
         {
             meshRenderer.enabled = true;
         }
+        enemieHealth.currentHealth = enemieData.healthAmount;
         enemieController.enabled = true;
     }
 
