@@ -128,10 +128,11 @@ public class CameraUiTests : System.IDisposable
         var group = Make<CanvasGroup>();
         var hide = group.gameObject.AddComponent<CanvasGroupHideByDistance>();
         (hide.canvasGroup, hide.myTargetTransform, hide.distanceRange, hide.valueRange.maxVal) = (group, target, range, 1);
-        Host.RunFrames(1);
-        Assert.InRange(group.alpha, 0.2f, 0.5f);
-        target.position = new Vector3(100, 0, 0);
-        Host.RunFrames(1);
-        Assert.Equal(0f, group.alpha);
+        foreach (var (x, a) in new[] { (9f, 1f), (11f, 0.95f), (29f, 0.05f), (31f, 0f) })
+        {
+            target.position = new Vector3(x, 0, 0);
+            Host.RunFrames(1);
+            Assert.Equal(a, group.alpha, 3);
+        }
     }
 }

@@ -60,12 +60,19 @@ public class ExchangeTests
     public void ExchangeRemainderAndLimit()
     {
         Host.Reset();
-        var (ex, inventory, _) = Scene(2);
+        var (ex, inventory, _) = Scene(0);
         (ex.hasLimit, ex.limitAmount) = (true, 2);
-        int started = 0, limits = 0;
+        int started = 0, ended = 0, limits = 0;
         ex.onStartWork.AddListener(() => started++);
+        ex.onEndWork.AddListener(() => ended++);
         ex.onLimitReach.AddListener(() => limits++);
         Host.RunFrames(1);
+        ex.OnPlayerEnter();
+        Host.RunSeconds(2f);
+        Assert.Equal((0ul, 0, 0, false), (inventory.GetLootAmount(Coin), started, ended, ex.isWorking));
+
+        ex.OnPlayerExit();
+        inventory.AddLoot(Brick, 2);
         ex.OnPlayerEnter();
         Host.RunSeconds(2f);
         Assert.Equal((0ul, 4ul, 1, true), (inventory.GetLootAmount(Brick), inventory.GetLootAmount(Coin), limits, ex.isOnLimit));

@@ -123,7 +123,7 @@ public class Exchanger : MonoBehaviour
     #region Target
     public void OnPlayerEnter()
     {
-        if (isWorking || hasLimit && isOnLimit) return;
+        if (isWorking || hasLimit && isOnLimit || Inventory.GetLootAmount(sourceLootType) == 0) return;
 
         SetIsWorking(true);
         

@@ -23,7 +23,7 @@ public class CanvasGroupHideByDistance : MonoBehaviour
         else if (VectorFunctions.IsWithinDistance(transform.position, myTargetTransform.position, distanceRange.Max) &&
                 !VectorFunctions.IsWithinDistance(transform.position, myTargetTransform.position, distanceRange.Min))
         {
-            SetPropertyValue(VectorFunctions.Remap(Vector3.Distance(transform.position, myTargetTransform.position), distanceRange.Min, distanceRange.Max, valueRange.Min, valueRange.Max));
+            SetPropertyValue(VectorFunctions.Remap(Vector3.Distance(transform.position, myTargetTransform.position), distanceRange.Min, distanceRange.Max, valueRange.Max, valueRange.Min));
         }
         else
         {
