@@ -61,11 +61,12 @@ public class PlayerHealth : MonoBehaviour
     }
 
     private void UpdateRestoreHP() {
-        if (this.restoreHPTimer >= this.restoreHPDelay) {
+        if (!this.isDead && this.restoreHPTimer >= this.restoreHPDelay && this.currHealth < this.totalHealth) {
             this.currHealth += (this.restoreHPSpeed + (float)PersistentStats.data.restoreHpPercentageBonus) * Time.deltaTime * 100f;
             if (this.currHealth >= this.totalHealth) {
                 this.currHealth = this.totalHealth;
             }
+            this.healthBar.SetNewHealth(this.currHealth / this.totalHealth);
         }
     }
 

@@ -13,6 +13,7 @@ public class MonoBehaviour : Behaviour
         if (destroyed || !go.activeInHierarchy) { Debug.LogError($"Coroutine couldn't be started because the the game object '{name}' is inactive!"); return null; }
         var c = new Coroutine(this, routine); Host.coroutines.Add(c); c.Step(); return c;
     }
+    public void StopCoroutine(Coroutine routine) => routine.done = true;
     public void StopAllCoroutines() { foreach (var c in Host.coroutines) if (c.owner == this) c.done = true; }
 }
 

@@ -25,8 +25,10 @@ public class CameraUiTests : System.IDisposable
         var follow = vcam.gameObject.AddComponent<FollowCamera>();
         follow.camera = Make<Camera>();
         var home = follow.followCameraSettings = Settings(new Vector3(0, 10, -10), 50f);
+        home.followTransform.position = new Vector3(0, 0, 10);
         var room = Make<Room>();
         var near = room.followCameraSettings = Settings(new Vector3(0, 20, -5), 70f);
+        near.followTransform.position = new Vector3(10, 0, 0);
         Host.RunFrames(1);
         Assert.Equal(50f, vcam.m_Lens.FieldOfView);
         void Reached(FollowCameraSettings s)
@@ -39,6 +41,7 @@ public class CameraUiTests : System.IDisposable
         Reached(near);
         follow.SetLastFollowCameraSettings();
         Reached(home);
+        Assert.True(Vector3.Distance(-Vector3.forward, vcam.transform.forward) < 0.01f); // aims along the camera's line to home's target
 
         var focuser = Make<CameraFocuser>();
         var focus = focuser.focusVirtualCam = new GameObject();
@@ -65,6 +68,10 @@ public class CameraUiTests : System.IDisposable
         Assert.Equal(1, after);
         button.onClick.Invoke();
         Assert.Equal(2, clicks);
+        button.gameObject.SetActive(false); // its panel closes before the delay ends
+        button.gameObject.SetActive(true);
+        button.onClick.Invoke();
+        Assert.Equal(3, clicks);
     }
 
     [Fact]
@@ -72,10 +79,17 @@ public class CameraUiTests : System.IDisposable
     {
         var menu = Make<UIMenu>();
         menu.anims = menu.gameObject.AddComponent<Animator>();
+        (menu.anims.runtimeAnimatorController = new RuntimeAnimatorController()).animationClips = new[] { new AnimationClip { name = "Close", length = 0.5f } };
+        Host.RunFrames(1);
         menu.Open();
+        menu.Close();
+        Host.RunSeconds(0.3f); // the close animation plays out
+        Assert.True(menu.gameObject.activeSelf);
+        menu.Open();
+        Host.RunSeconds(1f);
         Assert.True(menu.gameObject.activeSelf);
         menu.Close();
-        Host.RunFrames(2);
+        Host.RunSeconds(0.6f);
         Assert.False(menu.gameObject.activeSelf);
 
         var cm = Make<CMMenuController>();

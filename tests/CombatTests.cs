@@ -102,8 +102,10 @@ public class CombatTests
         var enemy = Enemy(new Vector3(0, 0, 3));
         var go = Obj(Vector3.zero);
         var bullet = go.AddComponent<SimpleBullet>();
-        (bullet.rigidbody, bullet.speed, bullet.damage, bullet.castLayers) = (go.AddComponent<Rigidbody>(), 100f, 8, 1 << EnemyL);
+        (bullet.rigidbody, bullet.speed, bullet.damage, bullet.castLayers) = (go.AddComponent<Rigidbody>(), 20f, 8, 1 << EnemyL);
         bullet.checkSphereCollider = go.AddComponent<SphereCollider>();
+        Host.RunSeconds(0.2f);
+        Assert.InRange(bullet.rigidbody.velocity.z, 10f, 20f); // speeds up to its speed
 
         Host.RunSeconds(3f);
         Assert.True(enemy.currentHealth == 92 && bullet == null);

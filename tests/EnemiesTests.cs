@@ -95,6 +95,12 @@ public class EnemiesTests
         Assert.True(Vector3.Distance(new Vector3(5, 0, 0), enemie.transform.position) < 0.01f && Vector3.Distance(Vector3.right, enemie.transform.forward) < 0.01f);
         enemie.enemieHealth.GetDamage(10);
         Assert.Equal(0, rs.currEnemiesCount);
+        room.isCameraInRoom = false; // a death while the camera is away respawns none
+        rs.AddToRespawnEnemie(Cyber);
+        Assert.False(spawner.enemySpawn.isSpawning);
+        room.isCameraInRoom = true;
+        rs.AddToRespawnEnemie(Cyber);
+        Assert.True(spawner.enemySpawn.isSpawning);
     }
 
     [Fact]

@@ -86,6 +86,29 @@ public class ExchangeTests
     }
 
     [Fact]
+    public void ExchangeEndsWhenLootRunsOutAndWaitsForThePlayer()
+    {
+        Host.Reset();
+        var (ex, inventory, _) = Scene(1);
+        (ex.dropDelay, ex.dropTime) = (1f, 0.6f); // each brick lands before it is gone
+        Host.RunFrames(1);
+        ex.OnPlayerEnter();
+        Host.RunSeconds(3f);
+        Assert.Equal((4ul, false), (inventory.GetLootAmount(Coin), ex.isWorking));
+
+        ex.OnPlayerExit();
+        inventory.AddLoot(Brick, 1);
+        ex.OnPlayerEnter();
+        ex.OnPlayerExit();
+        Host.RunSeconds(3f);
+        Assert.True(ex.isWorking);
+        ex.OnPlayerEnter();
+        Host.RunSeconds(3f);
+        Assert.Empty(Host.Errors);
+        Assert.Equal((8ul, false), (inventory.GetLootAmount(Coin), ex.isWorking));
+    }
+
+    [Fact]
     public void LineExchange()
     {
         Host.Reset();

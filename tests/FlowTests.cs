@@ -24,7 +24,7 @@ public class FlowTests
         (m.audioManager = Make<AudioManager>()).clips = new[] { new AudioClip(), new AudioClip() };
         (m.goPool = Make<ZzzObjectPoolManager>()).pools = new[] { PoolType.Coin, PoolType.Gem }.Select(t => new ZzzObjectPoolManager.ObjectPool { type = t, prefab = Make<InventoryItem>().gameObject }).ToArray();
         m.chestManager = Make<ChestManager>();
-        (m.chestManager.worldChestsId, m.chestManager.maxActiveChests) = ("W", 2);
+        (m.chestManager.worldChestsId, m.chestManager.maxActiveChests) = ("W", 1);
         m.questsManager = Make<QuestsController>();
         (m.roomManager = Make<RoomsController>()).rooms = Make<Rooms>();
         var room = m.roomManager.defaultRoom = Make<Room>();
@@ -48,20 +48,22 @@ public class FlowTests
 
         ES3.Save("WSavedTimer", 120d);
         PlayerPrefs.SetString("chestsTime", System.DateTime.UtcNow.AddSeconds(-20).Ticks.ToString());
+        w.chests[2].chestBody.SetActive(false); // an active body before it skips nothing
         room.chestCreator.Init();
         Assert.True(w.chests[0].chestBody.transform.localScale.x < 0.1f);
         Host.RunSeconds(1f);
-        Assert.All(w.chests, c => Assert.Equal(Vector3.one, c.chestBody.transform.localScale));
-        Assert.InRange(w.chests.Count(c => c.isActivated), 1, 2);
+        Assert.All(w.chests, c => Assert.True(c.chestBody.activeSelf && c.chestBody.transform.localScale == Vector3.one));
         Assert.Equal(120d, w.timer);
         Assert.InRange(w.deltaTimeController.deltaTime, 98f, 100f);
-        Assert.Equal(2, activations); // a start activates once
+        Assert.Equal(1, activations); // a start activates once
         Host.RunSeconds(1.1f); // respawn after respawnTime
-        Assert.Equal(4, activations);
+        Assert.Equal(2, activations);
         Host.SetFocus(false);
         PlayerPrefs.SetString("chestsTime", System.DateTime.UtcNow.AddSeconds(-30).Ticks.ToString());
         Host.SetFocus(true); // back after time away
-        Assert.True(activations == 6 && w.deltaTimeController.deltaTime < 70f);
+        Assert.True(activations == 3 && w.deltaTimeController.deltaTime < 70f);
+        Host.RunSeconds(2f); // every chest is activated once
+        Assert.True(activations == 3 && w.chests.All(c => c.isActivated));
         Assert.Empty(Host.Errors);
     }
 

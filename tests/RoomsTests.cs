@@ -132,8 +132,9 @@ public class RoomsTests : System.IDisposable
     [Fact]
     public void DoorClosesOnlyAfterEveryOpenIsClosed()
     {
-        var door = Make<RoomDoor>("Door");
-        (door.openRotAngles, door.rotSpeed) = (new Vector3(0, 90, 0), 0.3f);
+        var door = Make<RoomDoor>("Door", Go("Frame").transform);
+        door.transform.parent.rotation = Quaternion.Euler(0, 45, 0); // closes to its own local pose
+        (door.openRotAngles, door.rotSpeed) = (new Vector3(0, 90, 0), 15f); // per second
         Host.RunFrames(1);
         door.OpenDoor(); door.OpenDoor(); door.CloseDoor();
         Host.RunFrames(60);

@@ -86,7 +86,7 @@ public class Room : MonoBehaviour
 	// Token: 0x0600046B RID: 1131 RVA: 0x0001B0EC File Offset: 0x000192EC
 	private void SetOpenDropObjectsList()
 	{
-		int num = Mathf.Clamp(PlayerPrefsManager.GetInt(this.staticObjects.name), 1, this.sortedObjectsToDrop.Count);
+		int num = Mathf.Clamp(PlayerPrefsManager.GetInt(this.staticObjects.name), Mathf.Min(1, this.sortedObjectsToDrop.Count), this.sortedObjectsToDrop.Count);
 		Transform[] array = new Transform[this.sortedObjectsToDrop.Count];
 		this.sortedObjectsToDrop.CopyTo(array);
 		this.sortedObjectsToDrop.Clear();
@@ -108,9 +108,9 @@ public class Room : MonoBehaviour
 			int num = i;
 			for (int j = i; j < nums.Length; j++)
 			{
-				if (nums[j].isVisible)
+				if (nums[j].isVisible && !nums[num].isVisible)
 				{
-					num = Mathf.Min(num, j);
+					num = j;
 				}
 			}
 			MeshRenderer meshRenderer = nums[num];

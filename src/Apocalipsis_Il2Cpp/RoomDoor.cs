@@ -13,7 +13,7 @@ public class RoomDoor : MonoBehaviour
 	// Token: 0x0600045F RID: 1119 RVA: 0x0001A48C File Offset: 0x0001868C
 	private void SetRotationsOnStart()
 	{
-		this.closedRot = base.gameObject.transform.rotation;
+		this.closedRot = base.gameObject.transform.localRotation;
 		this.openRot.eulerAngles = this.openRotAngles;
 	}
 
@@ -42,7 +42,7 @@ public class RoomDoor : MonoBehaviour
 	{
 		for (;;)
 		{
-			base.transform.localRotation = Quaternion.Slerp(base.transform.localRotation, targetRotation, this.rotSpeed);
+			base.transform.localRotation = Quaternion.Slerp(base.transform.localRotation, targetRotation, this.rotSpeed * Time.deltaTime);
 			if (Vector3.Distance(base.transform.localRotation.eulerAngles, targetRotation.eulerAngles) < 0.001f)
 			{
 				break;

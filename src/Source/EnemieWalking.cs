@@ -14,6 +14,7 @@ public class EnemieWalking : MonoBehaviour
     public bool isStaying;
     Enemie enemie;
     Vector3 nextDestination;
+    Coroutine reckeckRoutine;
     void Start()
     {
         enemie = EnemiesController.instance.GetEnemieByType(EnemieData.EnemieType.Cyber);
@@ -78,7 +79,8 @@ public class EnemieWalking : MonoBehaviour
         navMeshAgent.SetDestination(nextDestination);
         isWalking = true;
 
-        StartCoroutine(ReckeckRoutine());
+        if (reckeckRoutine != null) StopCoroutine(reckeckRoutine);
+        reckeckRoutine = StartCoroutine(ReckeckRoutine());
         StartCoroutine(WalkRoutine());
     }
 
@@ -86,6 +88,7 @@ public class EnemieWalking : MonoBehaviour
     {
         NavMeshAgent navMeshAgent = GetComponent<NavMeshAgent>();
 
+        yield return null;
         while (navMeshAgent.hasPath)
         {
             yield return null;

@@ -41,7 +41,7 @@ public class EnemiesWalkController : MonoBehaviour
             }
             else
             {
-                float rotation = (360 / checkNormalsCount) * c;
+                float rotation = (360f / checkNormalsCount) * c;
 
                 sampleDir = Quaternion.Euler(0f, rotation, 0f) * (sampleRadius * Vector3.forward);
             }

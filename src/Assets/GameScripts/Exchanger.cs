@@ -123,6 +123,7 @@ public class Exchanger : MonoBehaviour
     #region Target
     public void OnPlayerEnter()
     {
+        if (isWorking) hasPlayer = true;
         if (isWorking || hasLimit && isOnLimit || Inventory.GetLootAmount(sourceLootType) == 0) return;
 
         SetIsWorking(true);
@@ -188,7 +189,7 @@ public class Exchanger : MonoBehaviour
                 }
             }
 
-            dropedAmount += amount;
+            dropedAmount = Mathf.Min(dropedAmount + amount, neededAmount);
             
             isDroping = false;
         }

@@ -97,6 +97,8 @@ public class FollowCamera : MonoBehaviour
         oldSettings.cameraOffset = cinemachineComposer.m_TrackedObjectOffset;
         oldSettings.followTransform = currFollowCameraSettings.followTransform;
 
+        currFollowCameraSettings = lastFollowCameraSettings;
+
         StartCoroutine(TransitionRoutine(oldSettings, lastFollowCameraSettings));
     }
 
@@ -105,6 +107,7 @@ public class FollowCamera : MonoBehaviour
         transitionTime = 0;
 
         transform.LookAt(oldSettings.followTransform);
+        Destroy(oldSettings);
         transform.rotation = transform.rotation;
         transform.position = transform.position;
         cinemachineVirtualCamera.m_Lens.FieldOfView = cinemachineVirtualCamera.m_Lens.FieldOfView;

@@ -21,7 +21,7 @@ public class SimpleBullet : Bullet
 
     void UpdateFly()
     {
-        rigidbody.velocity = Vector3.Lerp(Vector3.zero, speed * transform.forward, 5f * Time.deltaTime);
+        rigidbody.velocity = Vector3.Lerp(rigidbody.velocity, speed * transform.forward, 5f * Time.deltaTime);
     }
 
     void UpdateCast()
@@ -34,14 +34,14 @@ public class SimpleBullet : Bullet
         {
             foreach (var collider in colliders)
             {
-                EnemieHealth enemy = collider.GetComponent<EnemieHealth>();
+                EnemieHealth enemy = collider ? collider.GetComponent<EnemieHealth>() : null;
 
                 if (enemy != null && enemy.currentHealth >= 0)
                 {
                     enemy.GetDamage(damage);
                     break;
                 }
-                else
+                else if (!collider)
                 {
                     break;
                 }

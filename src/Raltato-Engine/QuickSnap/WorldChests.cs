@@ -61,7 +61,7 @@ public class WorldChests : MonoBehaviour
 
             if (chests[i].chestBody.activeSelf)
             {
-                return;
+                continue;
             }
 
             if (!wasActivated)
@@ -136,7 +136,12 @@ public class WorldChests : MonoBehaviour
             }
 
             var freeChest = ManagersHolder.instance.roomManager.defaultRoom.chestCreator.worldChests.GetFreeChestsCount();
-            var freeChests = ManagersHolder.instance.roomManager.defaultRoom.chestCreator.worldChests.chests;
+            var freeChests = Array.FindAll(ManagersHolder.instance.roomManager.defaultRoom.chestCreator.worldChests.chests, chest => !chest.isActivated);
+
+            if (freeChests.Length == 0)
+            {
+                return;
+            }
 
             Chest worldChestRand = FunctionsHolder.GetRandomFromArray(freeChests);
 

@@ -10,7 +10,7 @@ public static class GizmoTools
         {
             Vector3 centerPos = pos;
 
-            Vector3 aimVector = Vector3.Cross(normal, Vector3.right);
+            Vector3 aimVector = Vector3.Cross(normal, Vector3.right).normalized;
             Vector3 rotatedVector = Quaternion.AngleAxis(angle * i, normal) * aimVector;
             Vector3 nextRotatedVector = Quaternion.AngleAxis(angle * (i + 1), normal) * aimVector;
 

@@ -36,7 +36,7 @@ public class HealthBar : MonoBehaviour
     private void UpdateLastFill()
     {
         lastFill = Mathf.MoveTowards(lastFill, currFill, Mathf.Abs(lastFillDiff) * (Time.deltaTime / lastFillNormalizeTime));
-        lastFillDiff = currFill - lastFill;
+        if (lastFill == currFill) lastFillDiff = 0;
 
         SetFillAmount(lastFillMeshRend, lastFill);
     }

@@ -55,7 +55,7 @@ public class Loot : MonoBehaviour
     private void SetRandomRotation()
     {
         rotatorDropArea.GetComponent<Rotator>().enabled = true;
-        rotatorDropArea.GetComponent<Rotator>().enabled = true;
+        rotatorEnemyDrop.GetComponent<Rotator>().enabled = true;
 
         Vector3 targetRot = Vector3.zero;
         float rotY = Random.Range(-180, 180);
@@ -164,12 +164,14 @@ public class Loot : MonoBehaviour
     private IEnumerator DropFromPositionRoutine(Vector3 startPos, Vector3 dropPos, MinMaxSlider dropTimeRange)
     {
         float timer = 0;
+        float dropTime = dropTimeRange.getRandomValue();
 
-        while (timer < 1f)
+        while (timer < dropTime)
         {
             yield return null;
 
             timer += Time.deltaTime;
+            transform.position = Vector3.Lerp(startPos, dropPos, timer / dropTime);
         }
 
         transform.position = dropPos;

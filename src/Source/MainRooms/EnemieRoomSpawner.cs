@@ -133,9 +133,9 @@ public class EnemieRoomSpawner : MonoBehaviour
 
         enemiesToRespawnCount++;
 
-        int newEnemieCount = ActiveSpawnerCount() <= 1 ? 1 : Random.Range(1, ActiveSpawnerCount());
+        int newEnemieCount = ActiveSpawnerCount() <= 1 ? 1 : Random.Range(1, ActiveSpawnerCount() + 1);
         Debug.LogWarning("AddToRespawnEnemie " + newEnemieCount + " ActSpwnCount " + ActiveSpawnerCount());
-        if (enemiesToRespawnCount == reqCountToRespawn)
+        if (enemiesToRespawnCount >= reqCountToRespawn)
         {
            
                 for (int i = 0; i < newEnemieCount; i++)
@@ -168,7 +168,7 @@ public class EnemieRoomSpawner : MonoBehaviour
                 }
                 else
                 {
-                    enemySpawnData.spawnSettings.startSpawnBeginDelay -= Time.fixedDeltaTime;
+                    enemySpawnData.spawnSettings.startSpawnBeginDelay -= Time.deltaTime;
                 }
             }
 

@@ -18,6 +18,7 @@ public class UIMenu : MonoBehaviour
     }
     public void Open()
     {
+        StopAllCoroutines();
         state = State.Open;
         gameObject.SetActive(true);
         anims.Play("Open");
@@ -32,6 +33,7 @@ public class UIMenu : MonoBehaviour
     {
         anims.Play("Close");
         yield return null;
+        yield return new WaitForSeconds(anims.GetCurrentAnimatorStateInfo(0).length);
         gameObject.SetActive(false);
     }
 }

@@ -18,6 +18,7 @@ public class ClickableButton : MonoBehaviour
     public iOSHapticFeedback.iOSFeedbackType hapticType;
 
     Button butt;
+    bool isWaitingDelay;
 
     private void Awake()
     {
@@ -32,6 +33,8 @@ public class ClickableButton : MonoBehaviour
     private void OnDisable()
     {
         butt.onClick.RemoveAllListeners();
+
+        if (isWaitingDelay) pressed = isWaitingDelay = false;
     }
 
     void OnClickFunc()
@@ -68,12 +71,13 @@ public class ClickableButton : MonoBehaviour
 
     IEnumerator ClickCorroutine()
     {
-        pressed = true;
+        pressed = isWaitingDelay = true;
 
         yield return new WaitForSeconds(delay);
 
-        pressed = false;
+        pressed = isWaitingDelay = false;
 
         AfterDelay.Invoke();
+        customAfterDelay.Invoke();
     }
 }
