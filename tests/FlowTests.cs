@@ -62,8 +62,8 @@ public class FlowTests
         PlayerPrefs.SetString("chestsTime", System.DateTime.UtcNow.AddSeconds(-30).Ticks.ToString());
         Host.SetFocus(true); // back after time away
         Assert.True(activations == 3 && w.deltaTimeController.deltaTime < 70f);
-        Host.RunSeconds(2f); // every chest is activated once
-        Assert.True(activations == 3 && w.chests.All(c => c.isActivated));
+        Host.RunSeconds(2f); // a later round activates again
+        Assert.Equal(4, activations);
         Assert.Empty(Host.Errors);
     }
 

@@ -136,12 +136,7 @@ public class WorldChests : MonoBehaviour
             }
 
             var freeChest = ManagersHolder.instance.roomManager.defaultRoom.chestCreator.worldChests.GetFreeChestsCount();
-            var freeChests = Array.FindAll(ManagersHolder.instance.roomManager.defaultRoom.chestCreator.worldChests.chests, chest => !chest.isActivated);
-
-            if (freeChests.Length == 0)
-            {
-                return;
-            }
+            var freeChests = ManagersHolder.instance.roomManager.defaultRoom.chestCreator.worldChests.chests;
 
             Chest worldChestRand = FunctionsHolder.GetRandomFromArray(freeChests);
 
