@@ -7,10 +7,8 @@ using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.Events;
 
-// Token: 0x020000CD RID: 205
 public partial class Quest : MonoBehaviour
 {
-	// Token: 0x0600043A RID: 1082 RVA: 0x000189F0 File Offset: 0x00016BF0
 	public void Init()
 	{
 		if (this.reqQuests.Length != 0)
@@ -23,7 +21,6 @@ public partial class Quest : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600043B RID: 1083 RVA: 0x00018A18 File Offset: 0x00016C18
 	private IEnumerator InitRoutine()
 	{
 		while (RoomsController.instance.currentRoom == null)
@@ -42,7 +39,6 @@ public partial class Quest : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x0600043C RID: 1084 RVA: 0x00018A34 File Offset: 0x00016C34
 	private void LoadQuestOpen()
 	{
 		if (PlayerPrefsManager.GetInt(this.key, 0) == 1)
@@ -57,7 +53,6 @@ public partial class Quest : MonoBehaviour
 		this.InitComplete();
 	}
 
-	// Token: 0x0600043D RID: 1085 RVA: 0x00018A74 File Offset: 0x00016C74
 	private void CheckReqQuests()
 	{
 		bool flag = true;
@@ -77,7 +72,6 @@ public partial class Quest : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600043E RID: 1086 RVA: 0x00018AD0 File Offset: 0x00016CD0
 	private IEnumerator CheckReqQuestsRoutine()
 	{
 		bool areReqQuestsInited = false;
@@ -92,7 +86,6 @@ public partial class Quest : MonoBehaviour
 		yield break;
 	}
 
-	// Token: 0x0600043F RID: 1087 RVA: 0x00018AE4 File Offset: 0x00016CE4
 	private void OnReqQuestComplete()
 	{
 		if (!this.isComplete && !this.inited && IEnumerableExtensions.AllTrue<Quest>(this.reqQuests, (Quest x) => x.isComplete))
@@ -101,7 +94,6 @@ public partial class Quest : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000441 RID: 1089 RVA: 0x00018C00 File Offset: 0x00016E00
 	public void OnComplete()
 	{
 		PlayerPrefsManager.SetInt(this.key, 1);
@@ -113,51 +105,40 @@ public partial class Quest : MonoBehaviour
 		this.onComplete.Invoke();
 	}
 
-	// Token: 0x06000443 RID: 1091 RVA: 0x00018C2C File Offset: 0x00016E2C
 	private void SetComplete()
 	{
 		this.isComplete = true;
 	}
 
-	// Token: 0x040004A2 RID: 1186
 	public string key;
 
-	// Token: 0x040004A3 RID: 1187
 	[Space(15f)]
 	[Header("InitSettings")]
 	public float initDelay;
 
-	// Token: 0x040004A4 RID: 1188
 	[Space(15f)]
 	[Header("ReqQuests")]
 	public Quest[] reqQuests;
 
-	// Token: 0x040004A5 RID: 1189
 	[Header("NotCompleteSettings")]
 	[Space(15f)]
 	public UnityEvent onNotCompleteOnStart;
 
-	// Token: 0x040004A6 RID: 1190
 	[Space(15f)]
 	[Header("CompleteSettings")]
 	public UnityEvent<Action> onCompleteAction;
 
-	// Token: 0x040004A7 RID: 1191
 	public UnityEvent onComplete;
 
-	// Token: 0x040004A8 RID: 1192
 	public UnityEvent onCompleteOnStart;
 
-	// Token: 0x040004A9 RID: 1193
 	[Space(15f)]
 	[Header("EditorTools")]
 	public bool testCompleteActions;
 
-	// Token: 0x040004AA RID: 1194
 	[Space(15f)]
 	[Header("Debug")]
 	public bool inited;
 
-	// Token: 0x040004AB RID: 1195
 	public bool isComplete;
 }

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 
-// Token: 0x020000D7 RID: 215
 public class Room : MonoBehaviour
 {
-	// Token: 0x06000465 RID: 1125 RVA: 0x0001B044 File Offset: 0x00019244
 	public void Init()
 	{
 		this.sortedObjectsToDrop = this.staticObjects.transform.GetActiveChildren();
@@ -19,14 +17,12 @@ public class Room : MonoBehaviour
 		this.LoadOpen();
 	}
 
-	// Token: 0x06000466 RID: 1126 RVA: 0x0001AF92 File Offset: 0x00019192
 	private void SetNameAndNumber()
 	{
 		this.roomName = base.gameObject.name;
 		this.roomNumber = (int)char.GetNumericValue(this.roomName[this.roomName.Length - 1]);
 	}
 
-	// Token: 0x06000467 RID: 1127 RVA: 0x0001AEF8 File Offset: 0x000190F8
 	private void LoadOpen()
 	{
 		int num = PlayerPrefsManager.GetInt(this.roomName);
@@ -43,7 +39,6 @@ public class Room : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000468 RID: 1128 RVA: 0x0001AFC8 File Offset: 0x000191C8
 	private void SaveOpen()
 	{
 		int num = (this.isOpen || this.dynamicObjects == null || this.dynamicObjects.transform.childCount <= 0) ? 2 : 1;
@@ -53,7 +48,6 @@ public class Room : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000469 RID: 1129 RVA: 0x0001B010 File Offset: 0x00019210
 	private void SetActiveRoomObjects()
 	{
 		Predicate<GameObject> predicate = (GameObject objectToSet) => !objectToSet.name.Contains("Room");
@@ -61,7 +55,6 @@ public class Room : MonoBehaviour
 		this.dynamicObjects.SetActiveDowntoOneRecursively(predicate);
 	}
 
-	// Token: 0x0600046A RID: 1130 RVA: 0x0001B050 File Offset: 0x00019250
 	public void RemoveFromRoomDrop(Transform transform)
 	{
 		if (this.sortedObjectsToDrop.Count < this.bottomDropsCount)
@@ -83,7 +76,6 @@ public class Room : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600046B RID: 1131 RVA: 0x0001B0EC File Offset: 0x000192EC
 	private void SetOpenDropObjectsList()
 	{
 		int num = Mathf.Clamp(PlayerPrefsManager.GetInt(this.staticObjects.name), Mathf.Min(1, this.sortedObjectsToDrop.Count), this.sortedObjectsToDrop.Count);
@@ -100,7 +92,6 @@ public class Room : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600046C RID: 1132 RVA: 0x0001B394 File Offset: 0x00019594
 	public void SelectionSort(MeshRenderer[] nums)
 	{
 		for (int i = 0; i < nums.Length; i++)
@@ -119,7 +110,6 @@ public class Room : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600046D RID: 1133 RVA: 0x0001B078 File Offset: 0x00019278
 	public void OnRoomSpawnedEvents()
 	{
 		this.onRoomSpawned.Invoke();
@@ -129,7 +119,6 @@ public class Room : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600046E RID: 1134 RVA: 0x0001B3FC File Offset: 0x000195FC
 	public void UpdateOpeners()
 	{
 		if (this.openerDatas.Length != 0)
@@ -158,7 +147,6 @@ public class Room : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600046F RID: 1135 RVA: 0x0001B490 File Offset: 0x00019690
 	private void LoadDropAreasData()
 	{
 		if (this.sortedObjectsToDrop.Count < this.bottomDropsCount)
@@ -180,7 +168,6 @@ public class Room : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000470 RID: 1136 RVA: 0x0001B590 File Offset: 0x00019790
 	public void OpenRoom()
 	{
 		this.isOpen = false;
@@ -209,7 +196,6 @@ public class Room : MonoBehaviour
 		this.SaveOpen();
 	}
 
-	// Token: 0x06000471 RID: 1137 RVA: 0x0001B620 File Offset: 0x00019820
 	private void OnDrawGizmos()
 	{
 		foreach (Room.OpenerData openerData in this.openerDatas)
@@ -233,73 +219,56 @@ public class Room : MonoBehaviour
 		}
 	}
 
-	// Token: 0x040004CA RID: 1226
 	public bool isOpenOnStart;
 
-	// Token: 0x040004CB RID: 1227
 	[Header("RoomObjects")]
 	[Space(15f)]
 	public GameObject staticObjects;
 
-	// Token: 0x040004CC RID: 1228
 	public GameObject dynamicObjects;
 
-	// Token: 0x040004CD RID: 1229
 	[Space(15f)]
 	[Header("RoomFeatures")]
 	public bool isSafeRoom;
 
-	// Token: 0x040004CE RID: 1230
 	[Header("Colliders")]
 	[Space(15f)]
 	public GameObject floorCollides;
 
-	// Token: 0x040004CF RID: 1231
 	public GameObject borderColliders;
 
-	// Token: 0x040004D0 RID: 1232
 	[Space(15f)]
 	[Header("Openers")]
 	public Room.OpenerData[] openerDatas;
 
-	// Token: 0x040004D1 RID: 1233
 	[Space(15f)]
 	[Header("Opening")]
 	public Transform roomStartTransform;
 
-	// Token: 0x040004D2 RID: 1234
 	public int bottomDropsCount;
 
-	// Token: 0x040004D3 RID: 1235
 	public bool curstomDropList;
 
-	// Token: 0x040004D4 RID: 1236
 	public List<Transform> sortedObjectsToDrop;
 
-	// Token: 0x040004D5 RID: 1237
 	[Space(15f)]
 	[Header("RoomSpawn")]
 	public UnityEvent onRoomSpawned;
 
-	// Token: 0x040004D6 RID: 1238
 	[Space(15f)]
 	[Header("CameraSettings")]
 	public FollowCameraSettings followCameraSettings;
 
-	// Token: 0x040004D7 RID: 1239
 	[Space(15f)]
 	[Header("EditorTools")]
 	public bool eOpen;
 
-	// Token: 0x040004D8 RID: 1240
 	[Space(15f)]
 	[Header("Debug")]
 	public string roomName;
 
-	// Token: 0x040004D9 RID: 1241
 	public int roomNumber;
 
-	// Token: 0x040004DA RID: 1242
 	public bool isOpen;
 
 	public bool isCameraInRoom;
@@ -310,20 +279,15 @@ public class Room : MonoBehaviour
 
 	public World chestCreator;
 
-	// Token: 0x020000D8 RID: 216
 	[Serializable]
 	public struct OpenerData
 	{
-		// Token: 0x040004DB RID: 1243
 		public int id;
 
-		// Token: 0x040004DC RID: 1244
 		public GameObject openerObject;
 
-		// Token: 0x040004DD RID: 1245
 		public LootDropArea lootDropArea;
 
-		// Token: 0x040004DE RID: 1246
 		public Room reqRoom;
 	}
 }

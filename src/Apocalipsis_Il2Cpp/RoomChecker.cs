@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 
-// Token: 0x020000D9 RID: 217
 public class RoomChecker : MonoBehaviour
 {
-	// Token: 0x06000479 RID: 1145 RVA: 0x0001BFD8 File Offset: 0x0001A1D8
 	private void Update()
 	{
 		if (!this.isStoped)
@@ -24,13 +22,11 @@ public class RoomChecker : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600047A RID: 1146 RVA: 0x0001BFB1 File Offset: 0x0001A1B1
 	public void SetActiveChecker(bool value)
 	{
 		this.isStoped = !value;
 	}
 
-	// Token: 0x0600047B RID: 1147 RVA: 0x0001C060 File Offset: 0x0001A260
 	private void UpdateRoom()
 	{
 		for (int i = 0; i < RoomsController.instance.activeRooms.Count; i++)
@@ -55,7 +51,6 @@ public class RoomChecker : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600047C RID: 1148 RVA: 0x0001C166 File Offset: 0x0001A366
 	private void OnNewRoomEnter(Room room)
 	{
 		this.currentRoom = room;
@@ -63,7 +58,6 @@ public class RoomChecker : MonoBehaviour
 		DevManager.instance.SetCurrRoomText(room.transform);
 	}
 
-	// Token: 0x0600047D RID: 1149 RVA: 0x0001C190 File Offset: 0x0001A390
 	private void OnDrawGizmos()
 	{
 		if (this.drawGizmo)
@@ -77,30 +71,23 @@ public class RoomChecker : MonoBehaviour
 
 	public Room currentRoom;
 
-	// Token: 0x040004E7 RID: 1255
 	[Header("CastSettings")]
 	[Space(15f)]
 	public LayerMask layerMask;
 
-	// Token: 0x040004E8 RID: 1256
 	public float castSphereRadius;
 
-	// Token: 0x040004E9 RID: 1257
 	public float castHeight;
 
-	// Token: 0x040004EA RID: 1258
 	public float castDist;
 
-	// Token: 0x040004EB RID: 1259
 	[Space(15f)]
 	[Header("Editor")]
 	public bool drawGizmo;
 
-	// Token: 0x040004EC RID: 1260
 	[Space(15f)]
 	[Header("Debug")]
 	public Vector3 floorPoint;
 
-	// Token: 0x040004ED RID: 1261
 	public bool isStoped;
 }
