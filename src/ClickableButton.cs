@@ -17,22 +17,22 @@ public class ClickableButton : MonoBehaviour
     public bool haptic;
     public iOSHapticFeedback.iOSFeedbackType hapticType;
 
-    Button butt;
+    Button button;
     bool isWaitingDelay;
 
     private void Awake()
     {
-        butt = GetComponent<Button>();        
+        button = GetComponent<Button>();        
     }
 
     private void OnEnable()
     {
-        butt.onClick.AddListener(OnClickFunc);
+        button.onClick.AddListener(OnClickFunc);
     }
 
     private void OnDisable()
     {
-        butt.onClick.RemoveAllListeners();
+        button.onClick.RemoveAllListeners();
 
         if (isWaitingDelay) pressed = isWaitingDelay = false;
     }
@@ -46,7 +46,7 @@ public class ClickableButton : MonoBehaviour
 
         OnClick.Invoke();
 
-        StartCoroutine(ClickCorroutine());
+        StartCoroutine(ClickCoroutine());
 
         if (sound)
         {
@@ -69,7 +69,7 @@ public class ClickableButton : MonoBehaviour
         yield return new WaitForSeconds(length);
     }
 
-    IEnumerator ClickCorroutine()
+    IEnumerator ClickCoroutine()
     {
         pressed = isWaitingDelay = true;
 

@@ -28,7 +28,7 @@ public class DetectRadar : MonoBehaviour
     private bool needRecalc;
     private bool needReset;
 
-    private WaitForSeconds dW = new WaitForSeconds(0.2f);
+    private WaitForSeconds findTargetsDelay = new WaitForSeconds(0.2f);
 
     private bool isActive;
 
@@ -63,7 +63,7 @@ public class DetectRadar : MonoBehaviour
     {
         while (isActive)
         {
-            yield return dW;
+            yield return findTargetsDelay;
             FindVisibleTargets();
             DrawFieldOfView();
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Serialization;
 using UnityEngine.UI;
 
 public class LootBarsController : MonoBehaviour
@@ -12,7 +13,8 @@ public class LootBarsController : MonoBehaviour
 
 	[UnityEngine.Space(15f)]
 	[UnityEngine.Header("LootContainer")]
-	public LootContainer targetLootConjtainer;
+	[FormerlySerializedAs("targetLootConjtainer")]
+	public LootContainer targetLootContainer;
 
 	[UnityEngine.Space(15f)]
 	[UnityEngine.Header("Debug")]

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.Serialization;
 
 public class SingleLootSpawner : MonoBehaviour
 {
@@ -7,7 +8,8 @@ public class SingleLootSpawner : MonoBehaviour
 
 	[UnityEngine.Space(15f)]
 	[UnityEngine.Header("LootSettings")]
-	public bool overriDeLootSettings;
+	[FormerlySerializedAs("overriDeLootSettings")]
+	public bool overrideLootSettings;
 
 	public bool randomY;
 

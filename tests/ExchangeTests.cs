@@ -26,7 +26,7 @@ public class ExchangeTests
         Make<SoundController>().sounds = new[] { gold };
         var ex = Make<Exchanger>();
         (ex.sourceImage, ex.resultImage, ex.sourceText, ex.resultText) = (Make<Image>(), Make<Image>(), Make<TextMeshProUGUI>(), Make<TextMeshProUGUI>());
-        (ex.sourceLootType, ex.souceValuel, ex.resultLootType, ex.resultValuel, ex.preferDropAmount) = (Brick, 3, Coin, 2, 3);
+        (ex.sourceLootType, ex.sourceValue, ex.resultLootType, ex.resultValue, ex.preferDropAmount) = (Brick, 3, Coin, 2, 3);
         (ex.dropCurve, ex.resultCurve, ex.dropTime, ex.dropDelay, ex.resultTime) = (Curve(1), Curve(1), 0.6f, 0.2f, 0.5f);
         return (ex, collector.lootContainer, gold.source);
     }

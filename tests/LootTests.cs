@@ -148,7 +148,7 @@ public class LootTests
         Host.Reset();
         var agent = Make<CustomLootCollectAgent>(pos: new Vector3(10, 0, 0));
         agent.gameObject.AddComponent<BoxCollider>().size = Vector3.one * 4;
-        (agent.targetTag, agent.collectTRansform) = ("Stash", agent.transform);
+        (agent.targetTag, agent.collectTransform) = ("Stash", agent.transform);
         var stash = Make<LootCustomCollector>(pos: new Vector3(4, 0, 0));
         stash.tag = "Stash";
         var trigger = stash.gameObject.AddComponent<BoxCollider>();

@@ -55,18 +55,18 @@ public partial class Quest : MonoBehaviour
 
 	private void CheckReqQuests()
 	{
-		bool flag = true;
+		bool reqQuestsInited = true;
 		foreach (Quest quest in this.reqQuests)
 		{
 			if (!quest.inited)
 			{
 				Debug.Log("COROUTINE");
 				base.StartCoroutine(this.CheckReqQuestsRoutine());
-				flag = false;
+				reqQuestsInited = false;
 				break;
 			}
 		}
-		if (flag)
+		if (reqQuestsInited)
 		{
 			this.LoadQuestOpen();
 		}

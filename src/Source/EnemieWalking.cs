@@ -14,7 +14,7 @@ public class EnemieWalking : MonoBehaviour
     public bool isStaying;
     Enemie enemie;
     Vector3 nextDestination;
-    Coroutine reckeckRoutine;
+    Coroutine recheckRoutine;
     void Start()
     {
         enemie = EnemiesController.instance.GetEnemieByType(EnemieData.EnemieType.Cyber);
@@ -79,12 +79,12 @@ public class EnemieWalking : MonoBehaviour
         navMeshAgent.SetDestination(nextDestination);
         isWalking = true;
 
-        if (reckeckRoutine != null) StopCoroutine(reckeckRoutine);
-        reckeckRoutine = StartCoroutine(ReckeckRoutine());
+        if (recheckRoutine != null) StopCoroutine(recheckRoutine);
+        recheckRoutine = StartCoroutine(RecheckRoutine());
         StartCoroutine(WalkRoutine());
     }
 
-    IEnumerator ReckeckRoutine()
+    IEnumerator RecheckRoutine()
     {
         NavMeshAgent navMeshAgent = GetComponent<NavMeshAgent>();
 

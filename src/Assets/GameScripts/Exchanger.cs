@@ -4,16 +4,19 @@ using PathologicalGames;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.Serialization;
 using UnityEngine.UI;
 
 public class Exchanger : MonoBehaviour
 {
     [Header("Settings"),]
     public LootData.LootType sourceLootType;
-    public int souceValuel;
+    [FormerlySerializedAs("sourceValue")]
+    public int sourceValue;
     [Space(5)]
     public LootData.LootType resultLootType;
-    public int resultValuel;
+    [FormerlySerializedAs("resultValue")]
+    public int resultValue;
 
     [Header("UI"), Space(15)]
     public Image sourceImage;
@@ -78,10 +81,10 @@ public class Exchanger : MonoBehaviour
     private void SetUI()
     {
         sourceImage.sprite = LootController.instance.GetLootData(sourceLootType).lootSprite;
-        sourceText.text = souceValuel.ToString();
+        sourceText.text = sourceValue.ToString();
         
         resultImage.sprite = LootController.instance.GetLootData(resultLootType).lootSprite;
-        resultText.text = resultValuel.ToString();
+        resultText.text = resultValue.ToString();
     }
 
     private void LoadLimit()
@@ -234,8 +237,8 @@ public class Exchanger : MonoBehaviour
             collectedAmount = neededAmount;
 
             Inventory.WithdrawLoot(sourceLootType, Inventory.GetLootAmount(sourceLootType));
-            Inventory.AddLoot(resultLootType, (ulong)resultValuel);
-            AddToLimit(resultValuel);
+            Inventory.AddLoot(resultLootType, (ulong)resultValue);
+            AddToLimit(resultValue);
         }
         else
         {
@@ -266,7 +269,7 @@ public class Exchanger : MonoBehaviour
                     --collectedAmount;
                     
                     var lootForResult = LootPoolManager.LootPool.Spawn(resultLootType, targetPos, Quaternion.identity);
-                    lootForResult.SetAmount(resultValuel);
+                    lootForResult.SetAmount(resultValue);
 
                     if (loot.lootSettings.isQuestLoot || collectAsQuestLoot)
                     {

@@ -1,20 +1,22 @@
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.Serialization;
 
 public class CustomLootCollectAgent : MonoBehaviour
 {
     public string targetTag;
-    public Transform collectTRansform;
+    [FormerlySerializedAs("collectTRansform")]
+    public Transform collectTransform;
 
-    private void OnZoneENter(LootCustomCollector lootCustomCollector)
+    private void OnZoneEnter(LootCustomCollector lootCustomCollector)
     {
         if (!lootCustomCollector.isCollecting && lootCustomCollector.lootCount > 0)
-            lootCustomCollector.PlayerCollect(collectTRansform);
+            lootCustomCollector.PlayerCollect(collectTransform);
     }
 
     private void OnTriggerEnter(Collider other)
     {
         if (other.CompareTag(targetTag))
-            OnZoneENter(other.GetComponent<LootCustomCollector>());
+            OnZoneEnter(other.GetComponent<LootCustomCollector>());
     }
 }

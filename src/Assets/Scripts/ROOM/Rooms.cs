@@ -27,8 +27,8 @@ public class Rooms : MonoBehaviour
     private void WriteRooms()
     {
         List<Room> rooms = new List<Room>();
-        Transform[] tranforms = GetComponentsInChildren<Transform>();
-        foreach (Transform roomTr in tranforms)
+        Transform[] transforms = GetComponentsInChildren<Transform>();
+        foreach (Transform roomTr in transforms)
         {
             if(roomTr.parent != transform)
             {
