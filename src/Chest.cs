@@ -91,7 +91,7 @@ public class Chest : MonoBehaviour
 
     IEnumerator EnableRoutine()
     {
-        yield return ZzzFunctions.SetSingleton.ScaleSingleton(chestBody.transform, new Vector3(0.05f, 0.05f, 0.05f), new Vector3(1f, 1f, 1f), 0.15f);
+        yield return ZzzFunctions.SetSingleton.ScaleSingleton(chestBody.transform, new Vector3(0.05f, 0.05f, 0.05f), Vector3.one, 0.15f);
     }
 
     private void OnDrawGizmos()

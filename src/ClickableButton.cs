@@ -55,8 +55,7 @@ public class ClickableButton : MonoBehaviour
 
         if (haptic)
         {
-            iOSHapticFeedback g = iOSHapticFeedback.Instance;
-            g.Trigger(hapticType);
+            iOSHapticFeedback.Instance.Trigger(hapticType);
         }
     }
 

@@ -62,7 +62,7 @@ public class PlayerHealth : MonoBehaviour
 
     private void UpdateRestoreHP() {
         if (!this.isDead && this.restoreHPTimer >= this.restoreHPDelay && this.currHealth < this.totalHealth) {
-            this.currHealth += (this.restoreHPSpeed + (float)PersistentStats.data.restoreHpPercentageBonus) * Time.deltaTime * 100f;
+            this.currHealth += (this.restoreHPSpeed + PersistentStats.data.restoreHpPercentageBonus) * Time.deltaTime * 100f;
             if (this.currHealth >= this.totalHealth) {
                 this.currHealth = this.totalHealth;
             }
@@ -71,7 +71,7 @@ public class PlayerHealth : MonoBehaviour
     }
 
     public void ResetHP() {
-        this.currHealth = this.startHealth + (float)PersistentStats.data.bonusValue;
+        this.currHealth = this.startHealth + PersistentStats.data.bonusValue;
     }
 
     public void Resque() {

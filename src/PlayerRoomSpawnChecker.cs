@@ -30,8 +30,7 @@ public class PlayerRoomSpawnChecker : MonoBehaviour
     }
 
     public bool HasRoomNumber(int number) {
-        bool result = rooms.Exists(room => room.roomNumber == number);
-        return result;
+        return rooms.Exists(room => room.roomNumber == number);
     }
 
     private void OnTriggerEnter(Collider other) {

@@ -135,7 +135,6 @@ public class WorldChests : MonoBehaviour
                 return;
             }
 
-            var freeChest = ManagersHolder.instance.roomManager.defaultRoom.chestCreator.worldChests.GetFreeChestsCount();
             var freeChests = ManagersHolder.instance.roomManager.defaultRoom.chestCreator.worldChests.chests;
 
             Chest worldChestRand = FunctionsHolder.GetRandomFromArray(freeChests);
@@ -186,7 +185,7 @@ public class WorldChests : MonoBehaviour
 
         if (deltaTimeController != null)
         {
-            deltaTimeController.StartCalculate(respawnTime, (float)(Int32)timer);
+            deltaTimeController.StartCalculate(respawnTime, (Int32)timer);
             deltaTimeController.onAfterLostFocus += OnAfterLostFocus;
         }
     }
@@ -205,10 +204,9 @@ public class WorldChests : MonoBehaviour
             return;
         }
 
-        var freeChests = GetFreeChestsCount();
-        var freeChest = ManagersHolder.instance.chestManager.maxActiveChests;
+        var maxActiveChests = ManagersHolder.instance.chestManager.maxActiveChests;
 
-        for (int i = 0; i < freeChest; i++)
+        for (int i = 0; i < maxActiveChests; i++)
         {
             ActivateRandomChest();
         }

@@ -10,10 +10,9 @@ public class RespawnPointsController : MonoBehaviour
 
 	private void Start()
 	{
-		RespawnPoint[] array = this.respawnPoints;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.respawnPoints.Length; i++)
 		{
-			array[i].ActivatePoint(PlayerPrefsManager.GetInt(base.gameObject.scene.name, 0));
+			this.respawnPoints[i].ActivatePoint(PlayerPrefsManager.GetInt(base.gameObject.scene.name, 0));
 		}
 	}
 

@@ -25,14 +25,14 @@ public class Room : MonoBehaviour
 
 	private void LoadOpen()
 	{
-		int num = PlayerPrefsManager.GetInt(this.roomName);
-		if (num > 1)
+		int openState = PlayerPrefsManager.GetInt(this.roomName);
+		if (openState > 1)
 		{
 			this.OpenRoom();
 			this.SetActiveRoomObjects();
 			return;
 		}
-		if (num == 1)
+		if (openState == 1)
 		{
 			this.UpdateOpeners();
 			this.curstomDropList = false;
@@ -41,10 +41,10 @@ public class Room : MonoBehaviour
 
 	private void SaveOpen()
 	{
-		int num = (this.isOpen || this.dynamicObjects == null || this.dynamicObjects.transform.childCount <= 0) ? 2 : 1;
-		if (num > PlayerPrefsManager.GetInt(this.roomName))
+		int openState = (this.isOpen || this.dynamicObjects == null || this.dynamicObjects.transform.childCount <= 0) ? 2 : 1;
+		if (openState > PlayerPrefsManager.GetInt(this.roomName))
 		{
-			PlayerPrefsManager.SetInt(this.roomName, num);
+			PlayerPrefsManager.SetInt(this.roomName, openState);
 		}
 	}
 
@@ -61,52 +61,52 @@ public class Room : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
-		while (num < this.sortedObjectsToDrop.Count && this.sortedObjectsToDrop[num].position.x >= transform.position.x)
+		int index = 0;
+		while (index < this.sortedObjectsToDrop.Count && this.sortedObjectsToDrop[index].position.x >= transform.position.x)
 		{
-			if (this.sortedObjectsToDrop[num] == transform)
+			if (this.sortedObjectsToDrop[index] == transform)
 			{
 				this.curstomDropList = true;
-				Transform item = this.sortedObjectsToDrop[num];
-				this.sortedObjectsToDrop.RemoveAt(num);
+				Transform item = this.sortedObjectsToDrop[index];
+				this.sortedObjectsToDrop.RemoveAt(index);
 				this.sortedObjectsToDrop.Add(item);
 				break;
 			}
-			num++;
+			index++;
 		}
 	}
 
 	private void SetOpenDropObjectsList()
 	{
-		int num = Mathf.Clamp(PlayerPrefsManager.GetInt(this.staticObjects.name), Mathf.Min(1, this.sortedObjectsToDrop.Count), this.sortedObjectsToDrop.Count);
-		Transform[] array = new Transform[this.sortedObjectsToDrop.Count];
-		this.sortedObjectsToDrop.CopyTo(array);
+		int startIndex = Mathf.Clamp(PlayerPrefsManager.GetInt(this.staticObjects.name), Mathf.Min(1, this.sortedObjectsToDrop.Count), this.sortedObjectsToDrop.Count);
+		Transform[] objects = new Transform[this.sortedObjectsToDrop.Count];
+		this.sortedObjectsToDrop.CopyTo(objects);
 		this.sortedObjectsToDrop.Clear();
-		for (int i = num; i < array.Length; i++)
+		for (int i = startIndex; i < objects.Length; i++)
 		{
-			this.sortedObjectsToDrop.Add(array[i]);
+			this.sortedObjectsToDrop.Add(objects[i]);
 		}
-		for (int j = 0; j < num; j++)
+		for (int j = 0; j < startIndex; j++)
 		{
-			this.sortedObjectsToDrop.Add(array[j]);
+			this.sortedObjectsToDrop.Add(objects[j]);
 		}
 	}
 
-	public void SelectionSort(MeshRenderer[] nums)
+	public void SelectionSort(MeshRenderer[] renderers)
 	{
-		for (int i = 0; i < nums.Length; i++)
+		for (int i = 0; i < renderers.Length; i++)
 		{
-			int num = i;
-			for (int j = i; j < nums.Length; j++)
+			int selected = i;
+			for (int j = i; j < renderers.Length; j++)
 			{
-				if (nums[j].isVisible && !nums[num].isVisible)
+				if (renderers[j].isVisible && !renderers[selected].isVisible)
 				{
-					num = j;
+					selected = j;
 				}
 			}
-			MeshRenderer meshRenderer = nums[num];
-			nums[num] = nums[i];
-			nums[i] = meshRenderer;
+			MeshRenderer meshRenderer = renderers[selected];
+			renderers[selected] = renderers[i];
+			renderers[i] = meshRenderer;
 		}
 	}
 
@@ -123,16 +123,15 @@ public class Room : MonoBehaviour
 	{
 		if (this.openerDatas.Length != 0)
 		{
-			RoomDoor[] componentsInChildren = base.GetComponentsInChildren<RoomDoor>(true);
+			RoomDoor[] roomDoors = base.GetComponentsInChildren<RoomDoor>(true);
 			for (int i = 0; i < this.openerDatas.Length; i++)
 			{
 				if (PlayerPrefsManager.GetInt(this.openerDatas[i].openerObject.name) == 1)
 				{
 					this.openerDatas[i].openerObject.SetActive(true);
-					RoomDoor[] array = componentsInChildren;
-					for (int j = 0; j < array.Length; j++)
+					for (int j = 0; j < roomDoors.Length; j++)
 					{
-						array[j].OpenDoor();
+						roomDoors[j].OpenDoor();
 					}
 				}
 			}
@@ -153,17 +152,17 @@ public class Room : MonoBehaviour
 		{
 			return;
 		}
-		int num = PlayerPrefsManager.GetInt(this.roomName + "BottomDropsCount");
-		if (num > 0)
+		int savedDropsCount = PlayerPrefsManager.GetInt(this.roomName + "BottomDropsCount");
+		if (savedDropsCount > 0)
 		{
 			this.curstomDropList = true;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < savedDropsCount; i++)
 			{
-				string key = this.roomName + "BottomDrop" + (i + 1).ToString() + "To";
-				string key2 = this.roomName + "BottomDrop" + (i + 1).ToString() + "From";
-				Transform item = this.sortedObjectsToDrop[PlayerPrefsManager.GetInt(key)];
-				this.sortedObjectsToDrop.RemoveAt(PlayerPrefsManager.GetInt(key));
-				this.sortedObjectsToDrop.Insert(PlayerPrefsManager.GetInt(key2), item);
+				string toKey = this.roomName + "BottomDrop" + (i + 1).ToString() + "To";
+				string fromKey = this.roomName + "BottomDrop" + (i + 1).ToString() + "From";
+				Transform item = this.sortedObjectsToDrop[PlayerPrefsManager.GetInt(toKey)];
+				this.sortedObjectsToDrop.RemoveAt(PlayerPrefsManager.GetInt(toKey));
+				this.sortedObjectsToDrop.Insert(PlayerPrefsManager.GetInt(fromKey), item);
 			}
 		}
 	}
@@ -174,15 +173,13 @@ public class Room : MonoBehaviour
 		this.LoadDropAreasData();
 		this.SetOpenDropObjectsList();
 		this.UpdateOpeners();
-		GameObject gameObject = this.borderColliders;
-		if (gameObject != null)
+		if (this.borderColliders != null)
 		{
-			gameObject.SetActive(false);
+			this.borderColliders.SetActive(false);
 		}
-		GameObject gameObject2 = this.floorCollides;
-		if (gameObject2 != null)
+		if (this.floorCollides != null)
 		{
-			gameObject2.SetActive(false);
+			this.floorCollides.SetActive(false);
 		}
 		if (!this.isSafeRoom)
 		{
@@ -202,19 +199,19 @@ public class Room : MonoBehaviour
 		{
 			if (openerData.lootDropArea != null)
 			{
-				Vector3 position = this.borderColliders.transform.position;
-				position.z = 0f;
-				Vector3 position2 = new Vector3(openerData.lootDropArea.transform.position.x, 0f, 0f);
+				Vector3 lineStart = this.borderColliders.transform.position;
+				lineStart.z = 0f;
+				Vector3 lineEnd = new Vector3(openerData.lootDropArea.transform.position.x, 0f, 0f);
 				Color color = new Color(0.8f, 0f, 0.02f, 1f);
-				Debug.DrawLine(position, position2, color);
-				position = position2;
-				position2 = new Vector3(position.x, 15f, 0f);
+				Debug.DrawLine(lineStart, lineEnd, color);
+				lineStart = lineEnd;
+				lineEnd = new Vector3(lineStart.x, 15f, 0f);
 				color = new Color(1f, 0.6f, 0f, 1f);
-				Debug.DrawLine(position, position2, color);
-				position = position2;
-				position2 = new Vector3(this.borderColliders.transform.position.x, position.y, 0f);
-				color = new Color(1f, 0f, 1f, 1f);
-				Debug.DrawLine(position, position2, color);
+				Debug.DrawLine(lineStart, lineEnd, color);
+				lineStart = lineEnd;
+				lineEnd = new Vector3(this.borderColliders.transform.position.x, lineStart.y, 0f);
+				color = Color.magenta;
+				Debug.DrawLine(lineStart, lineEnd, color);
 			}
 		}
 	}

@@ -16,8 +16,7 @@ public class RoomDoor : MonoBehaviour
 
 	public void OpenDoor()
 	{
-		int num = this.openCount;
-		this.openCount = num + 1;
+		this.openCount++;
 		base.StopAllCoroutines();
 		base.StartCoroutine(this.DoorRoutine(this.openRot));
 	}

@@ -138,8 +138,6 @@ public class EnemieWalking : MonoBehaviour
 
     public void ResumeWalkDelayed()
     {
-        NavMeshAgent navMeshAgent = GetComponent<NavMeshAgent>();
-
         float stayDelay = enemie.enemieAnims.GetAnim("Walk").currTime;
         enemie.enemieAnims.ResetTimeValue("Walk");
 

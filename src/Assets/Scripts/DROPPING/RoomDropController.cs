@@ -48,10 +48,10 @@ public class RoomDropController : MonoBehaviour
 
             Vector3 targetPos = new Vector3(startPos.x, 0, startPos.z);
 
-            transform.localScale = new Vector3(1,1,1);
+            transform.localScale = Vector3.one;
 
             DOTween.To(() => transform.localPosition, x=> transform.localPosition = x, targetPos, dropTime);
-            DOTween.To(() => transform.localScale, x => transform.localScale = x, new Vector3(1,1,1) * scalePower, scaleTime).onComplete += () => {
+            DOTween.To(() => transform.localScale, x => transform.localScale = x, Vector3.one * scalePower, scaleTime).onComplete += () => {
                 if (scaler != null)
                 {
                     scaler.SetActiveScaler(true);

@@ -53,7 +53,7 @@ public class SinSpriteColorChanger : MonoBehaviour
         else
         {
             Color color = spriteRenderer.color;
-            color.a = (float)MathHelper.Remap(sinValue, 0, 1, alphaRange.Min, alphaRange.Max);
+            color.a = MathHelper.Remap(sinValue, 0, 1, alphaRange.Min, alphaRange.Max);
             spriteRenderer.color = color;
         }
     }
